@@ -1,0 +1,47 @@
+using System.Windows.Forms;
+
+namespace ImageEditor
+{
+    public class DragPictureBox : PictureBox
+    {
+        private bool doDrag;
+
+        public DragPictureBox()
+        {
+            this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
+
+            this.doDrag = false;
+            this.AllowDrop = true;
+            this.MouseMove += new MouseEventHandler(DragPictureBox_MouseMove);
+            this.DragEnter += new DragEventHandler(DragPictureBox_DragEnter);
+            this.DragDrop += new DragEventHandler(DragPictureBox_DragDrop);
+        }
+
+        void DragPictureBox_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (Control.MouseButtons != MouseButtons.Left)
+                return;
+
+            this.doDrag = true;
+
+            if (this.Image != null)
+            {
+                this.DoDragDrop(this.Image, DragDropEffects.Move);
+            }
+
+            doDrag = false;
+        }
+
+        void DragPictureBox_DragDrop(object sender, DragEventArgs e)
+        {
+        }
+
+        void DragPictureBox_DragEnter(object sender, DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(DataFormats.Bitmap) && doDrag)
+                e.Effect = DragDropEffects.Move;
+            else
+                e.Effect = DragDropEffects.None;
+        }
+    }
+}
