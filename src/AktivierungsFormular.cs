@@ -306,14 +306,6 @@ namespace ImageEditor
         }
     }
 
-    internal class DoubleBufferedPictureBox : System.Windows.Forms.PictureBox
-    {
-        public DoubleBufferedPictureBox()
-        {
-            this.SetStyle(System.Windows.Forms.ControlStyles.UserPaint | System.Windows.Forms.ControlStyles.AllPaintingInWmPaint | System.Windows.Forms.ControlStyles.DoubleBuffer, true);
-        }
-    }
-
     public class PhotoPreviewForm : Form
     {
         DoubleBufferedPictureBox pctHiRes;

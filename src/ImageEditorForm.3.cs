@@ -109,7 +109,7 @@ namespace ImageEditor
             }
             catch ( Exception exc)
             {
-                Launcher.HandleException(exc);
+                PassbildPro.Program.HandleException(exc);
             }
         }
         private void Redo()

@@ -673,7 +673,7 @@ namespace ImageEditor
             }
             catch (Exception ex)
             {
-                Launcher.HandleException(ex);
+                PassbildPro.Program.HandleException(ex);
             }
         }
         private void HandleMoveComboChanged(object sender, EventArgs e)

@@ -5,7 +5,7 @@ using System.Windows.Media.Imaging;
 using D = System.Drawing;
 using Color = System.Windows.Media.Color;
 using System.Windows;
-using CP = System.Windows.Media.ColorConvertedBitmap;
+using CP = System.Windows.Media.Imaging.ColorConvertedBitmap;
 using Drawing = System.Drawing;
 using System.Linq;
 

@@ -743,7 +743,7 @@ namespace ImageEditor
             }
             catch (Exception ex)
             {
-                Program.bom(ex);
+                PassbildPro.Program.LogException(ex);
             }
         }
 

@@ -53,14 +53,14 @@ namespace ImageEditor
             bool flag2 = e.Index < 0;
             if (!flag2)
             {
-                bool flag3 = this.Items[e.Index] is ComboItem;
+                bool flag3 = this.Items[e.Index] is ImageComboItem;
                 if (flag3)
                 {
-                    // With no image list assigned, ComboItem entries draw no icon and no text.
+                    // With no image list assigned, ImageComboItem entries draw no icon and no text.
                     bool flag4 = this.imageList != null;
                     if (flag4)
                     {
-                        ComboItem item = (ComboItem)this.Items[e.Index];
+                        ImageComboItem item = (ImageComboItem)this.Items[e.Index];
                         bool flag5 = item.ImageIndex != -1;
                         if (flag5)
                         {

@@ -53,7 +53,7 @@ namespace ImageEditor
                     }
                     catch (Exception ex)
                     {
-                        Launcher.HandleException(ex);
+                        PassbildPro.Program.HandleException(ex);
                     }
                     this.statusLabel.ForeColor = System.Drawing.Color.Green;
                     this.statusLabel.Text = StringDecoder.bzq("Gültiges Elrodor-Kennung");

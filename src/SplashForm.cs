@@ -38,7 +38,7 @@ namespace ImageEditor
 			{
 				Assembly executingAssembly = Assembly.GetExecutingAssembly();
 				FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(executingAssembly.Location);
-				return string.Format("3." + MiscHelpers.ToColumnLetters(versionInfo.ProductBuildPart) + "." + Launcher.StatusText, versionInfo.ProductMajorPart, versionInfo.ProductMinorPart);
+				return string.Format("3." + MiscHelpers.ToColumnLetters(versionInfo.ProductBuildPart) + "." + PassbildPro.Program.StatusText, versionInfo.ProductMajorPart, versionInfo.ProductMinorPart);
 			}
 		}
 

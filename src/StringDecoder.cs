@@ -4,6 +4,8 @@ public class StringDecoder
 	{
 		
 	}
+	public static string Decode(string encoded) => DecodeString(encoded);
+	public static string bzq(string encoded) => DecodeString(encoded);
 	public static string DecodeString(string encoded)
 	{
 		int length = encoded.Length;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Windows.Forms.Design;
 using System.Windows.Forms;
 using System.ComponentModel;
+using Modes;
 
 namespace PassportPhoto.Designers
 {

@@ -18,7 +18,8 @@ namespace Modes
 	public enum Mode
 	{
 		Normal,
-		Extended
+		Extended,
+		TopBottomMove
 	}
 
 	internal enum Tier

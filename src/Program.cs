@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace PassbildPro
+{
+    // The program's static class: its start, its state for the splash and title, and its error handling.
+    internal static class Program
+    {
+        public static string StartupStage = "";
+        public static string Edition = "";
+        public static string StatusText = "";
+
+        public static void HandleException(Exception ex)
+        {
+            LogException(ex);
+            MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        public static void LogException(Exception ex)
+        {
+            try
+            {
+                File.AppendAllText(Path.Combine(Path.GetTempPath(), "ImageEditor.log"), DateTime.Now + " " + StartupStage + " " + ex + Environment.NewLine);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
