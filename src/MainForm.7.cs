@@ -93,9 +93,9 @@ namespace ImageEditor
                             }
 
                             if (SharpenMenuItem.Checked)
-                                SheetLayout.Apply(License.Images[i], gridSpacing);
+                                ImageFileWriter.Sharpen(License.Images[i], gridSpacing);
                             else
-                                SheetLayout.Apply(License.Images[i], gridOffset);
+                                ImageFileWriter.Sharpen(License.Images[i], gridOffset);
                         }
                     }
 

@@ -682,20 +682,20 @@ namespace ImageEditor
     }
 
     private Bitmap ApplyBrightness(Bitmap image,int value){
-      return SheetLayout.ee(image,value);
+      return ImageFileWriter.AdjustBrightness(image,value);
     }
     
     private Bitmap ApplyContrast(Bitmap image,int value){
       double factor=value/10000.0;
-      return SheetLayout.eg(image,factor);
+      return ImageFileWriter.AdjustContrast(image,factor);
     }
     
     public Bitmap ApplyColorBalance(Bitmap image, int red ,int green ,int blue){
-      return SheetLayout.ej(image,red,green,blue);
+      return ImageFileWriter.ShiftColors(image,red,green,blue);
     }
 
     public Bitmap ApplyPostFilter(Bitmap image){
-      return SheetLayout.ei(image);
+      return ImageFileWriter.ApplyEffect(image);
     }
     private void BrightnessTrackBar_ValueChanged(object sender,EventArgs e){
       brightnessValue=brightnessTrackBar.Value;
@@ -781,14 +781,14 @@ namespace ImageEditor
       {
         for(int i=0;i<sharpnessValue;i++)
         {
-          renderedPreview=SheetLayout.el(renderedPreview,60);
+          renderedPreview=ImageFileWriter.Sharpen(renderedPreview,60);
         }
       }
       if(sharpnessValue<0)
       {
         for(int i=0;i<sharpnessValue*(-1);i++)
         {
-          renderedPreview=SheetLayout.ep(renderedPreview,1);
+          renderedPreview=ImageFileWriter.Blur(renderedPreview,1);
         }
       }
       renderedPreview=(Bitmap)renderedPreview.GetThumbnailImage(400,renderedPreview.Height*400/renderedPreview.Width,null,IntPtr.Zero);
@@ -820,14 +820,14 @@ namespace ImageEditor
       {
         for(int i=0;i<sharpnessTrackBar.Value;i++)
         {
-          image=SheetLayout.el(image,60);
+          image=ImageFileWriter.Sharpen(image,60);
         }
       }
       if(sharpnessTrackBar.Value<0)
       {
         for(int i=0;i<sharpnessTrackBar.Value*(-1);i++)
         {
-          image=SheetLayout.ep(image,1);
+          image=ImageFileWriter.Blur(image,1);
         }
       }
       progressBar.Value=40;
