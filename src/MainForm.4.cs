@@ -464,7 +464,7 @@ this.Cursor=Cursors.WaitCursor;
 try
 {Button button=(Button)sender;
 int num=Convert.ToInt32(button.Tag);
-if (this.Slots[num].Thumbnail.Image!=null)
+if (this.Slots[num].Picture.Image!=null)
 {if (this.sourceImage!=null)
 {Bitmap bitmap=this.CaptureImage();
 if (bitmap!=null)
@@ -472,10 +472,10 @@ if (bitmap!=null)
 {this.SaveState();}
 ImageState state=new ImageState();
 this.CopyState(this.Slots[num].State,ref state);
-this.Slots[num].Thumbnail.Image=bitmap;
+this.Slots[num].Picture.Image=bitmap;
 this.CaptureState(this.Slots[num].State);
-if (this.PortraitFormat!=state.Portrait)
-{this.PortraitFormat=state.Portrait;
+if (this.PortraitFormat!=state.PortraitFormat)
+{this.PortraitFormat=state.PortraitFormat;
 this.ArrangeLayout(false,false,false);}
 this.photoBox.SuspendLayout();
 this.SetSourceImage(state.Image);
@@ -503,8 +503,8 @@ this.isReady=false;
 this.ResetPhotoView();
 ImageState state2=new ImageState();
 this.CopyState(this.Slots[num].State,ref state2);
-if (this.PortraitFormat!=state2.Portrait)
-{this.PortraitFormat=state2.Portrait;
+if (this.PortraitFormat!=state2.PortraitFormat)
+{this.PortraitFormat=state2.PortraitFormat;
 this.ArrangeLayout(false,false,false);}
 this.photoBox.SuspendLayout();
 this.SetSourceImage(state2.Image);
@@ -532,7 +532,7 @@ else
 {this.SaveState();}
 Bitmap bitmap=this.CaptureImage();
 if (bitmap!=null)
-{this.Slots[num].Thumbnail.Image=bitmap;
+{this.Slots[num].Picture.Image=bitmap;
 this.CaptureState(this.Slots[num].State);}
 }
 }

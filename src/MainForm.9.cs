@@ -969,7 +969,7 @@ namespace ImageEditor
                     int i = Convert.ToInt32(box.Tag);
 
 
-                    if (Slots[i].axd.Image != null)
+                    if (Slots[i].Picture.Image != null)
                     {
                         DialogResult item = MessageBox.Show("", "", MessageBoxButtons.YesNo);
                         if (item == DialogResult.Yes)
@@ -979,8 +979,8 @@ namespace ImageEditor
                             if (isLicensed == true)
                                 SaveState();
 
-                            Slots[i].axd.Image = CaptureImage(false);
-                            CaptureState(Slots[i].axc);
+                            Slots[i].Picture.Image = CaptureImage(false);
+                            CaptureState(Slots[i].State);
                             UpdateLabels();
 
                             this.Cursor = Cursors.Default;
@@ -993,8 +993,8 @@ namespace ImageEditor
                         if (isLicensed == true)
                             SaveState();
 
-                        Slots[i].axd.Image = CaptureImage(false);
-                        CaptureState(Slots[i].axc);
+                        Slots[i].Picture.Image = CaptureImage(false);
+                        CaptureState(Slots[i].State);
                         UpdateLabels();
 
                         this.Cursor = Cursors.Default;
@@ -1025,7 +1025,7 @@ namespace ImageEditor
                 for (int i = 1; i < Slots.Length; i++)
                 {
 
-                    if (Slots[i].axd.Image != null)
+                    if (Slots[i].Picture.Image != null)
                     {
                         fnd = true;
                     }
@@ -1072,24 +1072,24 @@ namespace ImageEditor
                 PictureBox box = (PictureBox)sender;
                 dragIndex = Convert.ToInt32(box.Tag);
 
-                Image oImg = Slots[dragSourceIndex].axd.Image;
+                Image oImg = Slots[dragSourceIndex].Picture.Image;
 
                 ImageState eineEinstellung = new ImageState();
-                this.CopyState(Slots[dragSourceIndex].axc, ref eineEinstellung);
+                this.CopyState(Slots[dragSourceIndex].State, ref eineEinstellung);
 
-                if (Slots[dragIndex].axd.Image != null)
+                if (Slots[dragIndex].Picture.Image != null)
                 {
-                    Slots[dragSourceIndex].axd.Image = (Bitmap)Slots[dragIndex].axd.Image.Clone();
+                    Slots[dragSourceIndex].Picture.Image = (Bitmap)Slots[dragIndex].Picture.Image.Clone();
                 }
                 else
                 {
-                    Slots[dragSourceIndex].axd.Image = null;
+                    Slots[dragSourceIndex].Picture.Image = null;
                 }
 
-                Slots[dragSourceIndex].axc = Slots[dragIndex].axc;
+                Slots[dragSourceIndex].State = Slots[dragIndex].State;
 
-                Slots[dragIndex].axd.Image = oImg;
-                Slots[dragIndex].axc = eineEinstellung;
+                Slots[dragIndex].Picture.Image = oImg;
+                Slots[dragIndex].State = eineEinstellung;
 
             }
             catch (Exception ex)

@@ -290,7 +290,7 @@ namespace ImageEditor
         private ToolStripMenuItem helpExtraMenuItem1;
         private ToolStripMenuItem helpExtraMenuItem2;
         private ColorDialog frameColorDialog;
-        private FileSystemWatcher fileWatcher;
+        private System.IO.FileSystemWatcher fileWatcher;
         private System.Windows.Forms.Timer hideTimer;
         private ToolTip toolTip;
         private System.Windows.Forms.Timer periodicTimer;
