@@ -110,7 +110,7 @@ namespace ImageEditor
 				BleedSettings.LoadFromXml(BoundsPath, ref WindowBounds);
 			}
 			Text = Text + StringDecoder.DecodeString("!") + Version + StringDecoder.DecodeString("!") + PassbildPro.Program.Edition;
-			StatusHost.TitleLabel.Text = Version + StringDecoder.DecodeString("\"ĩ") + BuildDate.ToShortDateString() + StringDecoder.DecodeString("(");
+			StatusHost.VersionLabel.Text = Version + StringDecoder.DecodeString("\"ĩ") + BuildDate.ToShortDateString() + StringDecoder.DecodeString("(");
 			StartupFolder = Application.StartupPath;
 			Application.LocalUserAppDataPath.ToString();
 			try
@@ -119,7 +119,7 @@ namespace ImageEditor
 				{
 					Settings.Default.Upgrade();
 					Settings.Default.UpdateRequired = false;
-					ImportSettingsFromFolders();
+					aiz();
 					SaveSettings();
 				}
 			}
@@ -129,17 +129,17 @@ namespace ImageEditor
 			}
 			try
 			{
-				if (UserInfo.Header.Value != StringDecoder.DecodeString(""))
+				if (UserInfo.Header.Primary != StringDecoder.DecodeString(""))
 				{
-					Settings.Default.UserVorname = UserInfo.Header.Value;
+					Settings.Default.UserVorname = UserInfo.Header.Primary;
 				}
-				if (UserInfo.Footer.Value != StringDecoder.DecodeString(""))
+				if (UserInfo.Footer.Primary != StringDecoder.DecodeString(""))
 				{
-					Settings.Default.UserNachname = UserInfo.Footer.Value;
+					Settings.Default.UserNachname = UserInfo.Footer.Primary;
 				}
-				if (UserInfo.Signature.Value != StringDecoder.DecodeString(""))
+				if (UserInfo.Signature.Primary != StringDecoder.DecodeString(""))
 				{
-					Settings.Default.Key = UserInfo.Signature.Value;
+					Settings.Default.Key = UserInfo.Signature.Primary;
 				}
 			}
 			catch
@@ -277,7 +277,7 @@ namespace ImageEditor
 			photoBox.AllowDrop = true;
 			char[] separator = new char[]
 			{
-				';'
+				':'
 			};
 			string[] array = Settings.Default.clRahmenFarbe.Split(separator);
 			Color backColor = Color.White;

@@ -40,7 +40,7 @@ namespace ImageEditor
                     // With the option off, the index shows only the eye mask and hides the
                     // preview. With it on, the face mask is shown on the canvas and the eye mask
                     // is kept in activeMaskImage as a second layer, so both buttons are lit.
-                    if (ConfigValues.OptionOne.Enabled == false)
+                    if (ConfigValues.OptionOne.Flag == false)
                     {
                         hasSelectedPreset = false;
                         imageCanvas.Image = PassbildPro.Properties.Resources.maske_gross_augen_ohne;
@@ -61,7 +61,7 @@ namespace ImageEditor
                 }
                 if (MaskIndex == 2)
                 {
-                    if (ConfigValues.OptionTwo.Enabled == false)
+                    if (ConfigValues.OptionTwo.Flag == false)
                     {
                         hasSelectedPreset = false;
                         imageCanvas.Image = PassbildPro.Properties.Resources.maske_gross_augen_mit;
@@ -82,7 +82,7 @@ namespace ImageEditor
                 {
                     // Indexes 3 and 4 always show the face mask and always enable the preview. The
                     // option only decides whether the eye mask is added as a second layer.
-                    if (ConfigValues.OptionOne.Enabled == false)
+                    if (ConfigValues.OptionOne.Flag == false)
                     {
                         imageCanvas.Image = PassbildPro.Properties.Resources.maske_gross_gesicht_ohne;
                         largeFaceWithoutButton.BackColor = highlightColor;
@@ -103,7 +103,7 @@ namespace ImageEditor
                 }
                 if (MaskIndex == 4)
                 {
-                    if (ConfigValues.OptionTwo.Enabled == false)
+                    if (ConfigValues.OptionTwo.Flag == false)
                     {
                         imageCanvas.Image = PassbildPro.Properties.Resources.maske_gross_gesicht_mit;
                         largeFaceWithButton.BackColor = highlightColor;
@@ -125,7 +125,7 @@ namespace ImageEditor
                 }
                 if (MaskIndex == 5)
                 {
-                    if (ConfigValues.OptionThree.Enabled == false)
+                    if (ConfigValues.OptionThree.Flag == false)
                     {
                         hasSelectedPreset = false;
                         imageCanvas.Image = PassbildPro.Properties.Resources.maske_klein_augen_ohne;
@@ -144,7 +144,7 @@ namespace ImageEditor
                 }
                 if (MaskIndex == 6)
                 {
-                    if (ConfigValues.OptionFour.Enabled == false)
+                    if (ConfigValues.OptionFour.Flag == false)
                     {
                         hasSelectedPreset = false;
                         imageCanvas.Image = PassbildPro.Properties.Resources.maske_klein_augen_mit;
@@ -163,7 +163,7 @@ namespace ImageEditor
                 }
                 if (MaskIndex == 7)
                 {
-                    if (ConfigValues.OptionThree.Enabled == false)
+                    if (ConfigValues.OptionThree.Flag == false)
                     {
                         imageCanvas.Image = PassbildPro.Properties.Resources.maske_klein_gesicht_ohne;
                         smallFaceWithoutButton.BackColor = highlightColor;
@@ -184,7 +184,7 @@ namespace ImageEditor
                 }
                 if (MaskIndex == 8)
                 {
-                    if (ConfigValues.OptionFour.Enabled == false)
+                    if (ConfigValues.OptionFour.Flag == false)
                     {
                         imageCanvas.Image = PassbildPro.Properties.Resources.maske_klein_gesicht_mit;
                         smallFaceWithButton.BackColor = highlightColor;

@@ -903,18 +903,18 @@ namespace ImageEditor
 
         private void ClearPresetChecksD()
         {   // Checkmarks der Verschiebungsmenüpunkte löschen.
-            menuMove01.Checked = false;
-            menuMove02.Checked = false;
-            menuMove03.Checked = false;
-            menuMove04.Checked = false;
-            menuMove05.Checked = false;
-            menuMove06.Checked = false;
-            menuMove07.Checked = false;
-            menuMove08.Checked = false;
-            menuMove09.Checked = false;
-            menuMove10.Checked = false;
-            menuMove11.Checked = false;
-            menuMove12.Checked = false;
+            regionMenuItem01.Checked = false;
+            regionMenuItem02.Checked = false;
+            regionMenuItem03.Checked = false;
+            regionMenuItem04.Checked = false;
+            regionMenuItem05.Checked = false;
+            regionMenuItem06.Checked = false;
+            regionMenuItem07.Checked = false;
+            regionMenuItem08.Checked = false;
+            regionMenuItem09.Checked = false;
+            regionMenuItem10.Checked = false;
+            regionMenuItem11.Checked = false;
+            regionMenuItem12.Checked = false;
         }
 
         /// <summary>
@@ -1260,7 +1260,7 @@ namespace ImageEditor
         {
             try
             {
-                fileService.BaseWidth = baseWidth;
+                fileService.CurrentVersion = baseWidth;
                 fileService.ShowDialog();
             }
             catch (Exception ex)
@@ -1348,53 +1348,53 @@ namespace ImageEditor
 
         private void ClearDpiChecks()
         {   // Checkmarks der Druckauflösungsmenüpunkte löschen.
-            menuDpiLevel0.Checked = false;
-            menuDpiLevel1.Checked = false;
-            menuDpiLevel2.Checked = false;
-            menuDpiLevel3.Checked = false;
-            menuDpiLevel4.Checked = false;
-            menuDpiLevel5.Checked = false;
-            menuDpiLevel6.Checked = false;
-            menuDpiLevel7.Checked = false;
-            menuDpiLevel8.Checked = false;
-            menuDpiLevel9.Checked = false;
-            menuDpiLevel10.Checked = false;
-            menuDpiLevel11.Checked = false;
+            dpiMenuItem01.Checked = false;
+            dpiMenuItem02.Checked = false;
+            dpiMenuItem03.Checked = false;
+            dpiMenuItem04.Checked = false;
+            dpiMenuItem05.Checked = false;
+            dpiMenuItem06.Checked = false;
+            dpiMenuItem07.Checked = false;
+            dpiMenuItem08.Checked = false;
+            dpiMenuItem09.Checked = false;
+            dpiMenuItem10.Checked = false;
+            dpiMenuItem11.Checked = false;
+            dpiMenuItem12.Checked = false;
 
-            menuBestResolution.Checked = true;
+            dpiCustomMenuItem.Checked = true;
         }
 
         private void SelectDpi(int iValue)
         {   // Checkmarks der Druckauflösungsmenüpunkte löschen.
-            menuDpiLevel0.Checked = false;
-            menuDpiLevel1.Checked = false;
-            menuDpiLevel2.Checked = false;
-            menuDpiLevel3.Checked = false;
-            menuDpiLevel4.Checked = false;
-            menuDpiLevel5.Checked = false;
-            menuDpiLevel6.Checked = false;
-            menuDpiLevel7.Checked = false;
-            menuDpiLevel8.Checked = false;
-            menuDpiLevel9.Checked = false;
-            menuDpiLevel10.Checked = false;
-            menuDpiLevel11.Checked = false;
+            dpiMenuItem01.Checked = false;
+            dpiMenuItem02.Checked = false;
+            dpiMenuItem03.Checked = false;
+            dpiMenuItem04.Checked = false;
+            dpiMenuItem05.Checked = false;
+            dpiMenuItem06.Checked = false;
+            dpiMenuItem07.Checked = false;
+            dpiMenuItem08.Checked = false;
+            dpiMenuItem09.Checked = false;
+            dpiMenuItem10.Checked = false;
+            dpiMenuItem11.Checked = false;
+            dpiMenuItem12.Checked = false;
 
-            menuBestResolution.Checked = false;
+            dpiCustomMenuItem.Checked = false;
 
             switch (iValue)
             {
-                case 0: menuDpiLevel0.Checked = true; break;
-                case 1: menuDpiLevel1.Checked = true; break;
-                case 2: menuDpiLevel2.Checked = true; break;
-                case 3: menuDpiLevel3.Checked = true; break;
-                case 4: menuDpiLevel4.Checked = true; break;
-                case 5: menuDpiLevel5.Checked = true; break;
-                case 6: menuDpiLevel6.Checked = true; break;
-                case 7: menuDpiLevel7.Checked = true; break;
-                case 8: menuDpiLevel8.Checked = true; break;
-                case 9: menuDpiLevel9.Checked = true; break;
-                case 10: menuDpiLevel10.Checked = true; break;
-                case 11: menuDpiLevel11.Checked = true; break;
+                case 0: dpiMenuItem01.Checked = true; break;
+                case 1: dpiMenuItem02.Checked = true; break;
+                case 2: dpiMenuItem03.Checked = true; break;
+                case 3: dpiMenuItem04.Checked = true; break;
+                case 4: dpiMenuItem05.Checked = true; break;
+                case 5: dpiMenuItem06.Checked = true; break;
+                case 6: dpiMenuItem07.Checked = true; break;
+                case 7: dpiMenuItem08.Checked = true; break;
+                case 8: dpiMenuItem09.Checked = true; break;
+                case 9: dpiMenuItem10.Checked = true; break;
+                case 10: dpiMenuItem11.Checked = true; break;
+                case 11: dpiMenuItem12.Checked = true; break;
                 default:
                     try
                     {
@@ -1404,7 +1404,7 @@ namespace ImageEditor
                     {
                     }
                     SaveSettings();
-                    menuDpiLevel5.Checked = true;
+                    dpiMenuItem06.Checked = true;
                     break;
             }
         }

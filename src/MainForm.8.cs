@@ -208,7 +208,7 @@ namespace ImageEditor
             bool result = false;
             try
             {
-                Size size = ImageMeasurer.cr(path);
+                Size size = ImageSizeReader.ReadSize(path);
                 if (size.Width <= 5000 && size.Height <= 5000)
                 {
                     result = true;

@@ -719,7 +719,7 @@ namespace ImageEditor
                 }
                 catch { }
 
-                act.Image = PassbildPro.Properties.Resources.Klappe_auf_normal;
+                flapBox.Image = PassbildPro.Properties.Resources.Klappe_auf_normal;
 
                 RefreshPreview();
 
@@ -776,7 +776,7 @@ namespace ImageEditor
                 }
                 catch { }
 
-                act.Image = PassbildPro.Properties.Resources.Klappe_zu_normal;
+                flapBox.Image = PassbildPro.Properties.Resources.Klappe_zu_normal;
 
                 RefreshPreview();
 

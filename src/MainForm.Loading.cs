@@ -126,10 +126,10 @@ namespace ImageEditor
 			RefreshRecentMenu();
 			if (FrameCheckBox.Checked)
 			{
-				DrawFrame();
+				RedrawFrame();
 			}
 			Cursor = Cursors.Default;
-			UpdateControlStates();
+			UpdateLabels();
 		}
 	}
 }

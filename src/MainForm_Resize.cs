@@ -53,9 +53,9 @@ namespace ImageEditor
         {
             try
             {
-                UserInfo.Header.Text = PassbildPro.Properties.Settings.Default.UserVorname;
-                UserInfo.Footer.Text = PassbildPro.Properties.Settings.Default.UserNachname;
-                UserInfo.Signature.Text = PassbildPro.Properties.Settings.Default.Key;
+                UserInfo.Header.Primary = PassbildPro.Properties.Settings.Default.UserVorname;
+                UserInfo.Footer.Primary = PassbildPro.Properties.Settings.Default.UserNachname;
+                UserInfo.Signature.Primary = PassbildPro.Properties.Settings.Default.Key;
                 UserInfo.SaveToXml(UserDataPath);
             }
             catch
