@@ -227,7 +227,7 @@ namespace ImageEditor
 
         private void Undo()
         {
-            CommitPendingEdit();
+            ResetPhotoView();
             photoBox.Visible = true;
             isReady = false;
             string message;
@@ -850,7 +850,7 @@ namespace ImageEditor
             PassbildPro.Program.StartupStage = "";
             fileService = new UpdateForm();
             zoomService = new PhotoChoiceForm();
-            options = new Options2();
+            options = new PasswordForm();
             toolController = new LicenseForm();
             viewModel = new UserInfoForm();
             StatusHost = new AboutForm();

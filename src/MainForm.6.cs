@@ -971,7 +971,7 @@ namespace ImageEditor
 
         private void OnAngleMenuClick(object sender, System.EventArgs e)
         {
-            ShowAngleMenu();
+            ApplyMoveSelection();
         }
         #endregion
     }

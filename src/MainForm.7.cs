@@ -157,7 +157,7 @@ namespace ImageEditor
             if (License.Activated)
             {
                 if (options.ShowDialog() == DialogResult.OK)
-                    License.Activated = options.Enabled;
+                    License.Activated = options.allowClose;
                 else
                     License.Activated = true;
             }
@@ -168,7 +168,7 @@ namespace ImageEditor
                 if (viewModel.Confirmed)
                 {
                     if (options.ShowDialog() == DialogResult.OK)
-                        License.Activated = options.Enabled;
+                        License.Activated = options.allowClose;
                     else
                         License.Activated = true;
                 }
@@ -1025,7 +1025,7 @@ namespace ImageEditor
                 try
                 {
                     Cursor = Cursors.WaitCursor;
-                    EditorForm frm4 = new EditorForm();
+                    ImageEditorForm frm4 = new ImageEditorForm();
 
                     // Menu initilisieren
                     SaveState();
@@ -1033,20 +1033,20 @@ namespace ImageEditor
                         frm4.OriginalImage = (Bitmap)sourceImage;
                     else
                         frm4.OriginalImage = RotateBitmap((Bitmap)sourceImage, brightness);
-                    frm4.imageBox.Image = (Image)frm4.OriginalImage.Clone();
+                    frm4.PreviewBox.Image = (Image)frm4.OriginalImage.Clone();
 
                     //Menu anzeigen
                     Cursor = Cursors.Default;
                     frm4.ShowDialog();
-                    if (frm4.Accepted)
+                    if (frm4.DialogAccepted)
                     { // Änderungen wurden gemacht.
                         Cursor = Cursors.WaitCursor;
 
                         photoBox.Visible = false;
                         if (brightness == 0f)
-                            sourceImage = (Bitmap)frm4.imageBox.Image.Clone();
+                            sourceImage = (Bitmap)frm4.PreviewBox.Image.Clone();
                         else
-                            sourceImage = RotateAndApply((Bitmap)frm4.imageBox.Image.Clone(), brightness);
+                            sourceImage = RotateAndApply((Bitmap)frm4.PreviewBox.Image.Clone(), brightness);
 
                         RenderRotated();
 
@@ -1054,7 +1054,7 @@ namespace ImageEditor
                         photoBox.Visible = true;
 
                         frm4.OriginalImage.Dispose();
-                        frm4.imageBox.Image = null;
+                        frm4.PreviewBox.Image = null;
                         Cursor = Cursors.Default;
                     }
                     frm4.Dispose();

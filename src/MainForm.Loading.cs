@@ -86,7 +86,6 @@ namespace ImageEditor
 		{
 			Cursor = Cursors.WaitCursor;
 			photoBox.Visible = false;
-			waitLabel.IsScaling = false;
 			waitLabel.Visible = true;
 			Refresh();
 		}
@@ -100,7 +99,6 @@ namespace ImageEditor
 		private void PrepareImageDisplay()
 		{
 			photoBox.Visible = false;
-			waitLabel.IsScaling = true;
 			waitLabel.Visible = true;
 			Refresh();
 		}
@@ -116,6 +114,7 @@ namespace ImageEditor
 			catch
 			{
 			}
+			PreviewSurface.Enabled = true;
 			photoBox.Visible = true;
 			photoBox.Refresh();
 			waitLabel.Visible = false;

@@ -614,21 +614,6 @@ namespace ImageEditor
         {
             AdjustPanelHeights();
         }
-        private void AdjustPanelHeights()
-        {
-            if ((extraPanel.Visible == false))
-            {
-                spacerPanel.Height = 4;
-                // Minimieren
-                toolPanel.Height = 65;
-            }
-            else
-            {
-                spacerPanel.Height = 7;
-                // Maximieren
-                toolPanel.Height = 128;
-            }
-        }
         private void ClearPreview(object sender, System.EventArgs e)
         {
             previewBox.Visible = false;
@@ -636,19 +621,6 @@ namespace ImageEditor
             DisableControls();
             sourceImage = null;
             previewBox.Image = null;
-        }
-        private void EnableControls()
-        {
-            editorPanel.BackgroundImage = null;
-            editorPanel.BackColor = Color.Black;
-            editControl1.Enabled = true;
-            editControl2.Enabled = true;
-            editControl3.Enabled = true;
-            editControl4.Enabled = true;
-            editControl5.Enabled = true;
-            editControl6.Enabled = true;
-            editControl7.Enabled = true;
-            offsetSlider.Enabled = true;
         }
         private void DisableControls()
         {
@@ -768,53 +740,6 @@ namespace ImageEditor
                     }
                     catch { }
                 }
-            }
-        }
-        private void UpdateMaskIcons()
-        {
-            try
-            {
-                maskToggle1.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Plus;
-                maskToggle2.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Plus;
-                maskToggle3.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Plus;
-                maskToggle4.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Plus;
-                if ((iniSettings.FirstMask.Expanded == true))
-                {
-                    maskToggle1.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Minus;
-                }
-                else
-                {
-                    maskToggle1.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Plus;
-                }
-                if ((iniSettings.SecondMask.Expanded == true))
-                {
-                    maskToggle2.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Minus;
-                }
-                else
-                {
-                    maskToggle2.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Plus;
-                }
-                if ((iniSettings.ThirdMask.Expanded == true))
-                {
-                    maskToggle3.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Minus;
-                }
-                else
-                {
-                    maskToggle3.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Plus;
-                }
-                if ((iniSettings.FourthMask.Expanded == true))
-                {
-                    maskToggle4.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Minus;
-                }
-                else
-                {
-                    maskToggle4.Image = PassbildPro.Properties.Resources.Masken_Zusammen_Plus;
-                }
-                ApplyMaskSelection();
-            }
-            catch
-            {
-                Console.WriteLine(StringDecoder.Decode(""));
             }
         }
     }

@@ -10,6 +10,17 @@ namespace PassbildPro
         public static string StartupStage = "";
         public static string Edition = "";
         public static string StatusText = "";
+        // The running main window (PhotoAdjustForm takes its undo snapshot through it).
+        public static ImageEditor.MainForm bog;
+
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            bog = new ImageEditor.MainForm(args);
+            Application.Run(bog);
+        }
 
         public static void HandleException(Exception ex)
         {
