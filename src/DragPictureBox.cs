@@ -38,7 +38,7 @@ namespace ImageEditor
 
         void DragPictureBox_DragEnter(object sender, DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(DataFormats.Bitmap) && doDrag)
+            if (e.Data.GetDataPresent(DataFormats.Bitmap) && !doDrag)
                 e.Effect = DragDropEffects.Move;
             else
                 e.Effect = DragDropEffects.None;

@@ -45,7 +45,7 @@ namespace ImageEditor
             this.tbl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tbl.Location = new System.Drawing.Point(0, 0);
             this.tbl.Name = "tbl";
-            this.tbl.RowCount = 3;
+            this.tbl.RowCount = 4;
             this.tbl.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
             this.tbl.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 100F));
             this.tbl.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
@@ -93,7 +93,7 @@ namespace ImageEditor
         private System.Windows.Forms.TableLayoutPanel tbl;
         private System.Windows.Forms.Label lblExtraText;
         private DoubleBufferedPanel pnlCircular;
-        private System.Windows.Threading.DispatcherTimer timer;
+        private System.Windows.Forms.Timer timer;
 
     }
 }

@@ -60,11 +60,11 @@ namespace ImageEditor
 
             currentAngle = 0F;
 
-            timer = new System.Windows.Threading.DispatcherTimer();
+            timer = new System.Windows.Forms.Timer();
 
             timer.Tick += new System.EventHandler(this.handleTimer);
 
-            timer.Interval = new TimeSpan(0, 0, 0, 0, 90);
+            timer.Interval = 90;
         }
 
         private void handleTimer(object sender, EventArgs e)

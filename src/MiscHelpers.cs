@@ -76,6 +76,9 @@ namespace ImageEditor
 
         public static System.Windows.Forms.Cursor GetWaitCursor()
         {
+            // 32649 is the system hand cursor of user32, which only Windows has; elsewhere the hand is Cursors.Hand.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return Cursors.Hand;
             System.Windows.Forms.Cursor cursor = new System.Windows.Forms.Cursor(LoadCursor(IntPtr.Zero, 32649));
             System.Windows.Forms.Cursor result = cursor;
             return result;

@@ -187,7 +187,7 @@ namespace ImageEditor
 
     private void StartDownload()
     {
-      Uri downloadUri = new Uri(StringDecoder.DecodeString(""));
+      Uri downloadUri = new Uri(StringDecoder.DecodeString(""), UriKind.RelativeOrAbsolute);
       string targetPath = Path.GetTempPath() + StringDecoder.DecodeString("");
       if (File.Exists(targetPath))
         File.Delete(targetPath);
@@ -331,7 +331,7 @@ namespace ImageEditor
       {
         try
         {
-          WebRequest request = WebRequest.Create(StringDecoder.DecodeString(""));
+          WebRequest request = WebRequest.Create(new Uri(new Uri(PassbildPro.Properties.Settings.Default.UpdateAdresse), StringDecoder.DecodeString("")));
           WebResponse response = request.GetResponse();
           progressBar.Maximum = (int) response.ContentLength;
           request.Abort();

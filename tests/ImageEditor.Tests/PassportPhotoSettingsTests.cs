@@ -1,0 +1,45 @@
+using System.IO;
+using PassportPhoto.Data;
+using PassportPhoto.Models;
+using Xunit;
+
+namespace ImageEditor.Tests
+{
+    public class PassportPhotoSettingsTests
+    {
+        private static string TempFile(string name) => Path.Combine(Path.GetTempPath(), name);
+
+        [Fact]
+        public void BleedSettingsLoadBackWhatWasSaved()
+        {
+            BleedSettings saved = new BleedSettings();
+            saved.LeftMargin.Value = 3; saved.TopMargin.Value = 4; saved.RightMargin.Value = 5; saved.BottomMargin.Value = 6;
+            saved.SaveToXml(TempFile("bleed.xml"));
+            BleedSettings loaded = null;
+            BleedSettings.LoadFromXml(TempFile("bleed.xml"), ref loaded);
+            Assert.Equal(new[] { 3, 4, 5, 6 }, new[] { loaded.LeftMargin.Value, loaded.TopMargin.Value, loaded.RightMargin.Value, loaded.BottomMargin.Value });
+        }
+
+        [Fact]
+        public void TextSettingsLoadBackWhatWasSaved()
+        {
+            TextSettings saved = new TextSettings();
+            saved.Header.Primary = "Kopf"; saved.Footer.Primary = "Fuß"; saved.Signature.Primary = "Unterschrift";
+            saved.SaveToXml(TempFile("text.xml"));
+            TextSettings loaded = null;
+            TextSettings.LoadFromXml(TempFile("text.xml"), ref loaded);
+            Assert.Equal(new[] { "Kopf", "Fuß", "Unterschrift" }, new[] { loaded.Header.Primary, loaded.Footer.Primary, loaded.Signature.Primary });
+        }
+
+        [Fact]
+        public void FlagSettingsLoadBackWhatWasSaved()
+        {
+            FlagSettings saved = new FlagSettings();
+            saved.OptionOne.Flag = true; saved.OptionThree.Flag = true;
+            saved.SaveToXml(TempFile("flags.xml"));
+            FlagSettings loaded = null;
+            FlagSettings.LoadFromXml(TempFile("flags.xml"), ref loaded);
+            Assert.Equal(new[] { true, false, true, false }, new[] { loaded.OptionOne.Flag, loaded.OptionTwo.Flag, loaded.OptionThree.Flag, loaded.OptionFour.Flag });
+        }
+    }
+}
