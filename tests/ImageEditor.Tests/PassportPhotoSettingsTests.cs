@@ -14,9 +14,9 @@ namespace ImageEditor.Tests
         {
             BleedSettings saved = new BleedSettings();
             saved.LeftMargin.Value = 3; saved.TopMargin.Value = 4; saved.RightMargin.Value = 5; saved.BottomMargin.Value = 6;
-            saved.SaveToXml(TempFile("bleed.xml"));
+            saved.SaveToXml(TempFile("passportphoto-bleed.xml"));
             BleedSettings loaded = null;
-            BleedSettings.LoadFromXml(TempFile("bleed.xml"), ref loaded);
+            BleedSettings.LoadFromXml(TempFile("passportphoto-bleed.xml"), ref loaded);
             Assert.Equal(new[] { 3, 4, 5, 6 }, new[] { loaded.LeftMargin.Value, loaded.TopMargin.Value, loaded.RightMargin.Value, loaded.BottomMargin.Value });
         }
 
@@ -25,9 +25,9 @@ namespace ImageEditor.Tests
         {
             TextSettings saved = new TextSettings();
             saved.Header.Primary = "Kopf"; saved.Footer.Primary = "Fuß"; saved.Signature.Primary = "Unterschrift";
-            saved.SaveToXml(TempFile("text.xml"));
+            saved.SaveToXml(TempFile("passportphoto-text.xml"));
             TextSettings loaded = null;
-            TextSettings.LoadFromXml(TempFile("text.xml"), ref loaded);
+            TextSettings.LoadFromXml(TempFile("passportphoto-text.xml"), ref loaded);
             Assert.Equal(new[] { "Kopf", "Fuß", "Unterschrift" }, new[] { loaded.Header.Primary, loaded.Footer.Primary, loaded.Signature.Primary });
         }
 
@@ -36,9 +36,9 @@ namespace ImageEditor.Tests
         {
             FlagSettings saved = new FlagSettings();
             saved.OptionOne.Flag = true; saved.OptionThree.Flag = true;
-            saved.SaveToXml(TempFile("flags.xml"));
+            saved.SaveToXml(TempFile("passportphoto-flags.xml"));
             FlagSettings loaded = null;
-            FlagSettings.LoadFromXml(TempFile("flags.xml"), ref loaded);
+            FlagSettings.LoadFromXml(TempFile("passportphoto-flags.xml"), ref loaded);
             Assert.Equal(new[] { true, false, true, false }, new[] { loaded.OptionOne.Flag, loaded.OptionTwo.Flag, loaded.OptionThree.Flag, loaded.OptionFour.Flag });
         }
     }
