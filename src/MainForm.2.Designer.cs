@@ -304,7 +304,7 @@ namespace ImageEditor
 			{
 				try
 				{
-					num2 = TextConvert.ParseDoubleFromObject(CorrectionMenuItems[k].Tag);
+					num2 = MiscHelpers.ParseDouble(CorrectionMenuItems[k].Tag);
 				}
 				catch
 				{

@@ -243,24 +243,24 @@ namespace ImageEditor
 
                                         if (parts[1] == StringDecoder.DecodeString("ИузгсуъкугхмсгфезЙугицепхмпзп"))
                                         {
-                                            Settings.Default.dFreiesFormatHoehe = TextConvert.ParseDouble(value);
+                                            Settings.Default.dFreiesFormatHoehe = MiscHelpers.ParseDouble(value);
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ИузгсуъкугхмсгфезЙтеишзгфп"))
                                         {
-                                            Settings.Default.dFreiesFormatBreite = TextConvert.ParseDouble(value);
+                                            Settings.Default.dFreiesFormatBreite = MiscHelpers.ParseDouble(value);
                                         }
 
 
 
                                         if (parts[1] == StringDecoder.DecodeString("ИузгехохмгхкдтгдхзсыЙугицепхмпзп"))
                                         {
-                                            Settings.Default.dFreieBewerbungHoehe = TextConvert.ParseDouble(value);
+                                            Settings.Default.dFreieBewerbungHoehe = MiscHelpers.ParseDouble(value);
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ИузгехохмгхкдтгдхзсыЙтеишзгфп"))
                                         {
-                                            Settings.Default.dFreieBewerbungBreite = TextConvert.ParseDouble(value);
+                                            Settings.Default.dFreieBewerbungBreite = MiscHelpers.ParseDouble(value);
                                         }
 
 
@@ -322,12 +322,12 @@ namespace ImageEditor
 
                                         if (parts[1] == StringDecoder.DecodeString("ИвБлсуцгмкгпфгсДзначфгсИеегтгыЙтеи"))
                                         {
-                                            Settings.Default.dDruckpositionFreiX = TextConvert.ParseDouble(value);
+                                            Settings.Default.dDruckpositionFreiX = MiscHelpers.ParseDouble(value);
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ИвБлсуцгмкгпфгсДзначфгсИеегтгыЙлсиин"))
                                         {
-                                            Settings.Default.dDruckpositionFreiY = TextConvert.ParseDouble(value);
+                                            Settings.Default.dDruckpositionFreiY = MiscHelpers.ParseDouble(value);
                                         }
 
 
@@ -406,7 +406,7 @@ namespace ImageEditor
 
                                         if (parts[1] == StringDecoder.DecodeString("ЙфлезовоУгмФоупомРзтувзоуц"))
                                         {
-                                            Settings.Default.dDruckKorrekturFaktor = TextConvert.ParseDouble(value);
+                                            Settings.Default.dDruckKorrekturFaktor = MiscHelpers.ParseDouble(value);
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ЙаугчцзтгыУзшоц"))

@@ -24,17 +24,17 @@ if (this.exportHelper.ShowDialog()!=DialogResult.OK)
 {return false;}
 if (this.exportHelper.Breite==StringDecoder.DecodeString("")||this.exportHelper.Hoehe==StringDecoder.DecodeString(""))
 {MessageBox.Show(StringDecoder.DecodeString(""),StringDecoder.DecodeString(""),MessageBoxButtons.OK,MessageBoxIcon.Hand);return false;}
-double width=TextConvert.ParseDouble(this.exportHelper.Breite);
-double height=TextConvert.ParseDouble(this.exportHelper.Hoehe);
+double width=MiscHelpers.ParseDouble(this.exportHelper.Breite);
+double height=MiscHelpers.ParseDouble(this.exportHelper.Hoehe);
 if (height>18.0||height<2.0||width>18.0||width<2.0)
 {MessageBox.Show(StringDecoder.DecodeString(""),StringDecoder.DecodeString(""),MessageBoxButtons.OK,MessageBoxIcon.Hand);return false;}
 this.SaveState();
-if (this.FreeWidth!=TextConvert.ParseDouble(this.exportHelper.Breite)||this.FreeHeight!=TextConvert.ParseDouble(this.exportHelper.Hoehe))
+if (this.FreeWidth!=MiscHelpers.ParseDouble(this.exportHelper.Breite)||this.FreeHeight!=MiscHelpers.ParseDouble(this.exportHelper.Hoehe))
 {for (int i=1;i<8;i++)
 {this.Layout9[i]=new LayoutSlot();}
 }
-this.FreeWidth=TextConvert.ParseDouble(this.exportHelper.Breite);
-this.FreeHeight=TextConvert.ParseDouble(this.exportHelper.Hoehe);
+this.FreeWidth=MiscHelpers.ParseDouble(this.exportHelper.Breite);
+this.FreeHeight=MiscHelpers.ParseDouble(this.exportHelper.Hoehe);
 try
 {Properties.Settings.Default.dFreieBewerbungBreite=this.FreeWidth;
 Properties.Settings.Default.dFreieBewerbungHoehe=this.FreeHeight;

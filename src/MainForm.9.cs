@@ -325,7 +325,7 @@ namespace ImageEditor
         {
             try
             {
-                double kf = TextConvert.ParseDoubleFromObject(((ToolStripMenuItem)sender).Tag);
+                double kf = MiscHelpers.ParseDouble(((ToolStripMenuItem)sender).Tag);
 
                 try
                 {
