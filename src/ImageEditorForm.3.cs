@@ -103,7 +103,7 @@ namespace ImageEditor
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                this.PreviewBox.Image = (System.Drawing.Image)snapshot.Bitmap;
+                this.PreviewBox.Image = (System.Drawing.Image)snapshot.Bitmap.Clone();
                 this.RefreshPreview();
                 this.Cursor = Cursors.Default;
             }

@@ -131,5 +131,23 @@ namespace ImageEditor.Tests
             Assert.Equal(Color.Lime.ToArgb(), ((Bitmap)form.PreviewBox.Image).GetPixel(100, 100).ToArgb());
             form.Dispose();
         }
+
+        [Fact]
+        public void OkAfterUndoHandsTheUndoneImageBack()
+        {
+            ImageEditorForm form = new ImageEditorForm();
+            form.OriginalImage = Filled(Color.White);
+            form.PreviewBox.Image = Filled(Color.White);
+            form.Shown += (sender, e) =>
+            {
+                Brush(form, Color.Lime, 100, 100);
+                Brush(form, Color.Red, 100, 100);
+                typeof(ImageEditorForm).GetMethod("Undo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                form.okButton.PerformClick();
+            };
+            form.ShowDialog();
+            Assert.Equal(Color.Lime.ToArgb(), ((Bitmap)form.PreviewBox.Image).GetPixel(100, 100).ToArgb());
+            form.Dispose();
+        }
     }
 }
