@@ -850,7 +850,7 @@ namespace ImageEditor
             PassbildPro.Program.StartupStage = "";
             fileService = new UpdateForm();
             zoomService = new PhotoChoiceForm();
-            options = new PasswordForm();
+            options = new PhotoSizeForm();
             toolController = new LicenseForm();
             viewModel = new UserInfoForm();
             StatusHost = new AboutForm();

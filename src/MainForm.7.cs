@@ -157,7 +157,7 @@ namespace ImageEditor
             if (License.Activated)
             {
                 if (options.ShowDialog() == DialogResult.OK)
-                    License.Activated = options.allowClose;
+                    License.Activated = options.Enabled;
                 else
                     License.Activated = true;
             }
@@ -168,7 +168,7 @@ namespace ImageEditor
                 if (viewModel.Confirmed)
                 {
                     if (options.ShowDialog() == DialogResult.OK)
-                        License.Activated = options.allowClose;
+                        License.Activated = options.Enabled;
                     else
                         License.Activated = true;
                 }

@@ -26,7 +26,7 @@ namespace ImageEditor
 		}
 		private UpdateForm fileService;
 		private PhotoChoiceForm zoomService;
-		private PasswordForm options;
+		private PhotoSizeForm options;
 		private LicenseForm toolController;
 		private UserInfoForm viewModel;
 		private AboutForm StatusHost;
