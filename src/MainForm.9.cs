@@ -147,9 +147,9 @@ namespace ImageEditor
                     //es darf immer nur ein Fenster offen sein...damit wir den Foto-Speicher nicht überfordern
                     if (previewForm == null)
                     {
-                        if (License.bho != null)
+                        if (License.Profile != null)
                         {
-                            previewForm = License.bho;
+                            previewForm = License.Profile;
                         }
                         else
                         {
@@ -157,7 +157,7 @@ namespace ImageEditor
                             try
                             {
                                 previewForm = new ImageProfile();
-                                License.bho = previewForm;
+                                License.Profile = previewForm;
                             }
                             catch
                             { }
@@ -166,11 +166,11 @@ namespace ImageEditor
                     }
 
 
-                    previewForm.bba(info);
+                    previewForm.SetInfoText(info);
 
-                    previewForm.bas = bmp;
+                    previewForm.PrintImage = bmp;
 
-                    previewForm.bas.SetResolution((float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)), (float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)));
+                    previewForm.PrintImage.SetResolution((float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)), (float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)));
 
 
                     targetDpi = 150f;
@@ -182,11 +182,11 @@ namespace ImageEditor
                     scaled.SetResolution(targetDpi, targetDpi);
 
 
-                    previewForm.bat = scaled;
+                    previewForm.PreviewImage = scaled;
 
 
                     if (PassbildPro.Properties.Settings.Default.bDruckvorschauausblenden == true)
-                        previewForm.bbc();
+                        previewForm.PrintDirectly();
                     else
                         previewForm.ShowDialog();
 
@@ -338,7 +338,7 @@ namespace ImageEditor
                 SaveSettings();
 
                 PrintCorrectionFactor = PassbildPro.Properties.Settings.Default.dDruckKorrekturFaktor;
-                License.bhq = PrintCorrectionFactor;
+                License.PrintCorrectionFactor = PrintCorrectionFactor;
 
                 for (int i = 0; i < CorrectionMenuItems.Length; i++)
                 {
