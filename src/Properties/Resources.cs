@@ -12,8 +12,16 @@ namespace PassbildPro.Properties
         internal static System.Drawing.Bitmap Bildbearbeitung => Blank();
         internal static System.Drawing.Bitmap Drehen_Links => Blank();
         internal static System.Drawing.Bitmap Drehen_Links90 => Blank();
+        internal static System.Drawing.Bitmap Drehen_Links_down => Blank();
+        internal static System.Drawing.Bitmap Drehen_Links_down90 => Blank();
+        internal static System.Drawing.Bitmap Drehen_Links_enter => Blank();
+        internal static System.Drawing.Bitmap Drehen_Links_enter90 => Blank();
         internal static System.Drawing.Bitmap Drehen_Rechts => Blank();
         internal static System.Drawing.Bitmap Drehen_Rechts90 => Blank();
+        internal static System.Drawing.Bitmap Drehen_Rechts_down => Blank();
+        internal static System.Drawing.Bitmap Drehen_Rechts_down90 => Blank();
+        internal static System.Drawing.Bitmap Drehen_Rechts_enter => Blank();
+        internal static System.Drawing.Bitmap Drehen_Rechts_enter90 => Blank();
         internal static System.Drawing.Bitmap EU_DE => Blank();
         internal static System.Drawing.Bitmap Eraser => Blank();
         internal static System.Drawing.Bitmap Farbe_Blau => Blank();
@@ -21,7 +29,9 @@ namespace PassbildPro.Properties
         internal static System.Drawing.Bitmap Farbe_Rot => Blank();
         internal static System.Drawing.Bitmap Helligkeit => Blank();
         internal static System.Drawing.Bitmap Klappe_auf_normal => Blank();
+        internal static System.Drawing.Bitmap Klappe_auf_MouseEnter => Blank();
         internal static System.Drawing.Bitmap Klappe_zu_normal => Blank();
+        internal static System.Drawing.Bitmap Klappe_zu_MouseEnter => Blank();
         internal static System.Drawing.Bitmap Kontrast => Blank();
         internal static System.Drawing.Bitmap Lineal => Blank();
         internal static System.Drawing.Bitmap LupeMinus => Blank();
