@@ -492,10 +492,10 @@ namespace ImageEditor
                 int tag = 0;
                 int.TryParse(((PictureBox)sender).Tag.ToString(), out tag);
 
-                if (tag == 1) ConfigValues.OptionOne.Enabled = !ConfigValues.OptionOne.Enabled;
-                if (tag == 2) ConfigValues.OptionTwo.Enabled = !ConfigValues.OptionTwo.Enabled;
-                if (tag == 3) ConfigValues.OptionThree.Enabled = !ConfigValues.OptionThree.Enabled;
-                if (tag == 4) ConfigValues.OptionFour.Enabled = !ConfigValues.OptionFour.Enabled;
+                if (tag == 1) ConfigValues.OptionOne.Flag = !ConfigValues.OptionOne.Flag;
+                if (tag == 2) ConfigValues.OptionTwo.Flag = !ConfigValues.OptionTwo.Flag;
+                if (tag == 3) ConfigValues.OptionThree.Flag = !ConfigValues.OptionThree.Flag;
+                if (tag == 4) ConfigValues.OptionFour.Flag = !ConfigValues.OptionFour.Flag;
 
                 ConfigValues.SaveToXml(ConfigPath);
                 ApplyConfigValues();
