@@ -97,7 +97,7 @@ namespace ImageEditor
                 if (photoBox.Visible && CanPrint() && photoBox.Image != null)
                 {
                     this.Cursor = Cursors.WaitCursor;
-                    Bitmap photo = RenderImage(true, true);
+                    Bitmap photo = RenderImage(true, true, true);
                     if (photo != null)
                     {
                         photo = AddFrameBorder(photo);
@@ -178,7 +178,7 @@ namespace ImageEditor
                 try
                 {
                     this.Cursor = Cursors.WaitCursor;
-                    Bitmap photo = RenderImage(true, true);
+                    Bitmap photo = RenderImage(true, true, true);
                     if (photo != null)
                     {
                         photo = AddFrameBorder(photo);
@@ -684,6 +684,14 @@ namespace ImageEditor
         {
             photoBox.Visible = false;
             isReady = true;
+            printButton.Enabled = false;
+            multiPrintButton.Enabled = false;
+            saveButton.Enabled = false;
+            saveMenuItem.Enabled = false;
+            copyMenuItem.Enabled = false;
+            printMenuItem.Enabled = false;
+            multiPrintMenuItem.Enabled = false;
+            PreviewSurface.Enabled = false;
             sourceImage = null;
             photoBox.Image = null;
             focusAnchor.Invalidate();
