@@ -238,7 +238,8 @@ namespace ImageEditor
                             {
                             }
 
-                            if (saveDialog.FilterIndex == 1 || saveDialog.FilterIndex == 2)
+                            // Ohne Filtereinträge meldet der Dialog (Mono) den Index 0: wie der erste Eintrag JPEG.
+                            if (saveDialog.FilterIndex <= 2)
                                 output.Save(saveDialog.FileName, imageEncoders[1], JpegQualityParams);
                             if (saveDialog.FilterIndex == 3)
                                 output.Save(saveDialog.FileName, ImageFormat.Bmp);
