@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using Settings = PassbildPro.Properties.Settings;
+
+namespace ImageEditor.Tests
+{
+    // The main window's wired handlers (MainForm.Handlers.cs), called as their controls call them.
+    [Collection("WinForms")]
+    public class MainFormHandlersTests
+    {
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        private static object Get(object o, string name)
+        {
+            FieldInfo f = o.GetType().GetField(name, All);
+            return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        private static void Click(MainForm form, string handler, object sender = null)
+        {
+            Call(form, handler, sender, EventArgs.Empty);
+        }
+
+        private static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "handlers-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        private static string WritePhoto(string dir)
+        {
+            string path = Path.Combine(dir, "photo.jpg");
+            using (Bitmap bmp = new Bitmap(600, 800))
+            {
+                bmp.SetResolution(300, 300);
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.Tan);
+                    g.FillEllipse(Brushes.Bisque, 150, 150, 300, 400);
+                }
+                bmp.Save(path, ImageFormat.Jpeg);
+            }
+            return path;
+        }
+
+        // Answers every other window while the window runs: file dialogs get `file` and OK, the rest
+        // get `answer`; the types of the windows are recorded.
+        private static List<Form> dialogs = new List<Form>();
+
+        private static Timer Answer(MainForm main, string file = null, DialogResult answer = DialogResult.Cancel)
+        {
+            dialogs.Clear();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).ToList())
+                {
+                    dialogs.Add(f);
+                    foreach (string name in new[] { "saveDialog", "ImportDialog" })
+                    {
+                        FileDialog fd = (FileDialog)Get(main, name);
+                        if (typeof(FileDialog).GetField("form", All).GetValue(fd) == f)
+                        {
+                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(fd)).Text = file;
+                            ((Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(fd)).PerformClick();
+                            return;
+                        }
+                    }
+                    f.DialogResult = answer;
+                    f.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static void Pump(Func<bool> until, int ms = 20000)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!until() && sw.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        // Starts the window with a photo, as Program does, and waits until the photo is shown.
+        private static MainForm StartWithPhoto(string dir)
+        {
+            Settings.Default.SpeicherPfad = dir;
+            Settings.Default.LadePfad = dir;
+            Settings.Default.bDruckvorschauausblenden = false;
+            MainForm form = new MainForm(new[] { WritePhoto(dir) });
+            PassbildPro.Program.bog = form;
+            Timer timer = Answer(form);
+            form.Show();
+            Pump(() => Get(form, "sourceImage") != null && !(bool)Get(form, "isLoading"));
+            Pump(() => false, 300);
+            // Where the print check refuses the photo's place, put the photo where it lets it print.
+            if (!(bool)Call(form, "CanPrint"))
+                ((Control)Get(form, "photoBox")).Location = new Point(60, 60);
+            timer.Stop();
+            return form;
+        }
+
+        [Fact]
+        public void SaveWritesThePhotoToTheChosenFile()
+        {
+            string dir = TempDir();
+            string file = Path.Combine(dir, "saved.jpg");
+            using (MainForm form = StartWithPhoto(dir))
+            {
+                Timer timer = Answer(form, file);
+                Click(form, "OnSaveClick");
+                timer.Stop();
+            }
+            Assert.True(File.Exists(file));
+            using (Bitmap saved = new Bitmap(file))
+                Assert.True(saved.Height > saved.Width);
+        }
+
+        [Fact]
+        public void PrintShowsThePhotoInThePrintPreview()
+        {
+            using (MainForm form = StartWithPhoto(TempDir()))
+            {
+                Timer timer = Answer(form);
+                Click(form, "OnPrintClick");
+                timer.Stop();
+                ImageProfile preview = dialogs.OfType<ImageProfile>().Single();
+                Assert.True(preview.PrintImage.Height > preview.PrintImage.Width);
+                Assert.True(preview.PrintImage.HorizontalResolution > 100);
+            }
+        }
+
+        [Fact]
+        public void MultiPrintOpensTheSheetWithThePhoto()
+        {
+            using (MainForm form = StartWithPhoto(TempDir()))
+            {
+                Timer timer = Answer(form);
+                Click(form, "OnMultiPrintClick");
+                timer.Stop();
+                AppSession sheet = dialogs.OfType<AppSession>().Single();
+                Assert.NotNull(sheet.Images[0]);
+            }
+        }
+
+        [Fact]
+        public void ImportPrintsAnExistingFile()
+        {
+            string dir = TempDir();
+            using (MainForm form = StartWithPhoto(dir))
+            {
+                // A file with its resolution (Mono reads none from a JPEG it wrote itself).
+                string file = Path.Combine(dir, "print.png");
+                using (Bitmap bmp = new Bitmap(Path.Combine(dir, "photo.jpg")))
+                    bmp.Save(file, ImageFormat.Png);
+                Timer timer = Answer(form, file);
+                Click(form, "OnImportClick");
+                timer.Stop();
+                ImageProfile preview = dialogs.OfType<ImageProfile>().Single();
+                Assert.Equal(new Size(600, 800), preview.PrintImage.Size);
+            }
+        }
+
+        [Fact]
+        public void RotateNinetyTurnsThePhotoAndUndoTurnsItBack()
+        {
+            using (MainForm form = StartWithPhoto(TempDir()))
+            {
+                Click(form, "RotateRight90");
+                Assert.Equal(90f, (float)Get(form, "brightness"));
+                Click(form, "RotateLeft90");
+                Click(form, "RotateLeft90");
+                Assert.Equal(270f, (float)Get(form, "brightness"));
+                Click(form, "OnUndoClick");
+                Assert.Equal(0f, (float)Get(form, "brightness") % 360f);
+            }
+        }
+
+        [Fact]
+        public void DeletingASlotAsksAndEmptiesIt()
+        {
+            using (MainForm form = StartWithPhoto(TempDir()))
+            {
+                ToolStripMenuItem questions = (ToolStripMenuItem)Get(form, "SecurityQuestionsMenuItem");
+                bool asked = questions.Checked;
+                if (!asked)
+                    Click(form, "OnSecurityQuestionsClick", questions);
+                PictureBox slot = (PictureBox)Get(form, "ThirdSlotPanel");
+                slot.Image = new Bitmap(35, 45);
+                Timer timer = Answer(form, answer: DialogResult.Yes);
+                Click(form, "OnSlotDeleteClick", Get(form, "ThirdSlotSecondButton"));
+                timer.Stop();
+                if (!asked)
+                    Click(form, "OnSecurityQuestionsClick", questions);
+                Assert.Single(dialogs);
+                Assert.Null(slot.Image);
+            }
+        }
+
+        [Fact]
+        public void PrintSettingsFromTheMenusAreSaved()
+        {
+            using (MainForm form = StartWithPhoto(TempDir()))
+            {
+                ToolStripMenuItem hide = (ToolStripMenuItem)Get(form, "HidePreviewMenuItem");
+                Click(form, "OnHidePreviewClick", hide);
+                Assert.True(hide.Checked);
+                Assert.True(Settings.Default.bDruckvorschauausblenden);
+                Click(form, "OnHidePreviewClick", hide);
+                Assert.False(Settings.Default.bDruckvorschauausblenden);
+
+                Settings.Default.bBesteAufloesung = false;
+                Click(form, "OnCustomDpiClick", Get(form, "dpiCustomMenuItem"));
+                Assert.True(Settings.Default.bBesteAufloesung);
+                Assert.True(((ToolStripMenuItem)Get(form, "dpiCustomMenuItem")).Checked);
+            }
+        }
+
+        [Fact]
+        public void MaskToggleIsSavedAndShown()
+        {
+            using (MainForm form = StartWithPhoto(TempDir()))
+            {
+                PictureBox toggle = (PictureBox)Get(form, "smallMaskLeftToggle");
+                object option = Get(Get(form, "ConfigValues"), "OptionThree");
+                bool before = (bool)Get(option, "Flag");
+                Click(form, "OnMaskToggleClick", toggle);
+                option = Get(Get(form, "ConfigValues"), "OptionThree");
+                Assert.NotEqual(before, (bool)Get(option, "Flag"));
+                Assert.True(File.Exists((string)Get(form, "ConfigPath")));
+                Click(form, "OnMaskToggleClick", toggle);
+            }
+        }
+
+        [Fact]
+        public void TheFlapClosesAndOpensTheBottomPanel()
+        {
+            using (MainForm form = StartWithPhoto(TempDir()))
+            {
+                bool open = Settings.Default.bUntenOpen;
+                Click(form, "OnFlapClick", Get(form, "flapBox"));
+                Assert.NotEqual(open, Settings.Default.bUntenOpen);
+                Click(form, "OnFlapClick", Get(form, "flapBox"));
+                Assert.Equal(open, Settings.Default.bUntenOpen);
+            }
+        }
+
+        [Fact]
+        public void TheLicenceMenuOpensTheLicenceFormAndTheLimitsStay()
+        {
+            using (MainForm form = StartWithPhoto(TempDir()))
+            {
+                Timer timer = Answer(form);
+                Click(form, "OnLicenseClick");
+                timer.Stop();
+                Assert.IsType<LicenseForm>(dialogs.Single());
+                Assert.False(((AppSession)Get(form, "License")).IsLicensed);
+            }
+        }
+    }
+}
