@@ -211,9 +211,8 @@ namespace ImageEditor
         }
         private bool CanPrint()
         {
-            if (photoBox.Location.X > 50)
-                return true;
-            if (photoBox.Location.Y > 50)
+            // A photo moved more than 50 pixels right or down leaves the frame's top or left edge empty.
+            if (photoBox.Location.X <= 50 && photoBox.Location.Y <= 50)
                 return true;
             System.Windows.Forms.MessageBox.Show(StringDecoder.DecodeString(""), StringDecoder.DecodeString(""), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             return false;

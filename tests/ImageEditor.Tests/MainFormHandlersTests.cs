@@ -110,9 +110,6 @@ namespace ImageEditor.Tests
             form.Show();
             Pump(() => Get(form, "sourceImage") != null && !(bool)Get(form, "isLoading"));
             Pump(() => false, 300);
-            // Where the print check refuses the photo's place, put the photo where it lets it print.
-            if (!(bool)Call(form, "CanPrint"))
-                ((Control)Get(form, "photoBox")).Location = new Point(60, 60);
             timer.Stop();
             return form;
         }
