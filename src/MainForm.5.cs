@@ -329,7 +329,6 @@ namespace ImageEditor
 					{
 						this.dragDeltaX = this.dragStartX - e.X;
 						this.dragDeltaY = this.dragStartY - e.Y;
-						this.imageCanvas.Visible = false;
 						if (!(this.photoBox.Location.X <= (this.photoBox.Width - this.edgeMargin) * -1) && !(this.photoBox.Location.X >= this.focusAnchor.Width - this.edgeMargin) && !(this.photoBox.Location.Y >= this.focusAnchor.Height - this.edgeMargin) && !(this.photoBox.Location.Y <= (this.photoBox.Height - this.edgeMargin) * -1))
 						{
 							this.photoBox.Location = new Point(this.photoBox.Location.X - this.dragDeltaX, this.photoBox.Location.Y - this.dragDeltaY);
@@ -338,8 +337,9 @@ namespace ImageEditor
 						{
 							this.photoBox.Location = new Point(this.photoBox.Location.X + this.dragDeltaX, this.photoBox.Location.Y + this.dragDeltaY);
 						}
-						this.imageCanvas.Visible = true;
-						this.hasDragOrigin = false;
+						// The canvas stays in place on screen, so this point is the origin of the next step.
+						this.dragStartX = e.X;
+						this.dragStartY = e.Y;
 					}
 				}
 			}

@@ -235,7 +235,7 @@ namespace ImageEditor
                 Directory.CreateDirectory(this.TempPath);
             }
             string directoryName = Path.GetDirectoryName(path);
-            string text = directoryName.Substring(directoryName.LastIndexOf('\\') + 1);
+            string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(path) + "*ųɬͦ";
             if (path == PassbildPro.Properties.Settings.Default.LastBild1 && File.Exists(text2))
             {
@@ -321,7 +321,7 @@ namespace ImageEditor
                             try
                             {
                                 string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf('\\') + 1);
+                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                                 string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild1) + "*ųɬͦ";
                                 if (File.Exists(text2))
                                 {
@@ -358,7 +358,7 @@ namespace ImageEditor
                             try
                             {
                                 string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf('\\') + 1);
+                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                                 string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild2) + "*ųɬͦ";
                                 if (File.Exists(text2))
                                 {
@@ -395,7 +395,7 @@ namespace ImageEditor
                             try
                             {
                                 string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf('\\') + 1);
+                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                                 string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild3) + "*ųɬͦ";
                                 if (File.Exists(text2))
                                 {
@@ -432,7 +432,7 @@ namespace ImageEditor
                             try
                             {
                                 string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf('\\') + 1);
+                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                                 string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild4) + "*ųɬͦ";
                                 if (File.Exists(text2))
                                 {
@@ -469,7 +469,7 @@ namespace ImageEditor
                             try
                             {
                                 string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf('\\') + 1);
+                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                                 string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild5) + "*ųɬͦ";
                                 if (File.Exists(text2))
                                 {
@@ -510,7 +510,7 @@ namespace ImageEditor
                             {
                                 entryName = Path.GetFileNameWithoutExtension(this.ViewMenuItems[i].Text);
                                 string directoryName = Path.GetDirectoryName(this.ViewMenuItems[i].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf('\\') + 1);
+                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                                 entryName = text + "^" + entryName;
                                 if (fileNameWithoutExtension.Equals(entryName))
                                 {
