@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -17,6 +16,7 @@ namespace ImageEditor.Tests
     public class MainFormPhotoTests
     {
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
         private static object Get(object o, string name)
         {
             FieldInfo f = o.GetType().GetField(name, All);
@@ -55,19 +55,15 @@ namespace ImageEditor.Tests
             return path;
         }
 
-        private static List<Form> dialogs = new List<Form>();
-
         // Answers the windows that open: the open dialog gets `file`, the free-size dialog `size` and OK,
         // the rest (the loader's error box) are closed.
         private static Timer Answer(MainForm main, string file = null, string[] size = null)
         {
-            dialogs.Clear();
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).ToList())
                 {
-                    dialogs.Add(f);
                     FileDialog fd = (FileDialog)Get(main, "openDialog");
                     if (typeof(FileDialog).GetField("form", All).GetValue(fd) == f)
                     {
@@ -107,7 +103,6 @@ namespace ImageEditor.Tests
 
         private static MainForm StartWithPhoto(string dir)
         {
-            Settings.Default.LadePfad = dir;
             MainForm form = new MainForm(new[] { WritePhoto(dir, "photo.jpg", 600, 800) });
             PassbildPro.Program.bog = form;
             Timer timer = Answer(form);
