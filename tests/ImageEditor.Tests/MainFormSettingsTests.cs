@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using Settings = PassbildPro.Properties.Settings;
+
+namespace ImageEditor.Tests
+{
+    // The main window's start (licence), its settings/help menus, and what closing keeps for the next start.
+    [Collection("WinForms")]
+    public class MainFormSettingsTests : IDisposable
+    {
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        // The window's user XML files lie beside LocalApplicationData (its path + blanked names), which Mono
+        // takes from XDG_DATA_HOME: each test gets its own folder; the settings are put back as they were.
+        private readonly string root = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
+        private readonly string oldDataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        private readonly Dictionary<string, object> oldSettings = new Dictionary<string, object>();
+
+        public MainFormSettingsTests()
+        {
+            foreach (SettingsProperty p in Settings.Default.Properties)
+                oldSettings[p.Name] = Settings.Default[p.Name];
+            Directory.CreateDirectory(root);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "share"));
+            Settings.Default.UserVorname = "Erika";
+            Settings.Default.UserNachname = "Mustermann";
+            Settings.Default.Key = "12345";
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
+            foreach (KeyValuePair<string, object> p in oldSettings)
+                Settings.Default[p.Key] = p.Value;
+            Settings.Default.Save();
+            Directory.Delete(root, true);
+        }
+
+        private static object Get(object o, string name)
+        {
+            FieldInfo f = o.GetType().GetField(name, All);
+            return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        private static void Click(MainForm form, string handler)
+        {
+            Call(form, handler, null, EventArgs.Empty);
+        }
+
+        private static MainForm Start(params string[] args)
+        {
+            MainForm form = new MainForm(args);
+            PassbildPro.Program.bog = form;
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        // Starts with a photo and waits until it is shown (the WPF reload's error box, expected under Mono, is closed).
+        private static MainForm StartWithPhoto()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N") + ".jpg");
+            using (Bitmap bmp = new Bitmap(300, 400))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    g.Clear(Color.Tan);
+                bmp.Save(path, ImageFormat.Jpeg);
+            }
+            MainForm form = new MainForm(new[] { path });
+            PassbildPro.Program.bog = form;
+            Timer timer = Answer(form);
+            form.Show();
+            Stopwatch sw = Stopwatch.StartNew();
+            while ((Get(form, "sourceImage") == null || (bool)Get(form, "isLoading") || dialogs.Count == 0) && sw.ElapsedMilliseconds < 20000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            timer.Stop();
+            File.Delete(path);
+            return form;
+        }
+
+        // Answers the windows that open while a handler runs: `answer` gets each one (default: close it); records them.
+        private static List<Form> dialogs = new List<Form>();
+
+        private static Timer Answer(MainForm main, Action<Form> answer = null)
+        {
+            dialogs.Clear();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible && !dialogs.Contains(f)).ToList())
+                {
+                    dialogs.Add(f);
+                    if (answer != null)
+                        answer(f);
+                    else
+                        f.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static void Press(Form f, string button)
+        {
+            ((Button)f.GetType().GetField(button, All).GetValue(f)).PerformClick();
+        }
+
+        [Fact]
+        public void AWrongKeyStartsUnlicensedWithTheDemoLimits()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                Assert.False(((AppSession)Get(form, "License")).IsLicensed);
+                Assert.False(((ToolStripMenuItem)Get(form, "LicenseMenuItem")).Available);
+                // The photo as print and save render it carries the demo mark.
+                Bitmap photo = (Bitmap)Call(form, "aoe", true);
+                Func<int, Color> pixel = i => photo.GetPixel(i % photo.Width, i / photo.Width);
+                Assert.Contains(Enumerable.Range(0, photo.Width * photo.Height).Select(pixel), c => c.B > c.G + 100);
+                // A captured slot photo takes no undo step.
+                object history = Get(form, "history");
+                int position = (int)Get(history, "Position");
+                Call(form, "OnSlotClick", Get(form, "FirstSlotPanel"), EventArgs.Empty);
+                Assert.NotNull(((PictureBox)Get(form, "FirstSlotPanel")).Image);
+                Assert.Equal(position, (int)Get(history, "Position"));
+            }
+        }
+
+        [Fact]
+        public void TheHelpMenuOpensSettingsUpdateAndAbout()
+        {
+            using (MainForm form = Start())
+            {
+                Timer timer = Answer(form, f =>
+                {
+                    if (f is UserInfoForm)
+                        Press(f, "buttonConfirm");
+                    else if (f is PhotoSizeForm)
+                        Press(f, "btnOK");
+                    else
+                        f.Close();
+                });
+                Click(form, "OnSettingsClick");
+                Assert.IsType<UserInfoForm>(dialogs[0]);
+                Assert.IsType<PhotoSizeForm>(dialogs[1]);
+                Click(form, "OnTemplateClick");
+                Assert.Equal(1063, ((UpdateForm)dialogs[2]).CurrentVersion);
+                Click(form, "OnInfoClick");
+                Assert.StartsWith(Application.ProductVersion, ((AboutForm)dialogs[3]).VersionLabel.Text);
+                Click(form, "OnManualClick");
+                Click(form, "OnHelpExtra1Click");
+                Click(form, "OnHelpExtra2Click");
+                timer.Stop();
+                Assert.Equal(4, dialogs.Count);
+            }
+        }
+
+        [Fact]
+        public void ClosingSavesTheSettingsAndTheNextStartReadsThemBack()
+        {
+            MainForm form = Start();
+            Click(form, "OnPreset3Click");
+            Click(form, "ClearPortraitFormat");
+            Click(form, "SelectMaskFour");
+            CheckBox frame = (CheckBox)Get(form, "FrameCheckBox");
+            bool framed = !frame.Checked;
+            frame.Checked = framed;
+            int saved = 0;
+            SettingsSavingEventHandler count = (s, e) => saved++;
+            Settings.Default.SettingsSaving += count;
+            form.Close();
+            Settings.Default.SettingsSaving -= count;
+            Assert.True(saved > 0);
+            // The names come back from the user XML file that closing wrote.
+            Settings.Default.UserVorname = "";
+            using (MainForm next = Start())
+            {
+                Assert.Equal(3, (int)Get(next, "ImageMode"));
+                Assert.False((bool)Get(next, "PortraitFormat"));
+                Assert.Equal(4, (int)Get(next, "MaskIndex"));
+                Assert.Equal(framed, ((CheckBox)Get(next, "FrameCheckBox")).Checked);
+                Assert.Equal("Erika", Settings.Default.UserVorname);
+            }
+        }
+    }
+}
