@@ -134,7 +134,9 @@ namespace ImageEditor
         /// <param name="e"></param>
         private void OnExitClick(object sender, EventArgs e)
         {
-            Application.Exit();
+            // Closing the main window ends the program; Mono's Application.Exit raises no FormClosed,
+            // which saves the settings (SaveSettingsOnClose).
+            Close();
         }
 
         /// <summary>

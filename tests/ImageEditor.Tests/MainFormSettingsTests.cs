@@ -184,7 +184,7 @@ namespace ImageEditor.Tests
             int saved = 0;
             SettingsSavingEventHandler count = (s, e) => saved++;
             Settings.Default.SettingsSaving += count;
-            form.Close();
+            Click(form, "OnExitClick");
             Settings.Default.SettingsSaving -= count;
             Assert.True(saved > 0);
             // The names come back from the user XML file that closing wrote.
