@@ -211,9 +211,9 @@ namespace ImageEditor
         }
         private bool CanPrint()
         {
-            if (photoBox.Location.X > 50)
-                return true;
-            if (photoBox.Location.Y > 50)
+            // The photo has to reach the frame's left and top edge: a gap of more than 50 px would be
+            // left blank in the output (RenderImage cuts from -Location).
+            if (photoBox.Location.X <= 50 && photoBox.Location.Y <= 50)
                 return true;
             System.Windows.Forms.MessageBox.Show(StringDecoder.DecodeString(""), StringDecoder.DecodeString(""), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             return false;

@@ -1,0 +1,254 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ImageEditor;
+using Xunit;
+
+namespace ImageEditor.Tests
+{
+    [Collection("WinForms")]
+    public class MainFormTests
+    {
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        private static object Get(object o, string name)
+        {
+            FieldInfo f = o.GetType().GetField(name, All);
+            return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethods(All).First(x => x.Name == name && x.GetParameters().Length == args.Length);
+            return m.Invoke(o, args);
+        }
+
+        private static string WritePhoto(int width, int height)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "mainform-" + Guid.NewGuid().ToString("N") + ".jpg");
+            using (Bitmap bmp = new Bitmap(width, height))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.SteelBlue);
+                    g.FillEllipse(Brushes.Yellow, width / 4, height / 4, width / 2, height / 2);
+                }
+                bmp.Save(path, ImageFormat.Jpeg);
+            }
+            return path;
+        }
+
+        // Closes every other window (message boxes, dialogs) that opens while the window runs; counts them.
+        // A thread timer posts the close, so that it also reaches a box opened from a loader's Invoke.
+        private static int dialogsClosed;
+
+        private static System.Threading.Timer CloseDialogs(Action<Form> beforeClose = null)
+        {
+            dialogsClosed = 0;
+            return new System.Threading.Timer(state =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm)).ToList())
+                {
+                    try
+                    {
+                        f.BeginInvoke(new Action(() =>
+                        {
+                            if (!f.Visible)
+                            {
+                                return;
+                            }
+                            dialogsClosed++;
+                            if (beforeClose != null)
+                            {
+                                beforeClose(f);
+                            }
+                            else
+                            {
+                                f.Close();
+                            }
+                        }));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                }
+            }, null, 200, 200);
+        }
+
+        private static void Pump(Func<bool> until, int ms = 20000)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!until() && sw.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        private static MainForm Start(params string[] args)
+        {
+            MainForm form = new MainForm(args);
+            PassbildPro.Program.bog = form;
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static MainForm StartWithPhoto()
+        {
+            System.Threading.Timer closer = CloseDialogs();
+            MainForm form = Start(WritePhoto(600, 800));
+            Pump(() => Get(form, "sourceImage") != null && !(bool)Get(form, "isLoading"));
+            Pump(() => false, 300);
+            closer.Dispose();
+            return form;
+        }
+
+        [Fact]
+        public void StartsWithoutAPhoto()
+        {
+            using (MainForm form = Start())
+            {
+                Assert.True(form.Visible);
+                Assert.Null(Get(form, "sourceImage"));
+                Assert.False(((Control)Get(form, "photoBox")).Visible);
+            }
+        }
+
+        [Fact]
+        public void StartsWithAPhotoPathAndShowsThePhoto()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                Bitmap source = (Bitmap)Get(form, "sourceImage");
+                Assert.Equal(600, source.Width);
+                Assert.Equal(800, source.Height);
+                Assert.True(((Control)Get(form, "photoBox")).Visible);
+            }
+        }
+
+        [Fact]
+        public void AFileThatIsNoImageGivesTheErrorMessage()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "mainform-" + Guid.NewGuid().ToString("N") + ".jpg");
+            File.WriteAllText(path, "no image");
+            using (MainForm form = Start())
+            {
+                System.Threading.Timer closer = CloseDialogs();
+                Call(form, "LoadImage", path, true);
+                closer.Dispose();
+                Assert.True(dialogsClosed > 0);
+                Assert.Null(Get(form, "sourceImage"));
+            }
+        }
+
+        [Fact]
+        public void UndoAndRedoMoveThePhotoBackAndForth()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                Control photo = (Control)Get(form, "photoBox");
+                Point before = photo.Location;
+                form.SaveState();
+                photo.Location = new Point(before.X + 40, before.Y + 30);
+                Call(form, "OnUndoClick", null, EventArgs.Empty);
+                Assert.Equal(before, photo.Location);
+                Call(form, "OnRedoClick", null, EventArgs.Empty);
+                Assert.Equal(new Point(before.X + 40, before.Y + 30), photo.Location);
+            }
+        }
+
+        [Fact]
+        public void UndoKeepsTheLastTenStates()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                for (int i = 0; i < 15; i++)
+                {
+                    form.SaveState();
+                }
+                object history = Get(form, "history");
+                Assert.Equal(10, (int)Get(history, "Position"));
+                Assert.Equal(10, ((Array)Get(history, "Entries")).Length);
+            }
+        }
+
+        [Fact]
+        public void FreeSizeOutsideTwoToEighteenCmIsRefused()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                SizeInputDialog dialog = (SizeInputDialog)Get(form, "exportHelper");
+                Action<Form> accept = f =>
+                {
+                    if (f == dialog)
+                    {
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    else
+                    {
+                        f.Close();
+                    }
+                };
+                dialog.Breite = "20";
+                dialog.Hoehe = "10";
+                System.Threading.Timer closer = CloseDialogs(accept);
+                Assert.False(form.TryApplyFrameSize());
+                dialog.Breite = "4";
+                dialog.Hoehe = "6";
+                Assert.True(form.TryApplyFrameSize());
+                closer.Dispose();
+                Assert.Equal(8, (int)Get(form, "ImageMode"));
+            }
+        }
+
+        [Fact]
+        public void ACapturedPhotoFillsTheSlot()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                PictureBox slot = (PictureBox)Get(form, "FirstSlotPanel");
+                Call(form, "OnSlotClick", slot, EventArgs.Empty);
+                Assert.NotNull(slot.Image);
+            }
+        }
+
+        [Fact]
+        public void CopyPutsThePhotoOnTheClipboard()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                Bitmap copy = (Bitmap)Call(form, "aoe", true);
+                Assert.NotNull(copy);
+                Assert.True(copy.Width > 0 && copy.Height > 0);
+            }
+        }
+
+        [Fact]
+        public void TheRegionMenusSetTheMoveStep()
+        {
+            using (MainForm form = Start())
+            {
+                Call(form, "SelectRegion03", null, EventArgs.Empty);
+                Assert.Equal(3, (int)Get(form, "gridSize"));
+                Assert.True(((ToolStripMenuItem)Get(form, "regionMenuItem03")).Checked);
+            }
+        }
+
+        [Fact]
+        public void TheFrameColourIsReadBackAsWritten()
+        {
+            PassbildPro.Properties.Settings.Default.clRahmenFarbe = "10:20:30";
+            using (MainForm form = Start())
+            {
+                Color c = ((Control)Get(form, "FramePanel")).BackColor;
+                Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), c.ToArgb());
+            }
+        }
+    }
+}
