@@ -250,5 +250,19 @@ namespace ImageEditor.Tests
                 Assert.Equal(Color.FromArgb(10, 20, 30).ToArgb(), c.ToArgb());
             }
         }
+
+        [Fact]
+        public void ARotationStepRendersThePhotoTurned()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                PictureBox photo = (PictureBox)Get(form, "photoBox");
+                Image before = photo.Image;
+                Call(form, "RotateRight", null, EventArgs.Empty);
+                Assert.NotEqual(0f, (float)Get(form, "brightness"));
+                Assert.NotSame(before, photo.Image);
+                Assert.Equal((int)Get(form, "bitmapSize"), photo.Image.Width);
+            }
+        }
     }
 }
