@@ -264,5 +264,23 @@ namespace ImageEditor.Tests
                 Assert.Equal((int)Get(form, "bitmapSize"), photo.Image.Width);
             }
         }
+
+        [Fact]
+        public void ClosingSavesTheTemplateAndFormatAndTheNextStartReadsThem()
+        {
+            using (MainForm form = Start())
+            {
+                Call(form, "OnPreset1Click", null, EventArgs.Empty);
+                Call(form, "ClearPortraitFormat", null, EventArgs.Empty);
+                form.Close();
+            }
+            using (MainForm form = Start())
+            {
+                Assert.Equal(1, (int)Get(form, "ImageMode"));
+                Assert.False((bool)Get(form, "PortraitFormat"));
+                Call(form, "LoadLastSelection");
+                form.Close();
+            }
+        }
     }
 }
