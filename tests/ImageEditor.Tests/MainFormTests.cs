@@ -282,5 +282,22 @@ namespace ImageEditor.Tests
                 form.Close();
             }
         }
+
+        [Fact]
+        public void ARecentFileIsListedAndOpensFromTheMenu()
+        {
+            string path = WritePhoto(300, 400);
+            PassbildPro.Properties.Settings.Default.LastBild1 = path;
+            System.Threading.Timer closer = CloseDialogs();
+            using (MainForm form = Start())
+            {
+                ToolStripMenuItem item = ((ToolStripMenuItem[])Get(form, "ViewMenuItems"))[0];
+                Assert.Equal(path, item.Text);
+                Call(form, "OpenRecentItem", item, EventArgs.Empty);
+                Pump(() => Get(form, "sourceImage") != null && !(bool)Get(form, "isLoading"));
+                closer.Dispose();
+                Assert.Equal(300, ((Bitmap)Get(form, "sourceImage")).Width);
+            }
+        }
     }
 }
