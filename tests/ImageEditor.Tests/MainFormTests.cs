@@ -299,5 +299,32 @@ namespace ImageEditor.Tests
                 Assert.Equal(300, ((Bitmap)Get(form, "sourceImage")).Width);
             }
         }
+
+        [Fact]
+        public void TheColourDialogChangesThePhotoAndUndoTakesItBack()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                Bitmap source = (Bitmap)Get(form, "sourceImage");
+                Color before = source.GetPixel(5, 5);
+                System.Threading.Timer closer = CloseDialogs(f =>
+                {
+                    if (f is PhotoAdjustForm)
+                    {
+                        ((TrackBar)Get(f, "brightnessTrackBar")).Value = 60;
+                        Call(f, "CreateButton_Click", null, EventArgs.Empty);
+                    }
+                    else
+                    {
+                        f.Close();
+                    }
+                });
+                Call(form, "OnCaptureClick", null, EventArgs.Empty);
+                closer.Dispose();
+                Assert.NotEqual(before, ((Bitmap)Get(form, "sourceImage")).GetPixel(5, 5));
+                Call(form, "OnUndoClick", null, EventArgs.Empty);
+                Assert.Equal(before, ((Bitmap)Get(form, "sourceImage")).GetPixel(5, 5));
+            }
+        }
     }
 }
