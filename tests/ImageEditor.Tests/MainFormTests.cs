@@ -326,5 +326,34 @@ namespace ImageEditor.Tests
                 Assert.Equal(before, ((Bitmap)Get(form, "sourceImage")).GetPixel(5, 5));
             }
         }
+
+        [Fact]
+        public void TheEditorsResultComesBackAndUndoTakesItBack()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                Color before = ((Bitmap)Get(form, "sourceImage")).GetPixel(5, 5);
+                System.Threading.Timer closer = CloseDialogs(f =>
+                {
+                    if (f is ImageEditorForm editor)
+                    {
+                        using (Graphics g = Graphics.FromImage(editor.PreviewBox.Image))
+                        {
+                            g.FillRectangle(Brushes.Red, 0, 0, 20, 20);
+                        }
+                        Call(editor, "OnOkClicked", null, EventArgs.Empty);
+                    }
+                    else
+                    {
+                        f.Close();
+                    }
+                });
+                Call(form, "OnEditClick", null, EventArgs.Empty);
+                closer.Dispose();
+                Assert.Equal(Color.Red.ToArgb(), ((Bitmap)Get(form, "sourceImage")).GetPixel(5, 5).ToArgb());
+                Call(form, "OnUndoClick", null, EventArgs.Empty);
+                Assert.Equal(before, ((Bitmap)Get(form, "sourceImage")).GetPixel(5, 5));
+            }
+        }
     }
 }
