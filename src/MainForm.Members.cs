@@ -9,59 +9,59 @@ using PassportPhoto.Models;
 
 namespace ImageEditor
 {
-	public partial class MainForm : Form
-	{
-		private Bitmap sourceImage;
-		private int bitmapSize;
-		private int canvasCenter;
-		private int imageOffsetX;
-		private int imageOffsetY;
-		private PropertyItem[] exifItems = new PropertyItem[0];
-		private Image activeMaskImage;
-		private AppSession License;
-		// The licence state that the start reads (License.IsLicensed); it gates the slots' history.
-		private bool isLicensed
-		{
-			get { return License.IsLicensed; }
-		}
-		private UpdateForm fileService;
-		private PhotoChoiceForm zoomService;
-		private PhotoSizeForm options;
-		private LicenseForm toolController;
-		private UserInfoForm viewModel;
-		private AboutForm StatusHost;
-		private ImageProfile previewForm;
-		private Image logoImage;
-		private TextSettings UserInfo;
-		private FlagSettings ConfigValues;
-		private BleedSettings WindowBounds;
-		private string UserDataPath;
-		private string ConfigPath;
-		private string BoundsPath;
-		private string TempPath;
-		private string LogPath;
-		private string StartupFolder;
-		private string Version = Application.ProductVersion;
-		private DateTime BuildDate = File.GetLastWriteTime(typeof(MainForm).Assembly.Location);
-		private double ScaleFactor;
-		private Pen ThinPen;
-		private Pen ThickPen;
-		private Font LargeFont;
-		private Font SmallFont;
-		// The move box's entries that the region menus 10-12 select (MoveComboBox.Items: 1-10 px, then two more).
-		private string[] moveItems = new string[] { null, null, null, null, null, null, null, null, null, null, null, 10 + StringDecoder.DecodeString("RŹ"), StringDecoder.DecodeString(""), StringDecoder.DecodeString("") };
-		private double viewWidthPercent;
-		private double viewHeightPercent;
-		private double viewLeftPercent;
-		private double viewRightPercent;
-		private double viewTopPercent;
-		private double viewBottomPercent;
-		private double viewWidthPixels;
-		private double viewHeightPixels;
-		private double viewLeftPixels;
-		private double viewRightPixels;
-		private double viewTopPixels;
-		private double viewBottomPixels;
+    public partial class MainForm : Form
+    {
+        private Bitmap sourceImage;
+        private int bitmapSize;
+        private int canvasCenter;
+        private int imageOffsetX;
+        private int imageOffsetY;
+        private PropertyItem[] exifItems = new PropertyItem[0];
+        private Image activeMaskImage;
+        private AppSession License;
+        // The licence state that the start reads (License.IsLicensed); it gates the slots' history.
+        private bool isLicensed
+        {
+            get { return License.IsLicensed; }
+        }
+        private UpdateForm fileService;
+        private PhotoChoiceForm zoomService;
+        private PhotoSizeForm options;
+        private LicenseForm toolController;
+        private UserInfoForm viewModel;
+        private AboutForm StatusHost;
+        private ImageProfile previewForm;
+        private Image logoImage;
+        private TextSettings UserInfo;
+        private FlagSettings ConfigValues;
+        private BleedSettings WindowBounds;
+        private string UserDataPath;
+        private string ConfigPath;
+        private string BoundsPath;
+        private string TempPath;
+        private string LogPath;
+        private string StartupFolder;
+        private string Version = Application.ProductVersion;
+        private DateTime BuildDate = File.GetLastWriteTime(typeof(MainForm).Assembly.Location);
+        private double ScaleFactor;
+        private Pen ThinPen;
+        private Pen ThickPen;
+        private Font LargeFont;
+        private Font SmallFont;
+        // The move box's entries that the region menus 10-12 select (MoveComboBox.Items: 1-10 px, then two more).
+        private string[] moveItems = new string[] { null, null, null, null, null, null, null, null, null, null, null, 10 + StringDecoder.DecodeString("RŹ"), StringDecoder.DecodeString(""), StringDecoder.DecodeString("") };
+        private double viewWidthPercent;
+        private double viewHeightPercent;
+        private double viewLeftPercent;
+        private double viewRightPercent;
+        private double viewTopPercent;
+        private double viewBottomPercent;
+        private double viewWidthPixels;
+        private double viewHeightPixels;
+        private double viewLeftPixels;
+        private double viewRightPixels;
+        private double viewTopPixels;
+        private double viewBottomPixels;
 
         private void ApplyConfigValues()
         {
@@ -544,5 +544,5 @@ namespace ImageEditor
         {
             PrepareSheet();
         }
-	}
+    }
 }
