@@ -118,9 +118,11 @@ namespace ImageEditor.Tests
         public void SaveWritesThePhotoToTheChosenFile()
         {
             string dir = TempDir();
-            string file = Path.Combine(dir, "saved.jpg");
+            // Mono's file dialog can deadlock closing in a folder with images: save into an empty one.
+            string file = Path.Combine(TempDir(), "saved.jpg");
             using (MainForm form = StartWithPhoto(dir))
             {
+                Settings.Default.SpeicherPfad = Path.GetDirectoryName(file);
                 Timer timer = Answer(form, file);
                 Click(form, "OnSaveClick");
                 timer.Stop();
