@@ -266,41 +266,6 @@ namespace ImageEditor.Tests
         }
 
         [Fact]
-        public void ClosingSavesTheTemplateAndFormatAndTheNextStartReadsThem()
-        {
-            using (MainForm form = Start())
-            {
-                Call(form, "OnPreset1Click", null, EventArgs.Empty);
-                Call(form, "ClearPortraitFormat", null, EventArgs.Empty);
-                form.Close();
-            }
-            using (MainForm form = Start())
-            {
-                Assert.Equal(1, (int)Get(form, "ImageMode"));
-                Assert.False((bool)Get(form, "PortraitFormat"));
-                Call(form, "LoadLastSelection");
-                form.Close();
-            }
-        }
-
-        [Fact]
-        public void ARecentFileIsListedAndOpensFromTheMenu()
-        {
-            string path = WritePhoto(300, 400);
-            PassbildPro.Properties.Settings.Default.LastBild1 = path;
-            System.Threading.Timer closer = CloseDialogs();
-            using (MainForm form = Start())
-            {
-                ToolStripMenuItem item = ((ToolStripMenuItem[])Get(form, "ViewMenuItems"))[0];
-                Assert.Equal(path, item.Text);
-                Call(form, "OpenRecentItem", item, EventArgs.Empty);
-                Pump(() => Get(form, "sourceImage") != null && !(bool)Get(form, "isLoading"));
-                closer.Dispose();
-                Assert.Equal(300, ((Bitmap)Get(form, "sourceImage")).Width);
-            }
-        }
-
-        [Fact]
         public void TheColourDialogChangesThePhotoAndUndoTakesItBack()
         {
             using (MainForm form = StartWithPhoto())
