@@ -26,7 +26,7 @@ namespace ImageEditor
 
             if (this.Image != null)
             {
-                this.DoDragDrop(this.Image, DragDropEffects.Move);
+                this.DoDragDrop(new DataObject(DataFormats.Bitmap, this.Image), DragDropEffects.Move);
             }
 
             doDrag = false;

@@ -552,6 +552,10 @@ namespace ImageEditor
                 // its offset and rotated about canvasCenter, so the corners stay inside the square
                 // only if these fields agree with the source size.
                 bmp_temp = new Bitmap(bitmapSize, bitmapSize);
+                // Mono's GDI+ gives a copied bitmap 0 dpi where Windows gives the screen's 96, and
+                // SetResolution refuses 0.
+                if (sourceImage.HorizontalResolution <= 0)
+                    sourceImage.SetResolution(96, 96);
                 // The horizontal resolution is used for both axes, so the square bitmap always
                 // gets equal DPI in X and Y.
                 bmp_temp.SetResolution(sourceImage.HorizontalResolution, sourceImage.HorizontalResolution);

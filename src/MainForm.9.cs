@@ -636,14 +636,12 @@ namespace ImageEditor
         {
             try
             {
-                imageCanvas.Visible = false;
-
                 Bitmap bmp = PassbildPro.Properties.Resources.maske_klein_augen_mit;
                 Color col = Color.FromArgb(40, Color.LimeGreen);
 
                 System.Drawing.Brush eineBrush = new System.Drawing.SolidBrush(col);
 
-                if (isDragging3 == false)
+                if (isDragging3 == true)
                 {
                     pe.Graphics.FillRectangle(eineBrush, new Rectangle(0, 0, previewBox.Width, previewBox.Height));
                 }
@@ -656,8 +654,6 @@ namespace ImageEditor
                 {
                     pe.Graphics.DrawRectangle(borderpen, new Rectangle(-1, 0, previewBox.Width, previewBox.Height - 1));
                 }
-
-                imageCanvas.Visible = true;
 
             }
             catch { }
