@@ -765,6 +765,9 @@ namespace ImageEditor
 
                 mainLayout.RowStyles[2].Height = dragStartX2;
                 mainLayout.RowStyles[3].Height = dragStartY2;
+                // Mono leaves the slot panels unmapped when the window started with the panel closed.
+                foreach (Control panel in captionLayout.Controls)
+                    if (panel.Visible) { panel.Hide(); panel.Show(); }
 
                 try
                 {
