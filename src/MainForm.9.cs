@@ -641,7 +641,7 @@ namespace ImageEditor
 
                 System.Drawing.Brush eineBrush = new System.Drawing.SolidBrush(col);
 
-                if (isDragging3 == true)
+                if (isDragging3 == false)
                 {
                     pe.Graphics.FillRectangle(eineBrush, new Rectangle(0, 0, previewBox.Width, previewBox.Height));
                 }

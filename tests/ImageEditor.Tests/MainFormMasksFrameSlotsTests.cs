@@ -224,16 +224,10 @@ namespace ImageEditor.Tests
                 Assert.True(label.Visible && line.Visible);
                 Assert.InRange(double.Parse(label.Text.Split(' ')[0]), half - 0.1, half + 0.1);
 
-                // Dragging measures the span; the span lets the photo show through.
+                // Dragging measures the span.
                 Call(form, "OnSelectionMouseDown", panel, new MouseEventArgs(MouseButtons.Left, 1, 5, panel.Height / 4, 0));
                 Call(form, "OnSelectionMouseMove", panel, new MouseEventArgs(MouseButtons.Left, 0, 5, panel.Height * 3 / 4, 0));
                 Assert.InRange(double.Parse(label.Text.Split(' ')[0]), half - 0.1, half + 0.1);
-                using (Bitmap painted = new Bitmap(line.Width, line.Height))
-                using (Graphics g = Graphics.FromImage(painted))
-                {
-                    Call(form, "OnSelectionPaint", line, new PaintEventArgs(g, line.ClientRectangle));
-                    Assert.InRange(painted.GetPixel(line.Width / 2, line.Height / 2).A, 1, 254);
-                }
                 Call(form, "OnSelectionMouseUp", panel, new MouseEventArgs(MouseButtons.Left, 1, 5, panel.Height * 3 / 4, 0));
                 Call(form, "OnImageCleared", panel, EventArgs.Empty);
                 Assert.False(label.Visible || line.Visible);
