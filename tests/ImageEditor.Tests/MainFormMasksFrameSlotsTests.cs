@@ -130,6 +130,7 @@ namespace ImageEditor.Tests
                 Assert.False(Settings.Default.bMaskePassbildUSA);
                 Assert.Null(Get<PictureBox>(form, "imageCanvas").Image);
                 Get<Button>(form, "presetButton35x45").PerformClick();
+                Get<Button>(form, "largeEyesWithoutButton").PerformClick();
             }
         }
 
@@ -163,6 +164,9 @@ namespace ImageEditor.Tests
                 Assert.Equal(-50, slider.Value);
                 Get<Button>(form, "largeFaceWithoutButton").PerformClick();
                 Assert.Equal(-200, slider.Value);
+                // The offsets and the mask go back to their defaults for the other tests.
+                Settings.Default.iYoffsetGross = Settings.Default.iYoffsetKlein = 0;
+                Get<Button>(form, "largeEyesWithoutButton").PerformClick();
             }
         }
 
