@@ -94,10 +94,6 @@ namespace ImageEditor
             Bitmap bmp;
 
             double widthCm, breite;
-            string info;
-            float targetDpi;
-            int scaledWidth, scaledHeight;
-            Bitmap scaled;
 
 
             try
@@ -127,68 +123,9 @@ namespace ImageEditor
                     breite = widthCm * (PrintCorrectionFactor / 100d);
 
 
-                    if (PrintCorrectionFactor != 0)
-                    {
-                        if (PrintCorrectionFactor > 0)
-                        {
-                            info = "" + PrintCorrectionFactor.ToString() + StringDecoder.DecodeString("'Ĩ");
-                        }
-                        else
-                        {
-                            info = "" + PrintCorrectionFactor.ToString() + StringDecoder.DecodeString("'Ĩ");
-                        }
-                    }
-                    else
-                    {
-                        info = "";
-                    }
+                    bmp.SetResolution((float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)), (float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)));
 
-
-                    //es darf immer nur ein Fenster offen sein...damit wir den Foto-Speicher nicht überfordern
-                    if (previewForm == null)
-                    {
-                        if (License.Profile != null)
-                        {
-                            previewForm = License.Profile;
-                        }
-                        else
-                        {
-
-                            try
-                            {
-                                previewForm = new ImageProfile();
-                                License.Profile = previewForm;
-                            }
-                            catch
-                            { }
-                        }
-
-                    }
-
-
-                    previewForm.SetInfoText(info);
-
-                    previewForm.PrintImage = bmp;
-
-                    previewForm.PrintImage.SetResolution((float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)), (float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)));
-
-
-                    targetDpi = 150f;
-
-                    scaledWidth = (int)Math.Round((double)(bmp.Width * targetDpi / bmp.HorizontalResolution));
-                    scaledHeight = (int)Math.Round((double)(bmp.Height * targetDpi / bmp.VerticalResolution));
-
-                    scaled = new Bitmap(bmp, new Size(scaledWidth, scaledHeight));
-                    scaled.SetResolution(targetDpi, targetDpi);
-
-
-                    previewForm.PreviewImage = scaled;
-
-
-                    if (PassbildPro.Properties.Settings.Default.bDruckvorschauausblenden == true)
-                        previewForm.PrintDirectly();
-                    else
-                        previewForm.ShowDialog();
+                    ShowPrintPreview(bmp);
 
                     this.Cursor = Cursors.Default;
                 }
@@ -216,6 +153,77 @@ namespace ImageEditor
 
             return;
 
+        }
+
+        /// <summary>
+        /// Zeigt das Foto in der Druckvorschau oder druckt es direkt
+        /// </summary>
+        private void ShowPrintPreview(Bitmap bmp)
+        {
+            string info;
+            float targetDpi;
+            int scaledWidth, scaledHeight;
+            Bitmap scaled;
+
+            if (PrintCorrectionFactor != 0)
+            {
+                if (PrintCorrectionFactor > 0)
+                {
+                    info = "" + PrintCorrectionFactor.ToString() + StringDecoder.DecodeString("'Ĩ");
+                }
+                else
+                {
+                    info = "" + PrintCorrectionFactor.ToString() + StringDecoder.DecodeString("'Ĩ");
+                }
+            }
+            else
+            {
+                info = "";
+            }
+
+
+            //es darf immer nur ein Fenster offen sein...damit wir den Foto-Speicher nicht überfordern
+            if (previewForm == null)
+            {
+                if (License.Profile != null)
+                {
+                    previewForm = License.Profile;
+                }
+                else
+                {
+
+                    try
+                    {
+                        previewForm = new ImageProfile();
+                        License.Profile = previewForm;
+                    }
+                    catch
+                    { }
+                }
+
+            }
+
+
+            previewForm.SetInfoText(info);
+
+            previewForm.PrintImage = bmp;
+
+            targetDpi = 150f;
+
+            scaledWidth = (int)Math.Round((double)(bmp.Width * targetDpi / bmp.HorizontalResolution));
+            scaledHeight = (int)Math.Round((double)(bmp.Height * targetDpi / bmp.VerticalResolution));
+
+            scaled = new Bitmap(bmp, new Size(scaledWidth, scaledHeight));
+            scaled.SetResolution(targetDpi, targetDpi);
+
+
+            previewForm.PreviewImage = scaled;
+
+
+            if (PassbildPro.Properties.Settings.Default.bDruckvorschauausblenden == true)
+                previewForm.PrintDirectly();
+            else
+                previewForm.ShowDialog();
         }
 
         /// <summary>

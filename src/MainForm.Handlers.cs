@@ -109,53 +109,8 @@ namespace ImageEditor
                             dpi = (float)Math.Round(photo.Height / (targetSize / 2.54), 0);
                         photo.SetResolution(dpi, dpi);
 
-                        string info;
-                        if (PrintCorrectionFactor != 0)
-                        {
-                            if (PrintCorrectionFactor > 0)
-                                info = "" + PrintCorrectionFactor.ToString() + StringDecoder.DecodeString("'Ĩ");
-                            else
-                                info = "" + PrintCorrectionFactor.ToString() + StringDecoder.DecodeString("'Ĩ");
-                        }
-                        else
-                        {
-                            info = "";
-                        }
-
-                        // Es darf immer nur ein Fenster offen sein.
-                        if (previewForm == null)
-                        {
-                            if (License.Profile != null)
-                            {
-                                previewForm = License.Profile;
-                            }
-                            else
-                            {
-                                try
-                                {
-                                    previewForm = new ImageProfile();
-                                    License.Profile = previewForm;
-                                }
-                                catch
-                                { }
-                            }
-                        }
-
-                        previewForm.SetInfoText(info);
-                        previewForm.PrintImage = photo;
-
-                        float previewDpi = 150f;
-                        int previewWidth = (int)Math.Round((double)(photo.Width * previewDpi / photo.HorizontalResolution));
-                        int previewHeight = (int)Math.Round((double)(photo.Height * previewDpi / photo.VerticalResolution));
-                        Bitmap preview = new Bitmap(photo, new Size(previewWidth, previewHeight));
-                        preview.SetResolution(previewDpi, previewDpi);
-                        previewForm.PreviewImage = preview;
-
                         this.Cursor = Cursors.Default;
-                        if (PassbildPro.Properties.Settings.Default.bDruckvorschauausblenden)
-                            previewForm.PrintDirectly();
-                        else
-                            previewForm.ShowDialog();
+                        ShowPrintPreview(photo);
                     }
                     this.Cursor = Cursors.Default;
                 }

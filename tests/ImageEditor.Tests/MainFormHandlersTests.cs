@@ -1,13 +1,11 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static ImageEditor.Tests.MainFormTestHelpers;
 using Settings = PassbildPro.Properties.Settings;
 
 namespace ImageEditor.Tests
@@ -16,104 +14,6 @@ namespace ImageEditor.Tests
     [Collection("WinForms")]
     public class MainFormHandlersTests
     {
-        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private static object Get(object o, string name)
-        {
-            FieldInfo f = o.GetType().GetField(name, All);
-            return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
-        private static void Click(MainForm form, string handler, object sender = null)
-        {
-            Call(form, handler, sender, EventArgs.Empty);
-        }
-
-        private static string TempDir()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "handlers-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
-        private static string WritePhoto(string dir)
-        {
-            string path = Path.Combine(dir, "photo.jpg");
-            using (Bitmap bmp = new Bitmap(600, 800))
-            {
-                bmp.SetResolution(300, 300);
-                using (Graphics g = Graphics.FromImage(bmp))
-                {
-                    g.Clear(Color.Tan);
-                    g.FillEllipse(Brushes.Bisque, 150, 150, 300, 400);
-                }
-                bmp.Save(path, ImageFormat.Jpeg);
-            }
-            return path;
-        }
-
-        // Answers every other window while the window runs: file dialogs get `file` and OK, the rest
-        // get `answer`; the types of the windows are recorded.
-        private static List<Form> dialogs = new List<Form>();
-
-        private static Timer Answer(MainForm main, string file = null, DialogResult answer = DialogResult.Cancel)
-        {
-            dialogs.Clear();
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).ToList())
-                {
-                    dialogs.Add(f);
-                    foreach (string name in new[] { "saveDialog", "ImportDialog" })
-                    {
-                        FileDialog fd = (FileDialog)Get(main, name);
-                        if (typeof(FileDialog).GetField("form", All).GetValue(fd) == f)
-                        {
-                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(fd)).Text = file;
-                            ((Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(fd)).PerformClick();
-                            return;
-                        }
-                    }
-                    f.DialogResult = answer;
-                    f.Close();
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
-        private static void Pump(Func<bool> until, int ms = 20000)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!until() && sw.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
-        // Starts the window with a photo, as Program does, and waits until the photo is shown.
-        private static MainForm StartWithPhoto(string dir)
-        {
-            Settings.Default.SpeicherPfad = dir;
-            Settings.Default.LadePfad = dir;
-            Settings.Default.bDruckvorschauausblenden = false;
-            MainForm form = new MainForm(new[] { WritePhoto(dir) });
-            PassbildPro.Program.bog = form;
-            Timer timer = Answer(form);
-            form.Show();
-            Pump(() => Get(form, "sourceImage") != null && !(bool)Get(form, "isLoading"));
-            Pump(() => false, 300);
-            timer.Stop();
-            return form;
-        }
-
         [Fact]
         public void SaveWritesThePhotoToTheChosenFile()
         {
@@ -167,7 +67,7 @@ namespace ImageEditor.Tests
             {
                 // A file with its resolution (Mono reads none from a JPEG it wrote itself).
                 string file = Path.Combine(dir, "print.png");
-                using (Bitmap bmp = new Bitmap(Path.Combine(dir, "photo.jpg")))
+                using (Bitmap bmp = new Bitmap(Path.Combine(dir, "photo.png")))
                     bmp.Save(file, ImageFormat.Png);
                 Timer timer = Answer(form, file);
                 Click(form, "OnImportClick");

@@ -1,12 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static ImageEditor.Tests.MainFormTestHelpers;
 using Settings = PassbildPro.Properties.Settings;
 
 namespace ImageEditor.Tests
@@ -16,82 +13,18 @@ namespace ImageEditor.Tests
     [Collection("WinForms")]
     public class MainFormMasksFrameSlotsTests
     {
-        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private static object Get(object o, string name)
-        {
-            FieldInfo f = o.GetType().GetField(name, All);
-            return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
-        }
-
-        private static T Get<T>(object o, string name) => (T)Get(o, name);
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
         // Raises a control's own event (OnMouseDown, OnDragDrop, ...), as the control does.
         private static void Raise(Control control, string name, EventArgs e)
         {
             typeof(Control).GetMethod(name, All).Invoke(control, new object[] { e });
         }
 
-        private static void Pump(Func<bool> until, int ms = 20000)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!until() && sw.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
-        // While `action` runs, the first other window that opens gets `answer` and is closed.
+        // While `action` runs, the windows that open get `answer`.
         private static void WhileDialog(MainForm main, Action<Form> answer, Action action)
         {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x != main && x.Visible);
-                if (f != null)
-                {
-                    timer.Stop();
-                    answer(f);
-                }
-            };
-            timer.Start();
+            Timer timer = Answer(main, answer);
             action();
             timer.Stop();
-        }
-
-        private static MainForm StartWithPhoto()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "masks-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string path = Path.Combine(dir, "photo.png");
-            using (Bitmap bmp = new Bitmap(600, 800))
-            {
-                bmp.SetResolution(300, 300);
-                using (Graphics g = Graphics.FromImage(bmp))
-                {
-                    g.Clear(Color.Tan);
-                    g.FillEllipse(Brushes.Bisque, 150, 150, 300, 400);
-                }
-                bmp.Save(path, ImageFormat.Png);
-            }
-            Settings.Default.SpeicherPfad = dir;
-            Settings.Default.LadePfad = dir;
-            MainForm form = new MainForm(new[] { path });
-            PassbildPro.Program.bog = form;
-            // The WPF reload's error message after loading is closed.
-            WhileDialog(form, f => f.Close(), () =>
-            {
-                form.Show();
-                Pump(() => Get(form, "sourceImage") != null && !(bool)Get(form, "isLoading"));
-                Pump(() => false, 300);
-            });
-            return form;
         }
 
         private static Color Center(MainForm form)

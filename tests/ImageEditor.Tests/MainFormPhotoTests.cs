@@ -1,12 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static ImageEditor.Tests.MainFormTestHelpers;
 using Settings = PassbildPro.Properties.Settings;
 
 namespace ImageEditor.Tests
@@ -15,101 +13,10 @@ namespace ImageEditor.Tests
     [Collection("WinForms")]
     public class MainFormPhotoTests
     {
-        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private static object Get(object o, string name)
-        {
-            FieldInfo f = o.GetType().GetField(name, All);
-            return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
-        private static void Click(MainForm form, string handler, object sender = null)
-        {
-            Call(form, handler, sender, EventArgs.Empty);
-        }
-
-        private static string TempDir()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "photo-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
-        private static string WritePhoto(string dir, string name, int width, int height)
-        {
-            string path = Path.Combine(dir, name);
-            using (Bitmap bmp = new Bitmap(width, height))
-            {
-                using (Graphics g = Graphics.FromImage(bmp))
-                {
-                    g.Clear(Color.Tan);
-                    g.FillEllipse(Brushes.Bisque, width / 4, height / 4, width / 2, height / 2);
-                }
-                bmp.Save(path, ImageFormat.Jpeg);
-            }
-            return path;
-        }
-
-        // Answers the windows that open: the open dialog gets `file`, the free-size dialog `size` and OK,
-        // the rest (the loader's error box) are closed.
-        private static Timer Answer(MainForm main, string file = null, string[] size = null)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).ToList())
-                {
-                    FileDialog fd = (FileDialog)Get(main, "openDialog");
-                    if (typeof(FileDialog).GetField("form", All).GetValue(fd) == f)
-                    {
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(fd)).Text = file;
-                        ((Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(fd)).PerformClick();
-                        return;
-                    }
-                    if (f is SizeInputDialog && size != null)
-                    {
-                        ((SizeInputDialog)f).Breite = size[0];
-                        ((SizeInputDialog)f).Hoehe = size[1];
-                        f.DialogResult = DialogResult.OK;
-                        return;
-                    }
-                    f.Close();
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
-        private static void Pump(Func<bool> until, int ms = 20000)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!until() && sw.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         private static void WaitLoaded(MainForm form, int width)
         {
             Pump(() => Get(form, "sourceImage") != null && ((Bitmap)Get(form, "sourceImage")).Width == width && !(bool)Get(form, "isLoading"));
             Pump(() => false, 300);
-        }
-
-        private static MainForm StartWithPhoto(string dir)
-        {
-            MainForm form = new MainForm(new[] { WritePhoto(dir, "photo.jpg", 600, 800) });
-            PassbildPro.Program.bog = form;
-            Timer timer = Answer(form);
-            form.Show();
-            WaitLoaded(form, 600);
-            timer.Stop();
-            return form;
         }
 
         private static PictureBox Photo(MainForm form)

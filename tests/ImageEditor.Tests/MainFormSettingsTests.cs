@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static ImageEditor.Tests.MainFormTestHelpers;
 using Settings = PassbildPro.Properties.Settings;
 
 namespace ImageEditor.Tests
@@ -17,8 +15,6 @@ namespace ImageEditor.Tests
     [Collection("WinForms")]
     public class MainFormSettingsTests : IDisposable
     {
-        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
         // The window's user XML files lie beside LocalApplicationData (its path + blanked names), which Mono
         // takes from XDG_DATA_HOME: each test gets its own folder; the settings are put back as they were.
         private readonly string root = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
@@ -43,78 +39,6 @@ namespace ImageEditor.Tests
                 Settings.Default[p.Key] = p.Value;
             Settings.Default.Save();
             Directory.Delete(root, true);
-        }
-
-        private static object Get(object o, string name)
-        {
-            FieldInfo f = o.GetType().GetField(name, All);
-            return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-        }
-
-        private static void Click(MainForm form, string handler)
-        {
-            Call(form, handler, null, EventArgs.Empty);
-        }
-
-        private static MainForm Start(params string[] args)
-        {
-            MainForm form = new MainForm(args);
-            PassbildPro.Program.bog = form;
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
-        // Starts with a photo and waits until it is shown (the WPF reload's error box, expected under Mono, is closed).
-        private static MainForm StartWithPhoto()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N") + ".jpg");
-            using (Bitmap bmp = new Bitmap(300, 400))
-            {
-                using (Graphics g = Graphics.FromImage(bmp))
-                    g.Clear(Color.Tan);
-                bmp.Save(path, ImageFormat.Jpeg);
-            }
-            MainForm form = new MainForm(new[] { path });
-            PassbildPro.Program.bog = form;
-            Timer timer = Answer(form);
-            form.Show();
-            Stopwatch sw = Stopwatch.StartNew();
-            while ((Get(form, "sourceImage") == null || (bool)Get(form, "isLoading") || dialogs.Count == 0) && sw.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            timer.Stop();
-            File.Delete(path);
-            return form;
-        }
-
-        // Answers the windows that open while a handler runs: `answer` gets each one (default: close it); records them.
-        private static List<Form> dialogs = new List<Form>();
-
-        private static Timer Answer(MainForm main, Action<Form> answer = null)
-        {
-            dialogs.Clear();
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible && !dialogs.Contains(f)).ToList())
-                {
-                    dialogs.Add(f);
-                    if (answer != null)
-                        answer(f);
-                    else
-                        f.Close();
-                }
-            };
-            timer.Start();
-            return timer;
         }
 
         private static void Press(Form f, string button)

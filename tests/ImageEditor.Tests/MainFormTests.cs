@@ -1,114 +1,17 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ImageEditor;
 using Xunit;
+using static ImageEditor.Tests.MainFormTestHelpers;
 
 namespace ImageEditor.Tests
 {
     [Collection("WinForms")]
     public class MainFormTests
     {
-        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private static object Get(object o, string name)
-        {
-            FieldInfo f = o.GetType().GetField(name, All);
-            return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            MethodInfo m = o.GetType().GetMethods(All).First(x => x.Name == name && x.GetParameters().Length == args.Length);
-            return m.Invoke(o, args);
-        }
-
-        private static string WritePhoto(int width, int height)
-        {
-            string path = Path.Combine(Path.GetTempPath(), "mainform-" + Guid.NewGuid().ToString("N") + ".jpg");
-            using (Bitmap bmp = new Bitmap(width, height))
-            {
-                using (Graphics g = Graphics.FromImage(bmp))
-                {
-                    g.Clear(Color.SteelBlue);
-                    g.FillEllipse(Brushes.Yellow, width / 4, height / 4, width / 2, height / 2);
-                }
-                bmp.Save(path, ImageFormat.Jpeg);
-            }
-            return path;
-        }
-
-        // Closes every other window (message boxes, dialogs) that opens while the window runs; counts them.
-        // A thread timer posts the close, so that it also reaches a box opened from a loader's Invoke.
-        private static int dialogsClosed;
-
-        private static System.Threading.Timer CloseDialogs(Action<Form> beforeClose = null)
-        {
-            dialogsClosed = 0;
-            return new System.Threading.Timer(state =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm)).ToList())
-                {
-                    try
-                    {
-                        f.BeginInvoke(new Action(() =>
-                        {
-                            if (!f.Visible)
-                            {
-                                return;
-                            }
-                            dialogsClosed++;
-                            if (beforeClose != null)
-                            {
-                                beforeClose(f);
-                            }
-                            else
-                            {
-                                f.Close();
-                            }
-                        }));
-                    }
-                    catch (InvalidOperationException)
-                    {
-                    }
-                }
-            }, null, 200, 200);
-        }
-
-        private static void Pump(Func<bool> until, int ms = 20000)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!until() && sw.ElapsedMilliseconds < ms)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
-        private static MainForm Start(params string[] args)
-        {
-            MainForm form = new MainForm(args);
-            PassbildPro.Program.bog = form;
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
-        private static MainForm StartWithPhoto()
-        {
-            System.Threading.Timer closer = CloseDialogs();
-            MainForm form = Start(WritePhoto(600, 800));
-            Pump(() => Get(form, "sourceImage") != null && !(bool)Get(form, "isLoading"));
-            Pump(() => false, 300);
-            closer.Dispose();
-            return form;
-        }
-
         [Fact]
         public void StartsWithoutAPhoto()
         {
@@ -139,10 +42,10 @@ namespace ImageEditor.Tests
             File.WriteAllText(path, "no image");
             using (MainForm form = Start())
             {
-                System.Threading.Timer closer = CloseDialogs();
+                Timer closer = Answer(form);
                 Call(form, "LoadImage", path, true);
-                closer.Dispose();
-                Assert.True(dialogsClosed > 0);
+                closer.Stop();
+                Assert.NotEmpty(dialogs);
                 Assert.Null(Get(form, "sourceImage"));
             }
         }
@@ -197,12 +100,12 @@ namespace ImageEditor.Tests
                 };
                 dialog.Breite = "20";
                 dialog.Hoehe = "10";
-                System.Threading.Timer closer = CloseDialogs(accept);
+                Timer closer = Answer(form, accept);
                 Assert.False(form.TryApplyFrameSize());
                 dialog.Breite = "4";
                 dialog.Hoehe = "6";
                 Assert.True(form.TryApplyFrameSize());
-                closer.Dispose();
+                closer.Stop();
                 Assert.Equal(8, (int)Get(form, "ImageMode"));
             }
         }
