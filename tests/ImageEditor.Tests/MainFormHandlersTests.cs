@@ -69,6 +69,8 @@ namespace ImageEditor.Tests
                 string file = Path.Combine(dir, "print.png");
                 using (Bitmap bmp = new Bitmap(Path.Combine(dir, "photo.png")))
                     bmp.Save(file, ImageFormat.Png);
+                // The dialog opens in an empty folder: Mono's file dialog may hang listing a folder of photos.
+                Settings.Default.LadePfad = TempDir();
                 Timer timer = Answer(form, file);
                 Click(form, "OnImportClick");
                 timer.Stop();
