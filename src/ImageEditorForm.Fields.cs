@@ -142,6 +142,8 @@ namespace ImageEditor
 		public ImageEditorForm()
 		{
 			this.InitializeComponent();
+			// The side columns (400 at the designed 192 dpi) at the screen's dpi: .NET scales them with the form, Mono does not.
+			this.contentTable.ColumnStyles[0].Width = this.contentTable.ColumnStyles[2].Width = 400F * this.CurrentAutoScaleDimensions.Width / 192F;
 			this.ActiveWorkerHandle = new ActiveWorker();
 			this.CurrentSnapshot = new BitmapSlot();
 

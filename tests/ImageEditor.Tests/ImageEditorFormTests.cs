@@ -52,6 +52,31 @@ namespace ImageEditor.Tests
             Click(form, x, y);
         }
 
+        // Opened by the main window's edit button: the centre of the picture area on the screen shows the photo.
+        [Fact]
+        public void TheEditButtonOpensTheEditorWithThePhotoShown()
+        {
+            using (MainForm main = MainFormMasksFrameSlotsTests.StartWithPhoto())
+            {
+                Color photo = Color.Empty, shown = Color.Empty;
+                MainFormMasksFrameSlotsTests.WhileDialog(main, f =>
+                {
+                    PictureBox box = ((ImageEditorForm)f).PreviewBox;
+                    for (int i = 0; i < 50; i++, System.Threading.Thread.Sleep(10))
+                        Application.DoEvents();
+                    photo = ((Bitmap)box.Image).GetPixel(box.Image.Width / 2, box.Image.Height / 2);
+                    using (Bitmap screen = new Bitmap(1, 1))
+                    {
+                        using (Graphics graphics = Graphics.FromImage(screen))
+                            graphics.CopyFromScreen(box.PointToScreen(new Point(box.Width / 2, box.Height / 2)), Point.Empty, screen.Size);
+                        shown = screen.GetPixel(0, 0);
+                    }
+                    ((ImageEditorForm)f).cancelButton.PerformClick();
+                }, () => ((Button)typeof(MainForm).GetField("editButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick());
+                Assert.Equal(photo.ToArgb(), shown.ToArgb());
+            }
+        }
+
         [Fact]
         public void RedEyeTurnsARedPatchGrey()
         {

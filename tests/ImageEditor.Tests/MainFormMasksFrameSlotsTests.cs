@@ -48,7 +48,7 @@ namespace ImageEditor.Tests
         }
 
         // While `action` runs, the first other window that opens gets `answer` and is closed.
-        private static void WhileDialog(MainForm main, Action<Form> answer, Action action)
+        internal static void WhileDialog(MainForm main, Action<Form> answer, Action action)
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -65,7 +65,7 @@ namespace ImageEditor.Tests
             timer.Stop();
         }
 
-        private static MainForm StartWithPhoto()
+        internal static MainForm StartWithPhoto()
         {
             string dir = Path.Combine(Path.GetTempPath(), "masks-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
