@@ -19,14 +19,6 @@ namespace ImageEditor.Tests
             typeof(Control).GetMethod(name, All).Invoke(control, new object[] { e });
         }
 
-        // While `action` runs, the windows that open get `answer`.
-        private static void WhileDialog(MainForm main, Action<Form> answer, Action action)
-        {
-            Timer timer = Answer(main, answer);
-            action();
-            timer.Stop();
-        }
-
         private static Color Center(MainForm form)
         {
             Bitmap shown = (Bitmap)Get<PictureBox>(form, "photoBox").Image;

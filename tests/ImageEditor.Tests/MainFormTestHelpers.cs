@@ -117,6 +117,14 @@ namespace ImageEditor.Tests
             return timer;
         }
 
+        // While `action` runs, the windows that open get `answer`.
+        internal static void WhileDialog(MainForm main, Action<Form> answer, Action action)
+        {
+            Timer timer = Answer(main, answer);
+            action();
+            timer.Stop();
+        }
+
         internal static MainForm Start(params string[] args)
         {
             MainForm form = new MainForm(args);
