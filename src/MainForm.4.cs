@@ -215,7 +215,7 @@ if (this.ApplyResizedImage(invokeContext.Image,context.FilePath,isNewFile))
 }
 if (invokeContext.Image!=null)
 {invokeContext.Image.Dispose();}
-if (isNewFile)
+if (isNewFile && success)
 {try
 {if (notifyInvoker==null)
 {notifyInvoker=new MethodInvoker(context.NotifyLoaded);}

@@ -18,6 +18,7 @@ namespace PassbildPro
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += (sender, e) => HandleException(e.Exception);
             bog = new ImageEditor.MainForm(args);
             Application.Run(bog);
         }

@@ -274,7 +274,7 @@ namespace ImageEditor
       checkButton.Visible = true;
       checkButton.Enabled = true;
       isDownloading = false;
-      Hide();
+      DialogResult = DialogResult.Cancel;
     }
 
     private void CancelDownload()

@@ -198,5 +198,18 @@ namespace ImageEditor.Tests
                 Assert.Equal("Erika", Settings.Default.UserVorname);
             }
         }
+
+        [Fact]
+        public void TheUpdateDialogsCloseButtonGivesTheMainWindowBack()
+        {
+            using (MainForm form = Start())
+            {
+                Timer timer = Answer(form, f => Press(f, "closeButton"));
+                Click(form, "OnTemplateClick");
+                timer.Stop();
+                Assert.IsType<UpdateForm>(dialogs.Single());
+                Assert.True(form.Enabled);
+            }
+        }
     }
 }
