@@ -80,7 +80,10 @@ namespace ImageEditor
                         License.Images[i] = null;
                         if (Slots[i].Picture.Image != null)
                         {
-                            License.Images[i] = (Bitmap)Slots[i].Picture.Image.Clone();
+                            // Kopie in Bildschirmauflösung wie das Foto in RenderImage, damit das DEMO-Zeichen ohne Lizenz gleich groß wird.
+                            License.Images[i] = new Bitmap(Slots[i].Picture.Image);
+                            using (Graphics graphics = Graphics.FromImage(License.Images[i]))
+                                DrawWatermark(graphics, License.Images[i]);
                             if (Slots[i].Picture.Image.Width > Slots[i].Picture.Image.Height)
                             {   // Templates sind immer hochkant. Wenn Aufnahme im Querformat dann drehen.
                                 if (!bHQuer)

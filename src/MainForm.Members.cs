@@ -312,31 +312,7 @@ namespace ImageEditor
                 graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.None;
                 graphics.DrawImage(photoBox.Image, new Rectangle(0, 0, (int)viewWidthPixels, (int)viewHeightPixels), new Rectangle((int)viewLeftPixels, (int)viewTopPixels, (int)viewWidthPixels, (int)viewHeightPixels), GraphicsUnit.Pixel);
                 if (addWatermark)
-                {
-                    bool isDemo = false;
-                    try
-                    {
-                        isDemo = !isLicensed;
-                    }
-                    catch { }
-                    if (isDemo)
-                    {
-                        int photoWidth = photo.Width;
-                        int photoHeight = photo.Height;
-                        float fontSize = photoWidth * 0.07F;
-                        using (Font Schrift = new Font(StringDecoder.Decode("DŶɪͣѭ"), fontSize, System.Drawing.FontStyle.Bold))
-                        {
-                            using (var brush = new SolidBrush(Color.BlueViolet))
-                            {
-                                StringFormat format = new StringFormat();
-                                format.Alignment = StringAlignment.Center;
-                                format.LineAlignment = StringAlignment.Center;
-                                Rectangle area = new Rectangle(0, 0, photoWidth, photoHeight);
-                                graphics.DrawString("demo".ToUpper(), Schrift, brush, area, format);
-                            }
-                        }
-                    }
-                }
+                    DrawWatermark(graphics, photo);
                 if (FrameCheckBox.Checked && ImageMode != 0 && ImageMode != 10)
                 {
                     float borderWidth;
@@ -530,6 +506,35 @@ namespace ImageEditor
                 toolsSpacer.Height = 7;
                 // Maximieren
                 toolsPanel.Height = 128;
+            }
+        }
+        /// <summary>
+        /// Zeichnet ohne Lizenz das DEMO-Zeichen auf das Foto (Druck, Speichern, Kopie und Passbild Drucker).
+        /// </summary>
+        private void DrawWatermark(Graphics graphics, Bitmap photo)
+        {
+            bool isDemo = false;
+            try
+            {
+                isDemo = !isLicensed;
+            }
+            catch { }
+            if (isDemo)
+            {
+                int photoWidth = photo.Width;
+                int photoHeight = photo.Height;
+                float fontSize = photoWidth * 0.07F;
+                using (Font Schrift = new Font(StringDecoder.Decode("DŶɪͣѭ"), fontSize, System.Drawing.FontStyle.Bold))
+                {
+                    using (var brush = new SolidBrush(Color.BlueViolet))
+                    {
+                        StringFormat format = new StringFormat();
+                        format.Alignment = StringAlignment.Center;
+                        format.LineAlignment = StringAlignment.Center;
+                        Rectangle area = new Rectangle(0, 0, photoWidth, photoHeight);
+                        graphics.DrawString("demo".ToUpper(), Schrift, brush, area, format);
+                    }
+                }
             }
         }
         private Bitmap RenderImage(bool applySharpen, bool highQuality)
