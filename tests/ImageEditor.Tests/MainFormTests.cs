@@ -36,18 +36,21 @@ namespace ImageEditor.Tests
         }
 
         [Fact]
-        public void AFileThatIsNoImageGivesTheErrorMessage()
+        public void AFileThatIsNoImageGivesTheErrorMessageAndIsNotListedAsRecent()
         {
             string path = Path.Combine(Path.GetTempPath(), "mainform-" + Guid.NewGuid().ToString("N") + ".jpg");
             File.WriteAllText(path, "no image");
             using (MainForm form = Start())
             {
+                // Opened as a new file, as the open dialog does (only a new file goes into the list).
                 Timer closer = Answer(form);
                 Call(form, "LoadImage", path, true);
                 closer.Stop();
                 Assert.NotEmpty(dialogs);
                 Assert.Null(Get(form, "sourceImage"));
+                Assert.DoesNotContain((ToolStripMenuItem[])Get(form, "ViewMenuItems"), item => item.Text == path);
             }
+            File.Delete(path);
         }
 
         [Fact]
@@ -166,23 +169,6 @@ namespace ImageEditor.Tests
                 Assert.NotSame(before, photo.Image);
                 Assert.Equal((int)Get(form, "bitmapSize"), photo.Image.Width);
             }
-        }
-
-        [Fact]
-        public void AFileThatIsNoImageIsNotListedAsRecent()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "mainform-" + Guid.NewGuid().ToString("N") + ".jpg");
-            File.WriteAllText(path, "no image");
-            using (MainForm form = Start())
-            {
-                // Opened as a new file, as the open dialog does (only a new file goes into the list).
-                System.Threading.Timer closer = CloseDialogs();
-                Call(form, "LoadImage", path, true);
-                closer.Dispose();
-                Assert.True(dialogsClosed > 0);
-                Assert.DoesNotContain((ToolStripMenuItem[])Get(form, "ViewMenuItems"), item => item.Text == path);
-            }
-            File.Delete(path);
         }
     }
 }

@@ -1,15 +1,10 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ImageEditor;
 using Xunit;
+using static ImageEditor.Tests.MainFormTestHelpers;
 
 namespace ImageEditor.Tests
 {
@@ -126,29 +121,18 @@ namespace ImageEditor.Tests
         [Fact]
         public void UnlicensedSheetFromTheMultiPrintButtonCarriesTheDemoMark()
         {
-            string path = Path.Combine(Path.GetTempPath(), "sheet-" + Guid.NewGuid().ToString("N") + ".jpg");
-            using (Bitmap bmp = Photo(Color.Tan))
-                bmp.Save(path, ImageFormat.Jpeg);
-            BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic;
-            using (MainForm form = new MainForm(new[] { path }))
-            using (Timer timer = new Timer { Interval = 100 })
+            using (MainForm form = StartWithPhoto())
             {
-                // Closes the start's error message and the sheet's dialog, as MainFormHandlersTests answers them.
-                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToList().ForEach(f => f.Close());
-                timer.Start();
-                PassbildPro.Program.bog = form;
-                form.Show();
-                Stopwatch sw = Stopwatch.StartNew();
-                while (sw.ElapsedMilliseconds < 20000 && (sw.ElapsedMilliseconds < 1000 || typeof(MainForm).GetField("sourceImage", all).GetValue(form) == null || (bool)typeof(MainForm).GetField("isLoading", all).GetValue(form)))
-                    Application.DoEvents();
-                AppSession sheet = (AppSession)typeof(MainForm).GetField("License", all).GetValue(form);
+                AppSession sheet = Get<AppSession>(form, "License");
                 Bitmap[] pages = new Bitmap[2];
+                Timer timer = Answer(form);
                 for (int licensed = 0; licensed < 2; licensed++)
                 {
                     sheet.IsLicensed = licensed == 1;
-                    typeof(MainForm).GetMethod("OnMultiPrintClick", all).Invoke(form, new object[] { null, EventArgs.Empty });
+                    Click(form, "OnMultiPrintClick");
                     pages[licensed] = sheet.RenderPage();
                 }
+                timer.Stop();
                 sheet.IsLicensed = false;
                 // The mark is the one difference between the two pages (wherever a printer puts the page).
                 int differing = 0;
