@@ -240,7 +240,7 @@ namespace ImageEditor
         {
             Rectangle page = new Rectangle(0, 0, 827, 1169);
             if (printDocument.PrinterSettings.IsValid)
-                page = printDocument.DefaultPageSettings.Bounds;
+                page = new Rectangle(0, 0, printDocument.DefaultPageSettings.PaperSize.Width, printDocument.DefaultPageSettings.PaperSize.Height);
             Bitmap bmp = new Bitmap(page.Width, page.Height);
             bmp.SetResolution(100f, 100f);
             using (Graphics g = Graphics.FromImage(bmp))
