@@ -12,7 +12,7 @@ namespace ImageEditor
     /// <summary>
     /// Der Passbild Drucker: zeigt den Bogen mit den Fotos in ihrer wirklichen Größe und druckt ihn.
     /// </summary>
-    public class AppSession : Form
+    public class AppSession : PrintPageForm
     {
         /// <summary>
         /// Die Formatvorlage 0-10 des Hauptfensters.
@@ -67,66 +67,10 @@ namespace ImageEditor
         private const float Rand = 10f;
         private const float Abstand = 2f;
 
-        internal PrintDocument printDocument;
-        private PictureBox previewBox;
-        private Label infoLabel;
-        private Button printButton;
-        private Button closeButton;
-        private Panel buttonPanel;
-
         public AppSession()
         {
-            InitializeComponent();
-        }
-
-        private void InitializeComponent()
-        {
-            this.printDocument = new PrintDocument();
-            this.previewBox = new PictureBox();
-            this.infoLabel = new Label();
-            this.printButton = new Button();
-            this.closeButton = new Button();
-            this.buttonPanel = new Panel();
-            this.buttonPanel.SuspendLayout();
-            this.SuspendLayout();
-            // printDocument
-            this.printDocument.PrintPage += new PrintPageEventHandler(this.OnPrintPage);
-            // previewBox
-            this.previewBox.BackColor = Color.DimGray;
-            this.previewBox.Dock = DockStyle.Fill;
-            this.previewBox.SizeMode = PictureBoxSizeMode.Zoom;
-            // infoLabel
-            this.infoLabel.AutoSize = true;
-            this.infoLabel.Location = new Point(12, 18);
-            // printButton
-            this.printButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.printButton.Location = new Point(332, 10);
-            this.printButton.Size = new Size(110, 30);
-            this.printButton.Text = "Drucken";
-            this.printButton.Click += new EventHandler(this.OnPrintClick);
-            // closeButton
-            this.closeButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.closeButton.DialogResult = DialogResult.Cancel;
-            this.closeButton.Location = new Point(452, 10);
-            this.closeButton.Size = new Size(110, 30);
-            this.closeButton.Text = "Schließen";
-            // buttonPanel
-            this.buttonPanel.Controls.Add(this.infoLabel);
-            this.buttonPanel.Controls.Add(this.printButton);
-            this.buttonPanel.Controls.Add(this.closeButton);
-            this.buttonPanel.Dock = DockStyle.Bottom;
-            this.buttonPanel.Size = new Size(574, 50);
-            // AppSession
-            this.CancelButton = this.closeButton;
-            this.ClientSize = new Size(574, 760);
-            this.Controls.Add(this.previewBox);
-            this.Controls.Add(this.buttonPanel);
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Passbilder drucken";
-            this.VisibleChanged += new EventHandler(this.OnVisibleChanged);
-            this.buttonPanel.ResumeLayout(false);
-            this.buttonPanel.PerformLayout();
-            this.ResumeLayout(false);
+            Text = "Passbilder drucken";
+            VisibleChanged += new EventHandler(this.OnVisibleChanged);
         }
 
         /// <summary>
@@ -209,7 +153,7 @@ namespace ImageEditor
         /// <summary>
         /// Zeichnet den Bogen: die Fotos in Zeilen 10 mm vom Seitenrand, 2 mm Abstand, auf Wunsch mit Rahmen.
         /// </summary>
-        private void OnPrintPage(object sender, PrintPageEventArgs e)
+        protected override void OnPrintPage(object sender, PrintPageEventArgs e)
         {
             SizeF foto = PhotoSize();
             float links = e.PageBounds.Left * 0.254f + Rand;
@@ -233,56 +177,17 @@ namespace ImageEditor
             e.HasMorePages = false;
         }
 
-        /// <summary>
-        /// Zeichnet den Bogen so, wie er gedruckt wird, als Bild (100 dpi); ohne Drucker auf A4.
-        /// </summary>
-        internal Bitmap RenderPage()
-        {
-            Rectangle page = new Rectangle(0, 0, 827, 1169);
-            if (printDocument.PrinterSettings.IsValid)
-                page = new Rectangle(0, 0, printDocument.DefaultPageSettings.PaperSize.Width, printDocument.DefaultPageSettings.PaperSize.Height);
-            Bitmap bmp = new Bitmap(page.Width, page.Height);
-            bmp.SetResolution(100f, 100f);
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                g.Clear(Color.White);
-                OnPrintPage(this, new PrintPageEventArgs(g, page, page, null));
-            }
-            return bmp;
-        }
-
         private void OnVisibleChanged(object sender, EventArgs e)
         {
             if (!Visible)
                 return;
             SizeF foto = PhotoSize();
             infoLabel.Text = Math.Round(foto.Width, 1) + " x " + Math.Round(foto.Height, 1) + " mm  " + StandardTag;
-            if (previewBox.Image != null)
-                previewBox.Image.Dispose();
-            previewBox.Image = RenderPage();
         }
 
-        private void OnPrintClick(object sender, EventArgs e)
+        protected override void Printed()
         {
-            using (PrintDialog dialog = new PrintDialog())
-            {
-                dialog.Document = printDocument;
-                dialog.UseEXDialog = true;
-                if (dialog.ShowDialog(this) != DialogResult.OK)
-                    return;
-            }
-            try
-            {
-                printDocument.Print();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
             Dragging = true;
-            if (PassbildPro.Properties.Settings.Default.bClosePreviewAfterPrint)
-                Close();
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
@@ -9,7 +8,7 @@ namespace ImageEditor
     /// <summary>
     /// Druckvorschau eines einzelnen Fotos: zeigt das Foto auf der Seite und druckt es in der Größe, die seine Auflösung ergibt.
     /// </summary>
-    public class ImageProfile : Form
+    public class ImageProfile : PrintPageForm
     {
         /// <summary>
         /// Das Foto für den Druck; seine Auflösung bestimmt die gedruckte Größe.
@@ -21,67 +20,9 @@ namespace ImageEditor
         /// </summary>
         public Bitmap PreviewImage { get; set; }
 
-        internal PrintDocument printDocument;
-        private PictureBox previewBox;
-        private Label infoLabel;
-        private Button printButton;
-        private Button closeButton;
-        private Panel buttonPanel;
-        private bool isPreview;
-
         public ImageProfile()
         {
-            InitializeComponent();
-        }
-
-        private void InitializeComponent()
-        {
-            this.printDocument = new PrintDocument();
-            this.previewBox = new PictureBox();
-            this.infoLabel = new Label();
-            this.printButton = new Button();
-            this.closeButton = new Button();
-            this.buttonPanel = new Panel();
-            this.buttonPanel.SuspendLayout();
-            this.SuspendLayout();
-            // printDocument
-            this.printDocument.PrintPage += new PrintPageEventHandler(this.OnPrintPage);
-            // previewBox
-            this.previewBox.BackColor = Color.DimGray;
-            this.previewBox.Dock = DockStyle.Fill;
-            this.previewBox.SizeMode = PictureBoxSizeMode.Zoom;
-            // infoLabel
-            this.infoLabel.AutoSize = true;
-            this.infoLabel.Location = new Point(12, 18);
-            // printButton
-            this.printButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.printButton.Location = new Point(332, 10);
-            this.printButton.Size = new Size(110, 30);
-            this.printButton.Text = "Drucken";
-            this.printButton.Click += new EventHandler(this.OnPrintClick);
-            // closeButton
-            this.closeButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.closeButton.DialogResult = DialogResult.Cancel;
-            this.closeButton.Location = new Point(452, 10);
-            this.closeButton.Size = new Size(110, 30);
-            this.closeButton.Text = "Schließen";
-            // buttonPanel
-            this.buttonPanel.Controls.Add(this.infoLabel);
-            this.buttonPanel.Controls.Add(this.printButton);
-            this.buttonPanel.Controls.Add(this.closeButton);
-            this.buttonPanel.Dock = DockStyle.Bottom;
-            this.buttonPanel.Size = new Size(574, 50);
-            // ImageProfile
-            this.CancelButton = this.closeButton;
-            this.ClientSize = new Size(574, 760);
-            this.Controls.Add(this.previewBox);
-            this.Controls.Add(this.buttonPanel);
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "Druckvorschau";
-            this.VisibleChanged += new EventHandler(this.OnVisibleChanged);
-            this.buttonPanel.ResumeLayout(false);
-            this.buttonPanel.PerformLayout();
-            this.ResumeLayout(false);
+            Text = "Druckvorschau";
         }
 
         /// <summary>
@@ -101,35 +42,9 @@ namespace ImageEditor
         }
 
         /// <summary>
-        /// Zeichnet die Seite so, wie sie gedruckt wird, als Bild (100 dpi); ohne Drucker auf A4.
-        /// </summary>
-        internal Bitmap RenderPage()
-        {
-            Rectangle page = new Rectangle(0, 0, 827, 1169);
-            if (printDocument.PrinterSettings.IsValid)
-                page = new Rectangle(0, 0, printDocument.DefaultPageSettings.PaperSize.Width, printDocument.DefaultPageSettings.PaperSize.Height);
-            Bitmap bmp = new Bitmap(page.Width, page.Height);
-            bmp.SetResolution(100f, 100f);
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                g.Clear(Color.White);
-                isPreview = true;
-                try
-                {
-                    OnPrintPage(this, new PrintPageEventArgs(g, page, page, null));
-                }
-                finally
-                {
-                    isPreview = false;
-                }
-            }
-            return bmp;
-        }
-
-        /// <summary>
         /// Zeichnet das Foto 10 mm vom Seitenrand in der Größe, die seine Auflösung ergibt.
         /// </summary>
-        private void OnPrintPage(object sender, PrintPageEventArgs e)
+        protected override void OnPrintPage(object sender, PrintPageEventArgs e)
         {
             Bitmap bild = PrintImage ?? PreviewImage;
             if (bild == null)
@@ -142,37 +57,6 @@ namespace ImageEditor
             e.Graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
             e.Graphics.DrawImage(bild, new RectangleF(e.PageBounds.Left * 0.254f + 10f, e.PageBounds.Top * 0.254f + 10f, breite, hoehe));
             e.HasMorePages = false;
-        }
-
-        private void OnVisibleChanged(object sender, EventArgs e)
-        {
-            if (!Visible)
-                return;
-            if (previewBox.Image != null)
-                previewBox.Image.Dispose();
-            previewBox.Image = RenderPage();
-        }
-
-        private void OnPrintClick(object sender, EventArgs e)
-        {
-            using (PrintDialog dialog = new PrintDialog())
-            {
-                dialog.Document = printDocument;
-                dialog.UseEXDialog = true;
-                if (dialog.ShowDialog(this) != DialogResult.OK)
-                    return;
-            }
-            try
-            {
-                printDocument.Print();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
-            if (PassbildPro.Properties.Settings.Default.bClosePreviewAfterPrint)
-                Close();
         }
     }
 }
