@@ -29,29 +29,34 @@ namespace ImageEditor
 				BitmapEncoder bitmapEncoder = new BmpBitmapEncoder();
 				bitmapEncoder.Frames.Add(BitmapFrame.Create(bitmapSource));
 				bitmapEncoder.Save(memoryStream);
-				Bitmap bitmap = new Bitmap(memoryStream);
-				return bitmap;
+				using (Bitmap streamBitmap = new Bitmap(memoryStream))
+				{
+					Bitmap bitmap = new Bitmap(streamBitmap);
+					return bitmap;
+				}
 			}
 		}
 
 		public static Bitmap LoadBitmap(string path)
 		{
-			Stream imageStreamSource = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
-			BitmapSource src = BitmapFrame.Create(imageStreamSource);
-			return BitmapConversion.ToBitmap(src);
+			using (Stream imageStreamSource = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+			{
+				BitmapSource src = BitmapFrame.Create(imageStreamSource);
+				return BitmapConversion.ToBitmap(src);
+			}
 		}
 
 		/// <summary>
 		/// Scales the image so its longer side is minW, but only if a side exceeds minW. It then
-		/// converts from the file's first embedded colour profile to the Bgra32 context and stamps
+		/// converts from the file's first embedded colour profile, if any, to the Bgra32 context and stamps
 		/// 350 dpi.
 		/// </summary>
 		public static Bitmap LoadBitmap(string path, int minW)
 		{
 			Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 			BitmapFrame bitmapFrame = BitmapFrame.Create(stream);
-			// Requires at least one embedded colour profile.
-			ColorContext colorContext = bitmapFrame.ColorContexts[0];
+			// Null when the file has no embedded colour profile.
+			ColorContext colorContext = bitmapFrame.ColorContexts != null && bitmapFrame.ColorContexts.Count > 0 ? bitmapFrame.ColorContexts[0] : null;
 			bitmapFrame = null;
 			stream.Close();
 			stream.Dispose();
@@ -89,9 +94,12 @@ namespace ImageEditor
 			ScaleTransform scaleTransform = new ScaleTransform(scaleWidth, scaleWidth, 0.0, 0.0);
 			TransformedBitmap transformedBitmap = new TransformedBitmap(sourceFrame, scaleTransform);
 			BitmapFrame scaledFrame = BitmapFrame.Create(transformedBitmap);
-			ColorContext targetContext = new ColorContext(System.Windows.Media.PixelFormats.Bgra32);
-			ColorConvertedBitmap colorConvertedBitmap = new ColorConvertedBitmap(scaledFrame, colorContext, targetContext, System.Windows.Media.PixelFormats.Pbgra32);
-			scaledFrame = BitmapFrame.Create(colorConvertedBitmap);
+			if (colorContext != null)
+			{
+				ColorContext targetContext = new ColorContext(System.Windows.Media.PixelFormats.Bgra32);
+				ColorConvertedBitmap colorConvertedBitmap = new ColorConvertedBitmap(scaledFrame, colorContext, targetContext, System.Windows.Media.PixelFormats.Pbgra32);
+				scaledFrame = BitmapFrame.Create(colorConvertedBitmap);
+			}
 			byte[] array = BitmapConversion.EncodePng(scaledFrame);
 			System.Drawing.ImageConverter imageConverter = new System.Drawing.ImageConverter();
 			Image image = (Image)imageConverter.ConvertFrom(array);
