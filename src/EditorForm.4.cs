@@ -314,7 +314,10 @@ namespace ImageEditor
 
                 // The form shows a copy. WorkBitmap is then rebuilt from that copy and kept
                 // locked, so stamps can write to it through raw pointers.
+                Image oldImage = imageBox.Image;
                 imageBox.Image = (Bitmap)WorkBitmap.Clone();
+                // After an undo or redo the shown image is a step's own bitmap, which stays.
+                if (oldImage != null && oldImage != baseStep.Image && !Array.Exists(undoHistory.Steps, step => step.Image == oldImage)) oldImage.Dispose();
                 if (WorkBitmap != null) WorkBitmap.Dispose();
 
                 imageBox.Refresh();
