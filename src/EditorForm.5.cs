@@ -175,9 +175,9 @@ namespace ImageEditor {
             colorLabel.Visible = visible;
             colorPanel.Visible = visible;
             brushPanel.Visible = visible;
-            // The cursor comes from placeOptions.SelectedItem, which must hold a ComboItem or the
-            // cast throws.
-            BuildToolCursor(4, ((ComboItem)(placeOptions.SelectedItem)).Tag, 0);
+            // The cursor comes from ScaleCombo.SelectedItem and is built only when an item is
+            // selected.
+            if (ScaleCombo.SelectedItem != null) BuildToolCursor(4, ((ComboItem)(ScaleCombo.SelectedItem)).Tag, 0);
         }
 
         private void OnPickColorClicked(object sender, EventArgs e) {
@@ -356,11 +356,12 @@ namespace ImageEditor {
                 }
                 else {
                     // The image a slot held is disposed before the clone of its neighbour replaces
-                    // it. The last slot's old image is overwritten without being disposed.
+                    // it. The last slot's old image is disposed too unless it is the displayed one.
                     for (int index = 1; index < undoHistory.Steps.Length; index++) {
                         undoHistory.Steps[index - 1].ReleaseImage();
                         undoHistory.Steps[index - 1].Image = (Bitmap)(undoHistory.Steps[index].Image.Clone());
                     }
+                    if (undoHistory.Steps[undoHistory.Steps.Length - 1].Image != imageBox.Image) undoHistory.Steps[undoHistory.Steps.Length - 1].ReleaseImage();
                     undoHistory.Steps[undoHistory.Steps.Length - 1].Image = (Bitmap)(imageBox.Image.Clone());
                 }
             }
@@ -375,7 +376,10 @@ namespace ImageEditor {
             try {
                 if (pendingSnapshot) {
                     pendingSnapshot = false;
-                    baseStep.Image = (Bitmap)(imageBox.Image.Clone());
+                    if (baseStep.Image != imageBox.Image) {
+                        baseStep.ReleaseImage();
+                        baseStep.Image = (Bitmap)(imageBox.Image.Clone());
+                    }
                 }
                 // Nothing happens at index 0, so repeated undo stops at the oldest snapshot.
                 if (undoHistory.CurrentIndex > 0) {
@@ -412,7 +416,7 @@ namespace ImageEditor {
                     Undo();
                     return;
                 }
-                if (!pendingSnapshot) {
+                if (!pendingSnapshot && undoHistory.CurrentIndex < undoHistory.SavedIndex) {
                     RestoreStep(baseStep);
                     undoHistory.CurrentIndex++;
                 }
