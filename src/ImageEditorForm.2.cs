@@ -159,7 +159,12 @@ namespace ImageEditor
 				catch
 				{
 				}
+				Image previousImage = this.PreviewBox.Image;
 				this.PreviewBox.Image = (Image)(Bitmap)this.WorkingBitmap.Clone();
+				if (previousImage != null)
+				{
+					previousImage.Dispose();
+				}
 				if (this.WorkingBitmap != null)
 				{
 					this.WorkingBitmap.Dispose();
