@@ -134,7 +134,7 @@ namespace ImageEditor
                     if (notPending)
                     {
                         this.ShowSnapshot( this.CurrentSnapshot );
-                        this.ActiveWorkerHandle.Cursor++;
+                        this.ActiveWorkerHandle.Cursor = this.ActiveWorkerHandle.Index;
                     }
                 }
             }

@@ -137,6 +137,13 @@ namespace ImageEditor.Tests
             Brush(form, Color.Red, 100, 100);
             typeof(ImageEditorForm).GetMethod("Undo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
             Assert.Equal(Color.Lime.ToArgb(), Pixel(form, 100, 100).ToArgb());
+            // Redo pressed once more than there is to redo: the next undo still steps back to before the stroke.
+            MainFormTestHelpers.WhileDialog(form, f => f.Close(), () =>
+            {
+                foreach (string name in new[] { "Redo", "Redo", "Undo" })
+                    typeof(ImageEditorForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            });
+            Assert.Equal(Color.Lime.ToArgb(), Pixel(form, 100, 100).ToArgb());
             form.Close();
         }
 

@@ -100,7 +100,7 @@ namespace ImageEditor.Tests
         }
 
         // Each window that is shown beside the main window gets `answer`, again while it stays shown.
-        internal static Timer Answer(MainForm main, Action<Form> answer)
+        internal static Timer Answer(Form main, Action<Form> answer)
         {
             dialogs.Clear();
             Timer timer = new Timer { Interval = 100 };
@@ -118,7 +118,7 @@ namespace ImageEditor.Tests
         }
 
         // While `action` runs, the windows that open get `answer`.
-        internal static void WhileDialog(MainForm main, Action<Form> answer, Action action)
+        internal static void WhileDialog(Form main, Action<Form> answer, Action action)
         {
             Timer timer = Answer(main, answer);
             action();
