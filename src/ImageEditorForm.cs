@@ -527,7 +527,12 @@ namespace ImageEditor
 					catch
 					{
 					}
+					Image previousImage = this.PreviewBox.Image;
 					this.PreviewBox.Image = (Bitmap)this.workingBitmap.Clone();
+					if (previousImage != null)
+					{
+						previousImage.Dispose();
+					}
 					bool hasWorkingBitmap = this.workingBitmap != null;
 					if (hasWorkingBitmap)
 					{
