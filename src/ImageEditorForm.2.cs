@@ -642,7 +642,7 @@ namespace ImageEditor
 			this.ColorLabel.Visible = visible;
 			this.ColorSwatch.Visible = visible;
 			this.PickerIndicator.Visible = visible;
-			this.ApplyBrushCursor(4, ((ImageComboItem)this.RedEyeBox.SelectedItem).Tag, 0);
+			this.ApplyBrushCursor(4, ((ImageComboItem)this.DrawToolBox.SelectedItem).Tag, 0);
 		}
 
 		private void OnPickColorClick(object sender, EventArgs e)
