@@ -62,7 +62,7 @@ namespace ImageEditor
                             this.ActiveWorkerHandle.Slots[slot - 1].DisposeBitmap();
                             this.ActiveWorkerHandle.Slots[slot-1].Bitmap = (System.Drawing.Bitmap)this.ActiveWorkerHandle.Slots[slot].Bitmap.Clone();
                         }
-                        this.ActiveWorkerHandle.Slots[this.ActiveWorkerHandle.Slots.Length-1].Bitmap = null;
+                        this.ActiveWorkerHandle.Slots[this.ActiveWorkerHandle.Slots.Length-1].DisposeBitmap();
                         this.ActiveWorkerHandle.Slots[this.ActiveWorkerHandle.Slots.Length-1].Bitmap = (System.Drawing.Bitmap)this.PreviewBox.Image.Clone();
                     }
                 }
@@ -83,7 +83,7 @@ namespace ImageEditor
                 if (pending)
                 {
                     this.isSnapshotPending = false;
-                    this.CurrentSnapshot.Bitmap = null;
+                    this.CurrentSnapshot.DisposeBitmap();
                     this.CurrentSnapshot.Bitmap = (System.Drawing.Bitmap)this.PreviewBox.Image.Clone();
                 }
                 bool canUndo = this.ActiveWorkerHandle.Cursor > 0;
