@@ -29,24 +29,30 @@ namespace ImageEditor
                 BitmapEncoder val3 = new BmpBitmapEncoder();
                 val3.Frames.Add(BitmapFrame.Create(A_0));
                 val3.Save(val2);
-                val = new D.Bitmap(val2);
+                using (D.Bitmap val4 = new D.Bitmap(val2))
+                {
+                    val = new D.Bitmap(val4);
+                }
             }
             return val;
         }
 
         public static D.Bitmap LoadBitmap(string A_0)
         {
-            Stream val = new FileStream(A_0, FileMode.Open, FileAccess.Read, FileShare.Read);
-            BitmapSource val2 = BitmapFrame.Create(val);
-            D.Bitmap result = ImageHelpers.ToBitmap(val2);
-            return result;
+            using (Stream val = new FileStream(A_0, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                BitmapSource val2 = BitmapFrame.Create(val);
+                D.Bitmap result = ImageHelpers.ToBitmap(val2);
+                return result;
+            }
         }
 
         public static D.Bitmap LoadScaledBitmap(string A_0, int A_1)
         {
             Stream val = new FileStream(A_0, FileMode.Open, FileAccess.Read, FileShare.Read);
             BitmapFrame val2 = BitmapFrame.Create(val);
-            ColorContext val3 = val2.ColorContexts[0];
+            // Null when the file has no embedded colour profile.
+            ColorContext val3 = val2.ColorContexts != null && val2.ColorContexts.Count > 0 ? val2.ColorContexts[0] : null;
             val2 = null;
             val.Close();
             val.Dispose();
@@ -81,9 +87,12 @@ namespace ImageEditor
             ScaleTransform val5 = new ScaleTransform(num, num, 0.0, 0.0);
             TransformedBitmap val6 = new TransformedBitmap(val4, val5);
             BitmapFrame val7 = BitmapFrame.Create(val6);
-            ColorContext val12 = new ColorContext(PixelFormats.Bgra32);
-            ColorConvertedBitmap val8 = new ColorConvertedBitmap(val7, val3, val12, PixelFormats.Pbgra32);
-            val7 = BitmapFrame.Create(val8);
+            if (val3 != null)
+            {
+                ColorContext val12 = new ColorContext(PixelFormats.Bgra32);
+                ColorConvertedBitmap val8 = new ColorConvertedBitmap(val7, val3, val12, PixelFormats.Pbgra32);
+                val7 = BitmapFrame.Create(val8);
+            }
             byte[] A_2 = ImageHelpers.EncodePng(val7);
             D.ImageConverter val9 = new D.ImageConverter();
             Drawing.Image val10 = (Drawing.Image)val9.ConvertFrom(A_2);
