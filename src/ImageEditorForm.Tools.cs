@@ -186,11 +186,10 @@ namespace ImageEditor
 		{
 			RegionBounds bounds = new RegionBounds();
 			bounds.Owner = this;
-			// The box is padded by 3 pixels on every side. CenterY holds the first row of the box,
-			// ClipTop the x centre and CenterX the y centre.
+			// The box is padded by 3 pixels on every side.
 			bounds.StartColumn = (int)Math.Round(x - size / 2.0) - 3;
 			bounds.EndColumn = (int)Math.Round(x + size / 2.0) + 3;
-			bounds.CenterY = (int)Math.Round(y - size / 2.0) - 3;
+			bounds.StartRow = (int)Math.Round(y - size / 2.0) - 3;
 			int endRow = (int)Math.Round(y + size / 2.0) + 3;
 			double sourceX = x - this.DragOffsetX;
 			double sourceY = y - this.DragOffsetY;
@@ -206,8 +205,8 @@ namespace ImageEditor
 			}
 
 			bounds.Radius = size / 2.0;
-			bounds.ClipTop = (int)x;
-			bounds.CenterX = (int)y;
+			bounds.CenterColumn = (int)x;
+			bounds.CenterRow = (int)y;
 			// This is 1/(radius+1); for example, radius 10 gives about 0.0909.
 			bounds.Falloff = 100.0 / (bounds.Radius + 1.0) / 100.0;
 			try
@@ -222,12 +221,12 @@ namespace ImageEditor
 				// Each row is Stride bytes: width*3 plus padding. For example, width 601 gives
 				// 1803 data bytes and stride 1804, so padding is 1.
 				int padding = this.BitmapStride - worker.PixelSize * 3;
-				worker.TargetPixels = worker.TargetPixels + worker.Settings.CenterY * worker.PixelSize * 3 + worker.Settings.CenterY * padding;
+				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartRow * worker.PixelSize * 3 + worker.Settings.StartRow * padding;
 				worker.SourcePixels = worker.SourcePixels + sourceTop * worker.PixelSize * 3 + sourceTop * padding;
 				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartColumn * 3;
 				worker.SourcePixels = worker.SourcePixels + sourceLeft * 3;
 				// Rows run in parallel over [first row, endRow); the end is exclusive.
-				Parallel.For(worker.Settings.CenterY, endRow, new Action<int>(worker.RenderRow));
+				Parallel.For(worker.Settings.StartRow, endRow, new Action<int>(worker.RenderRow));
 			}
 			catch
 			{
@@ -240,10 +239,10 @@ namespace ImageEditor
 			bounds.Owner = this;
 			bounds.StartColumn = (int)Math.Round(x - size / 2.0) - 3;
 			bounds.EndColumn = (int)Math.Round(x + size / 2.0) + 3;
-			bounds.CenterY = (int)Math.Round(y - size / 2.0) - 3;
+			bounds.StartRow = (int)Math.Round(y - size / 2.0) - 3;
 			int endRow = (int)Math.Round(y + size / 2.0) + 3;
 			// Unlike StampCircle, the target box is also required to lie inside the image.
-			if (bounds.StartColumn < 0 || bounds.EndColumn > this.WorkingWidth || bounds.CenterY < 0 || endRow > this.WorkingHeight)
+			if (bounds.StartColumn < 0 || bounds.EndColumn > this.WorkingWidth || bounds.StartRow < 0 || endRow > this.WorkingHeight)
 			{
 				return;
 			}
@@ -260,8 +259,8 @@ namespace ImageEditor
 			}
 
 			bounds.Radius = size / 2.0;
-			bounds.ClipTop = (int)x;
-			bounds.CenterX = (int)y;
+			bounds.CenterColumn = (int)x;
+			bounds.CenterRow = (int)y;
 			bounds.Falloff = 100.0 / (bounds.Radius + 1.0) / 100.0;
 			try
 			{
@@ -271,11 +270,11 @@ namespace ImageEditor
 				worker.TargetPixels = (byte*)(void*)this.BitmapScan0;
 				worker.SourcePixels = (byte*)(void*)this.BitmapScan0;
 				int padding = this.BitmapStride - worker.PixelSize * 3;
-				worker.TargetPixels = worker.TargetPixels + worker.Settings.CenterY * worker.PixelSize * 3 + worker.Settings.CenterY * padding;
+				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartRow * worker.PixelSize * 3 + worker.Settings.StartRow * padding;
 				worker.SourcePixels = worker.SourcePixels + sourceTop * worker.PixelSize * 3 + sourceTop * padding;
 				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartColumn * 3;
 				worker.SourcePixels = worker.SourcePixels + sourceLeft * 3;
-				Parallel.For(worker.Settings.CenterY, endRow, new Action<int>(worker.RenderRow));
+				Parallel.For(worker.Settings.StartRow, endRow, new Action<int>(worker.RenderRow));
 			}
 			catch
 			{
@@ -513,14 +512,12 @@ namespace ImageEditor
 			Bitmap originalBitmap = this.OriginalImage;
 			BitmapData targetData = targetBitmap.LockBits(new Rectangle(0, 0, targetBitmap.Width, targetBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 			BitmapData originalData = originalBitmap.LockBits(new Rectangle(0, 0, originalBitmap.Width, originalBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
-			// Width receives the stride in bytes, not the pixel width. CenterY receives x and
-			// CenterX receives y.
-			bounds.Width = targetData.Stride;
+			bounds.Stride = targetData.Stride;
 			IntPtr targetScan0 = targetData.Scan0;
 			IntPtr originalScan0 = originalData.Scan0;
 			double radius = size / 2.0;
-			bounds.CenterY = (int)x;
-			bounds.CenterX = (int)y;
+			bounds.CenterColumn = (int)x;
+			bounds.CenterRow = (int)y;
 			bounds.Brightness = (double)this.BrightnessBar.Value / 1000.0;
 			bounds.Strength = 100.0 / (radius + 1.0) / 100.0;
 			try
@@ -530,7 +527,7 @@ namespace ImageEditor
 				worker.TargetPixels = (byte*)(void*)targetScan0;
 				worker.SourcePixels = (byte*)(void*)originalScan0;
 				worker.PixelSize = bitmap.Width;
-				int padding = worker.Settings.Width - bitmap.Width * 3;
+				int padding = worker.Settings.Stride - bitmap.Width * 3;
 				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartRow * bitmap.Width * 3 + worker.Settings.StartRow * padding;
 				worker.SourcePixels = worker.SourcePixels + worker.Settings.StartRow * this.OriginalImage.Width * 3 + worker.Settings.StartRow * padding;
 				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartColumn * 3;

@@ -87,19 +87,19 @@ namespace ImageEditor
         }
 
         /// <summary>
-        /// Parameters for one circular soft blend. RenderRow measures row distance from CenterX and
-        /// column distance from ClipTop. Row offsets into the buffers count from CenterY, which
+        /// Parameters for one circular soft blend. RenderRow measures row distance from CenterRow and
+        /// column distance from CenterColumn. Row offsets into the buffers count from StartRow, which
         /// must be the buffers' first row.
         /// </summary>
         private sealed class RingSettings
         {
-            public int CenterX;
+            public int CenterRow;
 
-            public int CenterY;
+            public int StartRow;
 
             public int StartColumn;
 
-            public int ClipTop;
+            public int CenterColumn;
 
             public double Radius;
 
@@ -127,9 +127,9 @@ namespace ImageEditor
                 // The row step is padding + PixelSize * 3, which equals the stride. For example, a
                 // stride of 1200 with PixelSize 398 gives padding 6 and a step of 1200 bytes.
                 int padding = this.Settings.Owner.stride - this.PixelSize * 3;
-                double dy = row - this.Settings.CenterX;
-                byte* ptr = this.SourcePixels + (row - this.Settings.CenterY) * (padding + this.PixelSize * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.CenterY) * (padding + this.PixelSize * 3);
+                double dy = row - this.Settings.CenterRow;
+                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
+                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
                     // A column outside 0..bytesPerPixel skips the blend, but the pointers still
@@ -137,7 +137,7 @@ namespace ImageEditor
                     bool inside = column >= 0 && column < this.Settings.Owner.bytesPerPixel;
                     if (inside)
                     {
-                        double dx = column - this.Settings.ClipTop;
+                        double dx = column - this.Settings.CenterColumn;
                         double distance = Math.Sqrt(dy * dy + dx * dx);
                         // The extra 1 lets pixels that the edge of the circle cuts through still
                         // blend.
@@ -185,13 +185,13 @@ namespace ImageEditor
 
         private sealed class RegionBounds
         {
-            public int CenterX;
+            public int CenterRow;
 
-            public int CenterY;
+            public int StartRow;
 
             public int StartColumn;
 
-            public int ClipTop;
+            public int CenterColumn;
 
             public double Radius;
 
@@ -216,9 +216,9 @@ namespace ImageEditor
                     return;
                 }
                 int padding = this.Settings.Owner.BitmapStride - this.PixelSize * 3;
-                double dy = row - this.Settings.CenterX;
-                byte* ptr = this.SourcePixels + (row - this.Settings.CenterY) * (padding + this.PixelSize * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.CenterY) * (padding + this.PixelSize * 3);
+                double dy = row - this.Settings.CenterRow;
+                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
+                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
                     // Off-image columns are skipped, but the pointer increments below still run to
@@ -226,7 +226,7 @@ namespace ImageEditor
                     bool inside = column >= 0 && column < this.Settings.Owner.WorkingWidth;
                     if (inside)
                     {
-                        double dx = column - this.Settings.ClipTop;
+                        double dx = column - this.Settings.CenterColumn;
                         double distance = Math.Sqrt(dy * dy + dx * dx);
                         bool withinRadius = distance < this.Settings.Radius + 1d;
                         if (withinRadius)
@@ -266,13 +266,13 @@ namespace ImageEditor
 
         private sealed class RegionBoundsAlt
         {
-            public int CenterX;
+            public int CenterRow;
 
-            public int CenterY;
+            public int StartRow;
 
             public int StartColumn;
 
-            public int ClipTop;
+            public int CenterColumn;
 
             public double Radius;
 
@@ -300,12 +300,12 @@ namespace ImageEditor
             internal unsafe void RenderRow(int row)
             {
                 int padding = this.Settings.Owner.BitmapStride - this.PixelSize * 3;
-                double dy = row - this.Settings.CenterX;
-                byte* ptr = this.SourcePixels + (row - this.Settings.CenterY) * (padding + this.PixelSize * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.CenterY) * (padding + this.PixelSize * 3);
+                double dy = row - this.Settings.CenterRow;
+                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
+                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
-                    double dx = column - this.Settings.ClipTop;
+                    double dx = column - this.Settings.CenterColumn;
                     double distance = Math.Sqrt(dy * dy + dx * dx);
                     bool withinRadius = distance < this.Settings.Radius + 1d;
                     if (withinRadius)
@@ -334,20 +334,17 @@ namespace ImageEditor
             }
         }
 
-        /// <summary>
-        /// Width is used by ColorFilterRowWorker as the row stride in bytes.
-        /// </summary>
         private sealed class ColorFilterBounds
         {
-            public int CenterX;
+            public int CenterRow;
 
-            public int Width;
+            public int Stride;
 
             public int StartRow;
 
             public int StartColumn;
 
-            public int CenterY;
+            public int CenterColumn;
 
             public int EndColumn;
 
@@ -367,19 +364,19 @@ namespace ImageEditor
             public ColorFilterBounds Settings;
 
             /// <summary>
-            /// Tints one row towards grey. Row distance is measured from CenterX and column
-            /// distance from CenterY. Buffer rows count from StartRow.
+            /// Tints one row towards grey. Row distance is measured from CenterRow and column
+            /// distance from CenterColumn. Buffer rows count from StartRow.
             /// </summary>
             internal unsafe void RenderRow(int row)
             {
                 byte gray = 0;
-                double dy = row - this.Settings.CenterX;
-                int padding = this.Settings.Width - this.PixelSize * 3;
+                double dy = row - this.Settings.CenterRow;
+                int padding = this.Settings.Stride - this.PixelSize * 3;
                 byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
                 byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
-                    double dx = column - this.Settings.CenterY;
+                    double dx = column - this.Settings.CenterColumn;
                     double distance = Math.Sqrt(dy * dy + dx * dx);
                     // The loop already keeps column below EndColumn, so only the lower bound
                     // matters here.

@@ -584,11 +584,11 @@ namespace ImageEditor
 			// The dab's bounding box is grown by 3 pixels on each side beyond the brush diameter.
 			settings.StartColumn = (int)Math.Round(x - size / 2.0) - 3;
 			settings.EndColumn = (int)Math.Round(x + size / 2.0) + 3;
-			settings.CenterY = (int)Math.Round(y - size / 2.0) - 3;
+			settings.StartRow = (int)Math.Round(y - size / 2.0) - 3;
 			int endRow = (int)Math.Round(y + size / 2.0) + 3;
 			settings.Radius = size / 2.0;
-			settings.ClipTop = (int)x;
-			settings.CenterX = (int)y;
+			settings.CenterColumn = (int)x;
+			settings.CenterRow = (int)y;
 			// Falloff is 1 / (Radius + 1). For example, size 18 gives radius 9 and falloff 0.1.
 			settings.Falloff = 100.0 / (settings.Radius + 1.0) / 100.0;
 			try
@@ -598,18 +598,18 @@ namespace ImageEditor
 				task.PixelSize = this.bytesPerPixel;
 				task.TargetPixels = (byte*)((void*)this.scanPointer);
 				task.SourcePixels = (byte*)((void*)this.outputScan0);
-				// Because padding is stride minus PixelSize*3, CenterY * (PixelSize*3 + padding)
-				// equals CenterY * stride, so both pointers advance exactly CenterY full rows.
+				// Because padding is stride minus PixelSize*3, StartRow * (PixelSize*3 + padding)
+				// equals StartRow * stride, so both pointers advance exactly StartRow full rows.
 				int padding = this.stride - task.PixelSize * 3;
-				task.TargetPixels += task.Settings.CenterY * task.PixelSize * 3 + task.Settings.CenterY * padding;
-				task.SourcePixels += task.Settings.CenterY * task.PixelSize * 3 + task.Settings.CenterY * padding;
+				task.TargetPixels += task.Settings.StartRow * task.PixelSize * 3 + task.Settings.StartRow * padding;
+				task.SourcePixels += task.Settings.StartRow * task.PixelSize * 3 + task.Settings.StartRow * padding;
 				// The column offset uses a fixed 3 bytes per pixel, which matches the
 				// Format24bppRgb lock taken in DrawEraserStroke.
 				task.TargetPixels += task.Settings.StartColumn * 3;
 				task.SourcePixels += task.Settings.StartColumn * 3;
-				// The end row is exclusive in Parallel.For, so rows CenterY to endRow - 1 are
+				// The end row is exclusive in Parallel.For, so rows StartRow to endRow - 1 are
 				// rendered, each on any thread.
-				Parallel.For(task.Settings.CenterY, endRow, new Action<int>(task.RenderRow));
+				Parallel.For(task.Settings.StartRow, endRow, new Action<int>(task.RenderRow));
 			}
 			catch
 			{
