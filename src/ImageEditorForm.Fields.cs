@@ -106,7 +106,7 @@ namespace ImageEditor
 
 		// Eraser: the locked working copy and the locked original.
 		private Bitmap workingBitmap;
-		private int bytesPerPixel;
+		private int workingCopyWidth;
 		private int workingCopyHeight;
 		private BitmapData lockedData;
 		private int stride;

@@ -66,7 +66,7 @@ namespace ImageEditor
                     {
                         CaptureState();
                         workingBitmap = (Bitmap)PreviewBox.Image.Clone();
-                        bytesPerPixel = workingBitmap.Width;
+                        workingCopyWidth = workingBitmap.Width;
                         workingCopyHeight = workingBitmap.Height;
                         lockedData = workingBitmap.LockBits(new Rectangle(0, 0, workingBitmap.Width, workingBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
                         stride = lockedData.Stride;

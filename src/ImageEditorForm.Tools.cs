@@ -213,16 +213,16 @@ namespace ImageEditor
 			{
 				RegionRowWorker worker = new RegionRowWorker();
 				worker.Settings = bounds;
-				worker.PixelSize = this.WorkingWidth;
+				worker.ImageWidth = this.WorkingWidth;
 				// Source and target are the same locked buffer, so the stamp reads pixels from the
 				// image it is writing into.
 				worker.TargetPixels = (byte*)(void*)this.BitmapScan0;
 				worker.SourcePixels = (byte*)(void*)this.BitmapScan0;
 				// Each row is Stride bytes: width*3 plus padding. For example, width 601 gives
 				// 1803 data bytes and stride 1804, so padding is 1.
-				int padding = this.BitmapStride - worker.PixelSize * 3;
-				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartRow * worker.PixelSize * 3 + worker.Settings.StartRow * padding;
-				worker.SourcePixels = worker.SourcePixels + sourceTop * worker.PixelSize * 3 + sourceTop * padding;
+				int padding = this.BitmapStride - worker.ImageWidth * 3;
+				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartRow * worker.ImageWidth * 3 + worker.Settings.StartRow * padding;
+				worker.SourcePixels = worker.SourcePixels + sourceTop * worker.ImageWidth * 3 + sourceTop * padding;
 				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartColumn * 3;
 				worker.SourcePixels = worker.SourcePixels + sourceLeft * 3;
 				// Rows run in parallel over [first row, endRow); the end is exclusive.
@@ -266,12 +266,12 @@ namespace ImageEditor
 			{
 				RegionRowWorkerAlt worker = new RegionRowWorkerAlt();
 				worker.Settings = bounds;
-				worker.PixelSize = this.WorkingWidth;
+				worker.ImageWidth = this.WorkingWidth;
 				worker.TargetPixels = (byte*)(void*)this.BitmapScan0;
 				worker.SourcePixels = (byte*)(void*)this.BitmapScan0;
-				int padding = this.BitmapStride - worker.PixelSize * 3;
-				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartRow * worker.PixelSize * 3 + worker.Settings.StartRow * padding;
-				worker.SourcePixels = worker.SourcePixels + sourceTop * worker.PixelSize * 3 + sourceTop * padding;
+				int padding = this.BitmapStride - worker.ImageWidth * 3;
+				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartRow * worker.ImageWidth * 3 + worker.Settings.StartRow * padding;
+				worker.SourcePixels = worker.SourcePixels + sourceTop * worker.ImageWidth * 3 + sourceTop * padding;
 				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartColumn * 3;
 				worker.SourcePixels = worker.SourcePixels + sourceLeft * 3;
 				Parallel.For(worker.Settings.StartRow, endRow, new Action<int>(worker.RenderRow));
@@ -526,7 +526,7 @@ namespace ImageEditor
 				worker.Settings = bounds;
 				worker.TargetPixels = (byte*)(void*)targetScan0;
 				worker.SourcePixels = (byte*)(void*)originalScan0;
-				worker.PixelSize = bitmap.Width;
+				worker.ImageWidth = bitmap.Width;
 				int padding = worker.Settings.Stride - bitmap.Width * 3;
 				worker.TargetPixels = worker.TargetPixels + worker.Settings.StartRow * bitmap.Width * 3 + worker.Settings.StartRow * padding;
 				worker.SourcePixels = worker.SourcePixels + worker.Settings.StartRow * this.OriginalImage.Width * 3 + worker.Settings.StartRow * padding;

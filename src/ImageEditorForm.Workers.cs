@@ -124,17 +124,17 @@ namespace ImageEditor
                 {
                     return;
                 }
-                // The row step is padding + PixelSize * 3, which equals the stride. For example, a
-                // stride of 1200 with PixelSize 398 gives padding 6 and a step of 1200 bytes.
-                int padding = this.Settings.Owner.stride - this.PixelSize * 3;
+                // The row step is padding + ImageWidth * 3, which equals the stride. For example, a
+                // stride of 1200 with ImageWidth 398 gives padding 6 and a step of 1200 bytes.
+                int padding = this.Settings.Owner.stride - this.ImageWidth * 3;
                 double dy = row - this.Settings.CenterRow;
-                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
+                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
-                    // A column outside 0..bytesPerPixel skips the blend, but the pointers still
+                    // A column outside 0..workingCopyWidth skips the blend, but the pointers still
                     // advance below.
-                    bool inside = column >= 0 && column < this.Settings.Owner.bytesPerPixel;
+                    bool inside = column >= 0 && column < this.Settings.Owner.workingCopyWidth;
                     if (inside)
                     {
                         double dx = column - this.Settings.CenterColumn;
@@ -174,7 +174,7 @@ namespace ImageEditor
                 }
             }
 
-            public int PixelSize;
+            public int ImageWidth;
 
             public unsafe byte* SourcePixels;
 
@@ -215,10 +215,10 @@ namespace ImageEditor
                 {
                     return;
                 }
-                int padding = this.Settings.Owner.BitmapStride - this.PixelSize * 3;
+                int padding = this.Settings.Owner.BitmapStride - this.ImageWidth * 3;
                 double dy = row - this.Settings.CenterRow;
-                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
+                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
                     // Off-image columns are skipped, but the pointer increments below still run to
@@ -255,7 +255,7 @@ namespace ImageEditor
                 }
             }
 
-            public int PixelSize;
+            public int ImageWidth;
 
             public unsafe byte* SourcePixels;
 
@@ -289,7 +289,7 @@ namespace ImageEditor
         /// </summary>
         private sealed class RegionRowWorkerAlt
         {
-            public int PixelSize;
+            public int ImageWidth;
 
             public unsafe byte* SourcePixels;
 
@@ -299,10 +299,10 @@ namespace ImageEditor
 
             internal unsafe void RenderRow(int row)
             {
-                int padding = this.Settings.Owner.BitmapStride - this.PixelSize * 3;
+                int padding = this.Settings.Owner.BitmapStride - this.ImageWidth * 3;
                 double dy = row - this.Settings.CenterRow;
-                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
+                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
                     double dx = column - this.Settings.CenterColumn;
@@ -355,7 +355,7 @@ namespace ImageEditor
 
         private sealed class ColorFilterRowWorker
         {
-            public int PixelSize;
+            public int ImageWidth;
 
             public unsafe byte* SourcePixels;
 
@@ -371,9 +371,9 @@ namespace ImageEditor
             {
                 byte gray = 0;
                 double dy = row - this.Settings.CenterRow;
-                int padding = this.Settings.Stride - this.PixelSize * 3;
-                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.PixelSize * 3);
+                int padding = this.Settings.Stride - this.ImageWidth * 3;
+                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
                     double dx = column - this.Settings.CenterColumn;

@@ -595,14 +595,14 @@ namespace ImageEditor
 			{
 				RingRenderTask task = new RingRenderTask();
 				task.Settings = settings;
-				task.PixelSize = this.bytesPerPixel;
+				task.ImageWidth = this.workingCopyWidth;
 				task.TargetPixels = (byte*)((void*)this.scanPointer);
 				task.SourcePixels = (byte*)((void*)this.outputScan0);
-				// Because padding is stride minus PixelSize*3, StartRow * (PixelSize*3 + padding)
+				// Because padding is stride minus ImageWidth*3, StartRow * (ImageWidth*3 + padding)
 				// equals StartRow * stride, so both pointers advance exactly StartRow full rows.
-				int padding = this.stride - task.PixelSize * 3;
-				task.TargetPixels += task.Settings.StartRow * task.PixelSize * 3 + task.Settings.StartRow * padding;
-				task.SourcePixels += task.Settings.StartRow * task.PixelSize * 3 + task.Settings.StartRow * padding;
+				int padding = this.stride - task.ImageWidth * 3;
+				task.TargetPixels += task.Settings.StartRow * task.ImageWidth * 3 + task.Settings.StartRow * padding;
+				task.SourcePixels += task.Settings.StartRow * task.ImageWidth * 3 + task.Settings.StartRow * padding;
 				// The column offset uses a fixed 3 bytes per pixel, which matches the
 				// Format24bppRgb lock taken in DrawEraserStroke.
 				task.TargetPixels += task.Settings.StartColumn * 3;
