@@ -18,8 +18,8 @@ namespace ImageEditor
             /// </summary>
             public void DisposeBitmap()
             {
-                bool flag = this.Bitmap != null;
-                while (flag)
+                bool hasBitmap = this.Bitmap != null;
+                while (hasBitmap)
                 {
                     this.Bitmap.Dispose();
                     break;
@@ -57,8 +57,8 @@ namespace ImageEditor
                 int i = 0;
                 while (i < this.Slots.Length)
                 {
-                    bool flag = this.Slots[i] != null;
-                    if (flag)
+                    bool hasSlot = this.Slots[i] != null;
+                    if (hasSlot)
                     {
                         this.Slots[i].DisposeBitmap();
                     }
@@ -128,8 +128,8 @@ namespace ImageEditor
                 // stride of 1200 with ImageWidth 398 gives padding 6 and a step of 1200 bytes.
                 int padding = this.Settings.Owner.stride - this.ImageWidth * 3;
                 double dy = row - this.Settings.CenterRow;
-                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* source = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* target = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
                     // A column outside 0..workingCopyWidth skips the blend, but the pointers still
@@ -144,9 +144,9 @@ namespace ImageEditor
                         bool withinRadius = distance < this.Settings.Radius + 1d;
                         if (withinRadius)
                         {
-                            byte b = *ptr;
-                            byte b2 = ptr[1];
-                            byte b3 = ptr[2];
+                            byte blue = *source;
+                            byte green = source[1];
+                            byte red = source[2];
                             // With Falloff 0.01, weight is 1 up to a distance of about 16.7 and
                             // 0.6 at 50. It reaches 0 at 100, which is 1/Falloff.
                             double weight = (1d - distance * this.Settings.Falloff) * 1.2d;
@@ -162,15 +162,15 @@ namespace ImageEditor
                             {
                                 weight = 0d;
                             }
-                            *ptr2 = (byte)(weight * (double)b + (1d - weight) * (double)(*ptr2));
-                            ptr2[1] = (byte)(weight * (double)b2 + (1d - weight) * (double)ptr2[1]);
-                            ptr2[2] = (byte)(weight * (double)b3 + (1d - weight) * (double)ptr2[2]);
+                            *target = (byte)(weight * (double)blue + (1d - weight) * (double)(*target));
+                            target[1] = (byte)(weight * (double)green + (1d - weight) * (double)target[1]);
+                            target[2] = (byte)(weight * (double)red + (1d - weight) * (double)target[2]);
                         }
                     }
                     // The pointers advance on every column, skipped or not, so they stay aligned
                     // with the column at 3 bytes per pixel.
-                    ptr2 += 3;
-                    ptr += 3;
+                    target += 3;
+                    source += 3;
                 }
             }
 
@@ -217,8 +217,8 @@ namespace ImageEditor
                 }
                 int padding = this.Settings.Owner.BitmapStride - this.ImageWidth * 3;
                 double dy = row - this.Settings.CenterRow;
-                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* source = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* target = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
                     // Off-image columns are skipped, but the pointer increments below still run to
@@ -231,9 +231,9 @@ namespace ImageEditor
                         bool withinRadius = distance < this.Settings.Radius + 1d;
                         if (withinRadius)
                         {
-                            byte b = *ptr;
-                            byte b2 = ptr[1];
-                            byte b3 = ptr[2];
+                            byte blue = *source;
+                            byte green = source[1];
+                            byte red = source[2];
                             double weight = (1d - distance * this.Settings.Falloff) * 1.2d;
                             bool tooHigh = weight > 1d;
                             if (tooHigh)
@@ -245,13 +245,13 @@ namespace ImageEditor
                             {
                                 weight = 0d;
                             }
-                            *ptr2 = (byte)(weight * (double)b + (1d - weight) * (double)(*ptr2));
-                            ptr2[1] = (byte)(weight * (double)b2 + (1d - weight) * (double)ptr2[1]);
-                            ptr2[2] = (byte)(weight * (double)b3 + (1d - weight) * (double)ptr2[2]);
+                            *target = (byte)(weight * (double)blue + (1d - weight) * (double)(*target));
+                            target[1] = (byte)(weight * (double)green + (1d - weight) * (double)target[1]);
+                            target[2] = (byte)(weight * (double)red + (1d - weight) * (double)target[2]);
                         }
                     }
-                    ptr2 += 3;
-                    ptr += 3;
+                    target += 3;
+                    source += 3;
                 }
             }
 
@@ -301,8 +301,8 @@ namespace ImageEditor
             {
                 int padding = this.Settings.Owner.BitmapStride - this.ImageWidth * 3;
                 double dy = row - this.Settings.CenterRow;
-                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* source = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* target = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
                     double dx = column - this.Settings.CenterColumn;
@@ -310,9 +310,9 @@ namespace ImageEditor
                     bool withinRadius = distance < this.Settings.Radius + 1d;
                     if (withinRadius)
                     {
-                        byte b = *ptr;
-                        byte b2 = ptr[1];
-                        byte b3 = ptr[2];
+                        byte blue = *source;
+                        byte green = source[1];
+                        byte red = source[2];
                         double weight = (1d - distance * this.Settings.Falloff) * 1.2d;
                         bool tooHigh = weight > 1d;
                         if (tooHigh)
@@ -324,12 +324,12 @@ namespace ImageEditor
                         {
                             weight = 0d;
                         }
-                        *ptr2 = (byte)(weight * (double)b + (1d - weight) * (double)(*ptr2));
-                        ptr2[1] = (byte)(weight * (double)b2 + (1d - weight) * (double)ptr2[1]);
-                        ptr2[2] = (byte)(weight * (double)b3 + (1d - weight) * (double)ptr2[2]);
+                        *target = (byte)(weight * (double)blue + (1d - weight) * (double)(*target));
+                        target[1] = (byte)(weight * (double)green + (1d - weight) * (double)target[1]);
+                        target[2] = (byte)(weight * (double)red + (1d - weight) * (double)target[2]);
                     }
-                    ptr2 += 3;
-                    ptr += 3;
+                    target += 3;
+                    source += 3;
                 }
             }
         }
@@ -372,8 +372,8 @@ namespace ImageEditor
                 byte gray = 0;
                 double dy = row - this.Settings.CenterRow;
                 int padding = this.Settings.Stride - this.ImageWidth * 3;
-                byte* ptr = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
-                byte* ptr2 = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* source = this.SourcePixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
+                byte* target = this.TargetPixels + (row - this.Settings.StartRow) * (padding + this.ImageWidth * 3);
                 for (int column = this.Settings.StartColumn; column < this.Settings.EndColumn; column++)
                 {
                     double dx = column - this.Settings.CenterColumn;
@@ -383,9 +383,9 @@ namespace ImageEditor
                     bool inside = column >= 0 && column < this.Settings.EndColumn;
                     if (inside)
                     {
-                        byte b = *ptr;
-                        byte b2 = ptr[1];
-                        byte b3 = ptr[2];
+                        byte blue = *source;
+                        byte green = source[1];
+                        byte red = source[2];
                         // The factor 6 gives a sharp edge. With Strength 0.01, weight is 1 up to a
                         // distance of about 83.3 and falls to 0 at 100.
                         double weight = (1d - distance * this.Settings.Strength) * 6d;
@@ -401,20 +401,20 @@ namespace ImageEditor
                         }
                         // A pixel is left untouched only when all three channels are at least 220,
                         // which keeps near-white background untinted.
-                        bool notWhite = b3 < 220 || b2 < 220 || b < 220;
+                        bool notWhite = red < 220 || green < 220 || blue < 220;
                         if (notWhite)
                         {
-                            // BT.601 luma with b3 as red and b as blue, so the bytes are BGR. With
+                            // BT.601 luma; the bytes are in blue, green, red order. With
                             // R 200, G 100, B 50 and Brightness 1, the grey is 124. Brightness
                             // must keep the product within 0..255.
-                            gray = (byte)((0.299d * b3 + 0.587d * b2 + 0.114d * b) * this.Settings.Brightness);
-                            *ptr2 = (byte)(weight * (double)gray + (1d - weight) * (double)(*ptr2));
-                            ptr2[1] = (byte)(weight * (double)gray + (1d - weight) * (double)ptr2[1]);
-                            ptr2[2] = (byte)(weight * (double)gray + (1d - weight) * (double)ptr2[2]);
+                            gray = (byte)((0.299d * red + 0.587d * green + 0.114d * blue) * this.Settings.Brightness);
+                            *target = (byte)(weight * (double)gray + (1d - weight) * (double)(*target));
+                            target[1] = (byte)(weight * (double)gray + (1d - weight) * (double)target[1]);
+                            target[2] = (byte)(weight * (double)gray + (1d - weight) * (double)target[2]);
                         }
                     }
-                    ptr2 += 3;
-                    ptr += 3;
+                    target += 3;
+                    source += 3;
                 }
             }
         }
