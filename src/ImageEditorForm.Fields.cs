@@ -73,7 +73,7 @@ namespace ImageEditor
 		public bool DialogAccepted;
 
 		// Undo history and the picture shown before the first undo (for redo).
-		private ActiveWorker ActiveWorkerHandle;
+		private ActiveWorker undoHistory;
 		private BitmapSlot CurrentSnapshot;
 		private bool isSnapshotPending;
 
@@ -111,9 +111,9 @@ namespace ImageEditor
 		private BitmapData lockedData;
 		private int stride;
 		private IntPtr scanPointer;
-		private BitmapData outputData;
-		private int outputStride;
-		private IntPtr outputScan0;
+		private BitmapData originalLock;
+		private int originalStride;
+		private IntPtr originalPointer;
 
 		// Moving the picture with the mouse.
 		private Point cursorAtDragStart;
@@ -144,7 +144,7 @@ namespace ImageEditor
 			this.InitializeComponent();
 			// The side columns (400 at the designed 192 dpi) at the screen's dpi: .NET scales them with the form, Mono does not.
 			this.contentTable.ColumnStyles[0].Width = this.contentTable.ColumnStyles[2].Width = 400F * this.CurrentAutoScaleDimensions.Width / 192F;
-			this.ActiveWorkerHandle = new ActiveWorker();
+			this.undoHistory = new ActiveWorker();
 			this.CurrentSnapshot = new BitmapSlot();
 
 			// Brush sizes: one picture of each brush in the lists of the four tools.

@@ -44,26 +44,26 @@ namespace ImageEditor
                     // The next Undo first keeps the current preview in CurrentSnapshot so Redo can
                     // return to it.
                     this.isSnapshotPending = true;
-                    if ( this.ActiveWorkerHandle.Cursor < this.ActiveWorkerHandle.Slots.Length )
+                    if ( this.undoHistory.Cursor < this.undoHistory.Slots.Length )
                     {
-                        this.ActiveWorkerHandle.Slots[this.ActiveWorkerHandle.Cursor].Bitmap = (System.Drawing.Bitmap)this.PreviewBox.Image.Clone();
-                        this.ActiveWorkerHandle.Cursor++;
+                        this.undoHistory.Slots[this.undoHistory.Cursor].Bitmap = (System.Drawing.Bitmap)this.PreviewBox.Image.Clone();
+                        this.undoHistory.Cursor++;
                         // Capturing after an undo ends the redo range here, so later snapshots can
                         // no longer be reached by Redo.
-                        this.ActiveWorkerHandle.Index = this.ActiveWorkerHandle.Cursor;
+                        this.undoHistory.Index = this.undoHistory.Cursor;
                     }
                     else
                     {
                         // Once every slot is used, the oldest snapshot is dropped and the rest
                         // move down one place. With 5 slots, slot 1 moves to 0 and slot 4 to 3,
                         // the new image goes into slot 4, and Cursor and Index stay at 5.
-                        for ( int slot = 1; slot < this.ActiveWorkerHandle.Slots.Length; slot++ )
+                        for ( int slot = 1; slot < this.undoHistory.Slots.Length; slot++ )
                         {
-                            this.ActiveWorkerHandle.Slots[slot - 1].DisposeBitmap();
-                            this.ActiveWorkerHandle.Slots[slot-1].Bitmap = (System.Drawing.Bitmap)this.ActiveWorkerHandle.Slots[slot].Bitmap.Clone();
+                            this.undoHistory.Slots[slot - 1].DisposeBitmap();
+                            this.undoHistory.Slots[slot-1].Bitmap = (System.Drawing.Bitmap)this.undoHistory.Slots[slot].Bitmap.Clone();
                         }
-                        this.ActiveWorkerHandle.Slots[this.ActiveWorkerHandle.Slots.Length-1].DisposeBitmap();
-                        this.ActiveWorkerHandle.Slots[this.ActiveWorkerHandle.Slots.Length-1].Bitmap = (System.Drawing.Bitmap)this.PreviewBox.Image.Clone();
+                        this.undoHistory.Slots[this.undoHistory.Slots.Length-1].DisposeBitmap();
+                        this.undoHistory.Slots[this.undoHistory.Slots.Length-1].Bitmap = (System.Drawing.Bitmap)this.PreviewBox.Image.Clone();
                     }
                 }
                 catch
@@ -86,11 +86,11 @@ namespace ImageEditor
                     this.CurrentSnapshot.DisposeBitmap();
                     this.CurrentSnapshot.Bitmap = (System.Drawing.Bitmap)this.PreviewBox.Image.Clone();
                 }
-                bool canUndo = this.ActiveWorkerHandle.Cursor > 0;
+                bool canUndo = this.undoHistory.Cursor > 0;
                 if (canUndo)
                 {
-                    this.ActiveWorkerHandle.Cursor--;
-                    this.ShowSnapshot( this.ActiveWorkerHandle.Slots[this.ActiveWorkerHandle.Cursor] );
+                    this.undoHistory.Cursor--;
+                    this.ShowSnapshot( this.undoHistory.Slots[this.undoHistory.Cursor] );
                 }
             }
             catch ( Exception exc)
@@ -116,13 +116,13 @@ namespace ImageEditor
         {
             try
             {
-                bool canRedo = this.ActiveWorkerHandle.Cursor < this.ActiveWorkerHandle.Index - 1;
+                bool canRedo = this.undoHistory.Cursor < this.undoHistory.Index - 1;
                 if (canRedo)
                 {
                     // Cursor is raised by two because Undo lowers it by one before showing. With
                     // Cursor 0 and Index 3, Undo ends at Cursor 1 and shows slot 1.
-                    this.ActiveWorkerHandle.Cursor++;
-                    this.ActiveWorkerHandle.Cursor++;
+                    this.undoHistory.Cursor++;
+                    this.undoHistory.Cursor++;
                     this.Undo();
                 }
                 else
@@ -134,7 +134,7 @@ namespace ImageEditor
                     if (notPending)
                     {
                         this.ShowSnapshot( this.CurrentSnapshot );
-                        this.ActiveWorkerHandle.Cursor = this.ActiveWorkerHandle.Index;
+                        this.undoHistory.Cursor = this.undoHistory.Index;
                     }
                 }
             }

@@ -71,9 +71,9 @@ namespace ImageEditor
                         lockedData = workingBitmap.LockBits(new Rectangle(0, 0, workingBitmap.Width, workingBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
                         stride = lockedData.Stride;
                         scanPointer = lockedData.Scan0;
-                        outputData = OriginalImage.LockBits(new Rectangle(0, 0, OriginalImage.Width, OriginalImage.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
-                        outputStride = outputData.Stride;
-                        outputScan0 = outputData.Scan0;
+                        originalLock = OriginalImage.LockBits(new Rectangle(0, 0, OriginalImage.Width, OriginalImage.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+                        originalStride = originalLock.Stride;
+                        originalPointer = originalLock.Scan0;
                         DrawEraserStroke(e.X, e.Y);
                     }
                     bool drawMode = DrawOption.Checked;
@@ -227,7 +227,7 @@ namespace ImageEditor
                         }
                         try
                         {
-                            OriginalImage.UnlockBits(outputData);
+                            OriginalImage.UnlockBits(originalLock);
                         }
                         catch
                         {

@@ -666,13 +666,13 @@ namespace ImageEditor
 			this.SaveSettings();
 			// The handle is set to null after disposing, so a second close does not dispose it
 			// again.
-			if (this.ActiveWorkerHandle == null)
+			if (this.undoHistory == null)
 			{
 				return;
 			}
 
-			this.ActiveWorkerHandle.Dispose();
-			this.ActiveWorkerHandle = null;
+			this.undoHistory.Dispose();
+			this.undoHistory = null;
 		}
 
 		private void OnConfirmClicked(object sender, EventArgs e)

@@ -574,7 +574,7 @@ namespace ImageEditor
 
 		/// <summary>
 		/// Renders one soft round dab into the locked working bitmap at scanPointer, reading from
-		/// outputScan0. Both buffers are addressed with the same offsets, so they must share size,
+		/// originalPointer. Both buffers are addressed with the same offsets, so they must share size,
 		/// stride and layout.
 		/// </summary>
 		private unsafe void DrawDabAt(double x, double y, double size)
@@ -597,7 +597,7 @@ namespace ImageEditor
 				task.Settings = settings;
 				task.ImageWidth = this.workingCopyWidth;
 				task.TargetPixels = (byte*)((void*)this.scanPointer);
-				task.SourcePixels = (byte*)((void*)this.outputScan0);
+				task.SourcePixels = (byte*)((void*)this.originalPointer);
 				// Because padding is stride minus ImageWidth*3, StartRow * (ImageWidth*3 + padding)
 				// equals StartRow * stride, so both pointers advance exactly StartRow full rows.
 				int padding = this.stride - task.ImageWidth * 3;
