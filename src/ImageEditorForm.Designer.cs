@@ -118,7 +118,7 @@ namespace ImageEditor
             this.PreviewBox.TabStop = false;
             this.PreviewBox.Visible = false;
             this.PreviewBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.HandleMouseDown);
-            this.PreviewBox.MouseEnter += new System.EventHandler(this.ShowCrosshairCursor);
+            this.PreviewBox.MouseEnter += new System.EventHandler(this.ShowHandCursor);
             this.PreviewBox.MouseLeave += new System.EventHandler(this.ShowDefaultCursor);
             this.PreviewBox.MouseMove += new System.Windows.Forms.MouseEventHandler(this.HandleMouseMove);
             this.PreviewBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.HandleMouseUp);

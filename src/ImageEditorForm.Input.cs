@@ -19,7 +19,7 @@ namespace ImageEditor
                 bool offMode = offModeCheck.Checked;
                 if (offMode)
                 {
-                    EnterPickMode();
+                    StartPanning();
                 }
                 if (e.Button == MouseButtons.Left)
                 {
@@ -97,7 +97,7 @@ namespace ImageEditor
                     bool anyToolActive = copyModeCheck.Checked || RedEyeOption.Checked || CopyOption.Checked || DrawOption.Checked;
                     if (anyToolActive)
                     {
-                        EnterPickMode();
+                        StartPanning();
                     }
                 }
             }

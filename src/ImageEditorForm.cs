@@ -253,7 +253,7 @@ namespace ImageEditor
 			}
 		}
 
-		private void ShowCrosshairCursor(object sender, EventArgs e)
+		private void ShowHandCursor(object sender, EventArgs e)
 		{
 			// The cursor is changed only while offModeCheck is ticked.
 			bool isChecked = this.offModeCheck.Checked;
@@ -336,19 +336,19 @@ namespace ImageEditor
 		}
 
 		/// <summary>
-		/// Returns how far the image overflows the box on one axis only; the other offset stays 0.
+		/// Works out the border beside the zoomed image on one axis only; the other border stays 0.
 		/// For example, an image of 400x300 in a 200x200 box is wider, so scaledWidth is 266.7 and
-		/// offsetX is 66.7 / 1.333 / 2 = 25.
+		/// borderY, above and below the image, is 66.7 / 1.333 / 2 = 25.
 		/// </summary>
-		private void ComputeCenterOffsets(ref double offsetX, ref double offsetY)
+		private void ComputeCenterOffsets(ref double borderY, ref double borderX)
 		{
 			double inverseRatio = 0.0;
 			double imageRatio = 0.0;
 			double boxRatio = 0.0;
 			double scaledWidth = 0.0;
 			double scaledHeight = 0.0;
-			offsetX = 0.0;
-			offsetY = 0.0;
+			borderY = 0.0;
+			borderX = 0.0;
 			// The preview image, its height and the box height must be non-zero for these ratios.
 			imageRatio = (double)this.PreviewBox.Image.Width / (double)this.PreviewBox.Image.Height;
 			inverseRatio = (double)this.PreviewBox.Image.Height / (double)this.PreviewBox.Image.Width;
@@ -357,16 +357,16 @@ namespace ImageEditor
 			if (wider)
 			{
 				scaledWidth = (double)this.PreviewBox.Height * imageRatio;
-				offsetX = (scaledWidth - (double)this.PreviewBox.Width) / imageRatio / 2.0;
+				borderY = (scaledWidth - (double)this.PreviewBox.Width) / imageRatio / 2.0;
 			}
 			else
 			{
 				scaledHeight = (double)this.PreviewBox.Width * inverseRatio;
-				offsetY = (scaledHeight - (double)this.PreviewBox.Height) / inverseRatio / 2.0;
+				borderX = (scaledHeight - (double)this.PreviewBox.Height) / inverseRatio / 2.0;
 			}
 		}
 
-		private void EnterPickMode()
+		private void StartPanning()
 		{
 			this.isDragActive = true;
 			this.PreviewBox.Cursor = MiscHelpers.GetWaitCursor();
