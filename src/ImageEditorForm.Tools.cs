@@ -160,7 +160,7 @@ namespace ImageEditor
 				{
 				}
 				Image previousImage = this.PreviewBox.Image;
-				this.PreviewBox.Image = (Image)(Bitmap)this.WorkingBitmap.Clone();
+				this.PreviewBox.Image = (Bitmap)this.WorkingBitmap.Clone();
 				if (previousImage != null)
 				{
 					previousImage.Dispose();
