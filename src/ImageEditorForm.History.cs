@@ -70,9 +70,8 @@ namespace ImageEditor
                 {
                 }
             }
-            catch ( Exception exc)
+            catch ( Exception )
             {
-                string message = exc.Message;
             }
         }
         private void Undo()
@@ -93,9 +92,8 @@ namespace ImageEditor
                     this.ShowSnapshot( this.undoHistory.Slots[this.undoHistory.Cursor] );
                 }
             }
-            catch ( Exception exc)
+            catch ( Exception )
             {
-                string message = exc.Message;
             }
         }
         private void ShowSnapshot( BitmapSlot snapshot )
@@ -138,9 +136,8 @@ namespace ImageEditor
                     }
                 }
             }
-            catch ( Exception exc)
+            catch ( Exception )
             {
-                string message = exc.Message;
             }
         }
         private void MaximizeOnLoad( object sender, EventArgs e )

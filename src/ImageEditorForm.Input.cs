@@ -33,8 +33,7 @@ namespace ImageEditor
                     bool cloneMode = CopyOption.Checked;
                     if (cloneMode)
                     {
-                        Keys keys = Control.ModifierKeys;
-                        bool selectSource = keys == Keys.Alt || Control.ModifierKeys == Keys.Control || ModeIndicatorPanel.BackColor == Color.LimeGreen;
+                        bool selectSource = Control.ModifierKeys == Keys.Alt || Control.ModifierKeys == Keys.Control || ModeIndicatorPanel.BackColor == Color.LimeGreen;
                         if (selectSource)
                         {
                             wasDragged = true;
@@ -327,14 +326,13 @@ namespace ImageEditor
         protected void HandlePreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             Keys keyCode = e.KeyCode;
-            Keys keys = keyCode;
-            if (keys != Keys.Left)
+            if (keyCode != Keys.Left)
             {
-                if (keys != Keys.Right)
+                if (keyCode != Keys.Right)
                 {
-                    if (keys != Keys.Down)
+                    if (keyCode != Keys.Down)
                     {
-                        if (keys == Keys.Up)
+                        if (keyCode == Keys.Up)
                         {
                             e.IsInputKey = true;
                         }
@@ -427,8 +425,7 @@ namespace ImageEditor
                                             }
                                             else
                                             {
-                                                Keys keyData = e.KeyData;
-                                                bool modifierPressed = keyData == (Keys.Control | Keys.ControlKey) || e.KeyData == (Keys.Alt | Keys.Menu);
+                                                bool modifierPressed = e.KeyData == (Keys.Control | Keys.ControlKey) || e.KeyData == (Keys.Alt | Keys.Menu);
                                                 if (modifierPressed)
                                                 {
                                                     bool cloneMode = CopyOption.Checked;
@@ -500,8 +497,7 @@ namespace ImageEditor
                                     }
                                     else
                                     {
-                                        Keys keyData = e.KeyData;
-                                        bool modifierReleased = keyData == Keys.ControlKey || e.KeyData == Keys.Menu;
+                                        bool modifierReleased = e.KeyData == Keys.ControlKey || e.KeyData == Keys.Menu;
                                         if (modifierReleased)
                                         {
                                             bool cloneMode = CopyOption.Checked;
@@ -524,8 +520,7 @@ namespace ImageEditor
             try
             {
                 PreviewBox.SuspendLayout();
-                int difference = 0;
-                difference = sizeTrackBar.Value - PreviewBox.Height;
+                int difference = sizeTrackBar.Value - PreviewBox.Height;
                 bool shrinking = difference < 0;
                 if (shrinking)
                 {

@@ -304,12 +304,11 @@ namespace ImageEditor
 				bottom = bitmap.Height;
 			}
 
-			Bitmap targetBitmap = bitmap;
 			// Colours are read from OriginalImage and written to the bitmap, so repeated passes do
 			// not compound. Both pointers use the target's padding, so OriginalImage must have the
 			// same size as the bitmap.
 			Bitmap originalBitmap = this.OriginalImage;
-			BitmapData targetData = targetBitmap.LockBits(new Rectangle(0, 0, targetBitmap.Width, targetBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+			BitmapData targetData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 			BitmapData originalData = originalBitmap.LockBits(new Rectangle(0, 0, originalBitmap.Width, originalBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 			int targetStride = targetData.Stride;
 			IntPtr targetScan0 = targetData.Scan0;
@@ -369,7 +368,7 @@ namespace ImageEditor
 			{
 				try
 				{
-					targetBitmap.UnlockBits(targetData);
+					bitmap.UnlockBits(targetData);
 					originalBitmap.UnlockBits(originalData);
 				}
 				catch
@@ -405,9 +404,8 @@ namespace ImageEditor
 				bottom = bitmap.Height;
 			}
 
-			Bitmap targetBitmap = bitmap;
 			Bitmap originalBitmap = this.OriginalImage;
-			BitmapData targetData = targetBitmap.LockBits(new Rectangle(0, 0, targetBitmap.Width, targetBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+			BitmapData targetData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 			BitmapData originalData = originalBitmap.LockBits(new Rectangle(0, 0, originalBitmap.Width, originalBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 			int targetStride = targetData.Stride;
 			IntPtr targetScan0 = targetData.Scan0;
@@ -472,7 +470,7 @@ namespace ImageEditor
 			{
 				try
 				{
-					targetBitmap.UnlockBits(targetData);
+					bitmap.UnlockBits(targetData);
 					originalBitmap.UnlockBits(originalData);
 				}
 				catch
@@ -508,9 +506,8 @@ namespace ImageEditor
 				endRow = bitmap.Height;
 			}
 
-			Bitmap targetBitmap = bitmap;
 			Bitmap originalBitmap = this.OriginalImage;
-			BitmapData targetData = targetBitmap.LockBits(new Rectangle(0, 0, targetBitmap.Width, targetBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+			BitmapData targetData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 			BitmapData originalData = originalBitmap.LockBits(new Rectangle(0, 0, originalBitmap.Width, originalBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
 			bounds.Stride = targetData.Stride;
 			IntPtr targetScan0 = targetData.Scan0;
@@ -538,7 +535,7 @@ namespace ImageEditor
 			{
 				try
 				{
-					targetBitmap.UnlockBits(targetData);
+					bitmap.UnlockBits(targetData);
 					originalBitmap.UnlockBits(originalData);
 				}
 				catch
