@@ -31,8 +31,7 @@ namespace ImageEditor
 				bitmapEncoder.Save(memoryStream);
 				using (Bitmap streamBitmap = new Bitmap(memoryStream))
 				{
-					Bitmap bitmap = new Bitmap(streamBitmap);
-					return bitmap;
+					return new Bitmap(streamBitmap);
 				}
 			}
 		}
@@ -41,17 +40,17 @@ namespace ImageEditor
 		{
 			using (Stream imageStreamSource = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
 			{
-				BitmapSource src = BitmapFrame.Create(imageStreamSource);
-				return BitmapConversion.ToBitmap(src);
+				BitmapSource source = BitmapFrame.Create(imageStreamSource);
+				return BitmapConversion.ToBitmap(source);
 			}
 		}
 
 		/// <summary>
-		/// Scales the image so its longer side is minW, but only if a side exceeds minW. It then
+		/// Scales the image so its longer side is maxSide, but only if a side exceeds maxSide. It then
 		/// converts from the file's first embedded colour profile, if any, to the Bgra32 context and stamps
 		/// 350 dpi.
 		/// </summary>
-		public static Bitmap LoadBitmap(string path, int minW)
+		public static Bitmap LoadBitmap(string path, int maxSide)
 		{
 			Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 			BitmapFrame bitmapFrame = BitmapFrame.Create(stream);
@@ -63,35 +62,35 @@ namespace ImageEditor
 			GC.Collect();
 			stream = File.Open(path, FileMode.Open, FileAccess.Read);
 			BitmapFrame sourceFrame = BitmapConversion.DecodeFirstFrame(stream);
-			double scaleWidth = 1.0;
+			double scale = 1.0;
 			double targetWidth;
 			double targetHeight;
-			bool fitsWithin = sourceFrame.PixelWidth <= minW && sourceFrame.PixelHeight <= minW;
+			bool fitsWithin = sourceFrame.PixelWidth <= maxSide && sourceFrame.PixelHeight <= maxSide;
 			if (fitsWithin)
 			{
 				targetWidth = sourceFrame.Width;
 				targetHeight = sourceFrame.Height;
-				scaleWidth = 1.0;
+				scale = 1.0;
 			}
 			else if (sourceFrame.PixelWidth > sourceFrame.PixelHeight)
 			{
-				targetWidth = (double)minW;
-				targetHeight = (double)sourceFrame.Height * (double)minW / (double)sourceFrame.Width;
-				// The *100 and /100 cancel out. For example, 4000x3000 px with minW 1000 gives
+				targetWidth = maxSide;
+				targetHeight = (double)sourceFrame.Height * (double)maxSide / (double)sourceFrame.Width;
+				// The *100 and /100 cancel out. For example, 4000x3000 px with maxSide 1000 gives
 				// 0.25, which yields 1000x750 px.
-				scaleWidth = targetWidth * 100.0 / (double)sourceFrame.PixelWidth / 100.0;
+				scale = targetWidth * 100.0 / sourceFrame.PixelWidth / 100.0;
 			}
 			else
 			{
-				targetHeight = (double)minW;
-				targetWidth = (double)sourceFrame.Width * (double)minW / (double)sourceFrame.Height;
-				// Float division. For example, 3000 px with minW 1000 gives 30, and a scale of
+				targetHeight = maxSide;
+				targetWidth = (double)sourceFrame.Width * (double)maxSide / (double)sourceFrame.Height;
+				// Float division. For example, 3000 px with maxSide 1000 gives 30, and a scale of
 				// 1000 / 30 / 100 ≈ 0.333.
-				double onePercentHeight = (double)(sourceFrame.PixelHeight / 100f);
-				scaleWidth = targetHeight / onePercentHeight / 100.0;
+				double onePercentHeight = sourceFrame.PixelHeight / 100f;
+				scale = targetHeight / onePercentHeight / 100.0;
 			}
 			// A uniform scale keeps the aspect ratio.
-			ScaleTransform scaleTransform = new ScaleTransform(scaleWidth, scaleWidth, 0.0, 0.0);
+			ScaleTransform scaleTransform = new ScaleTransform(scale, scale, 0.0, 0.0);
 			TransformedBitmap transformedBitmap = new TransformedBitmap(sourceFrame, scaleTransform);
 			BitmapFrame scaledFrame = BitmapFrame.Create(transformedBitmap);
 			if (colorContext != null)
@@ -100,9 +99,9 @@ namespace ImageEditor
 				ColorConvertedBitmap colorConvertedBitmap = new ColorConvertedBitmap(scaledFrame, colorContext, targetContext, System.Windows.Media.PixelFormats.Pbgra32);
 				scaledFrame = BitmapFrame.Create(colorConvertedBitmap);
 			}
-			byte[] array = BitmapConversion.EncodePng(scaledFrame);
+			byte[] pngBytes = BitmapConversion.EncodePng(scaledFrame);
 			System.Drawing.ImageConverter imageConverter = new System.Drawing.ImageConverter();
-			Image image = (Image)imageConverter.ConvertFrom(array);
+			Image image = (Image)imageConverter.ConvertFrom(pngBytes);
 			Bitmap bitmap = new Bitmap(image);
 			bitmap.SetResolution(350f, 350f);
 			stream.Close();
@@ -111,11 +110,11 @@ namespace ImageEditor
 			return bitmap;
 		}
 
-		private static byte[] EncodePng(BitmapFrame bf)
+		private static byte[] EncodePng(BitmapFrame frame)
 		{
 			MemoryStream memoryStream = new MemoryStream();
 			PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
-			pngBitmapEncoder.Frames.Add(bf);
+			pngBitmapEncoder.Frames.Add(frame);
 			pngBitmapEncoder.Save(memoryStream);
 			pngBitmapEncoder = null;
 			memoryStream.Close();

@@ -13,108 +13,105 @@ namespace ImageEditor
 {
     internal static class ImageHelpers
     {
-        private static BitmapFrame DecodeFirstFrame(Stream A_0)
+        private static BitmapFrame DecodeFirstFrame(Stream stream)
         {
-            BitmapDecoder val = BitmapDecoder.Create(A_0, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.None);
-            BitmapFrame val2 = val.Frames[0];
-            return val2;
+            BitmapDecoder bitmapDecoder = BitmapDecoder.Create(stream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.None);
+            return bitmapDecoder.Frames[0];
         }
 
         
-        private static D.Bitmap ToBitmap(BitmapSource A_0)
+        private static D.Bitmap ToBitmap(BitmapSource bitmapSource)
         {
-            D.Bitmap val;
-            using (MemoryStream val2 = new MemoryStream())
+            D.Bitmap bitmap;
+            using (MemoryStream memoryStream = new MemoryStream())
             {
-                BitmapEncoder val3 = new BmpBitmapEncoder();
-                val3.Frames.Add(BitmapFrame.Create(A_0));
-                val3.Save(val2);
-                using (D.Bitmap val4 = new D.Bitmap(val2))
+                BitmapEncoder bitmapEncoder = new BmpBitmapEncoder();
+                bitmapEncoder.Frames.Add(BitmapFrame.Create(bitmapSource));
+                bitmapEncoder.Save(memoryStream);
+                using (D.Bitmap streamBitmap = new D.Bitmap(memoryStream))
                 {
-                    val = new D.Bitmap(val4);
+                    bitmap = new D.Bitmap(streamBitmap);
                 }
             }
-            return val;
+            return bitmap;
         }
 
-        public static D.Bitmap LoadBitmap(string A_0)
+        public static D.Bitmap LoadBitmap(string path)
         {
-            using (Stream val = new FileStream(A_0, FileMode.Open, FileAccess.Read, FileShare.Read))
+            using (Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
-                BitmapSource val2 = BitmapFrame.Create(val);
-                D.Bitmap result = ImageHelpers.ToBitmap(val2);
-                return result;
+                BitmapSource source = BitmapFrame.Create(stream);
+                return ImageHelpers.ToBitmap(source);
             }
         }
 
-        public static D.Bitmap LoadScaledBitmap(string A_0, int A_1)
+        public static D.Bitmap LoadScaledBitmap(string path, int maxSide)
         {
-            Stream val = new FileStream(A_0, FileMode.Open, FileAccess.Read, FileShare.Read);
-            BitmapFrame val2 = BitmapFrame.Create(val);
+            Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+            BitmapFrame bitmapFrame = BitmapFrame.Create(stream);
             // Null when the file has no embedded colour profile.
-            ColorContext val3 = val2.ColorContexts != null && val2.ColorContexts.Count > 0 ? val2.ColorContexts[0] : null;
-            val2 = null;
-            val.Close();
-            val.Dispose();
+            ColorContext colorContext = bitmapFrame.ColorContexts != null && bitmapFrame.ColorContexts.Count > 0 ? bitmapFrame.ColorContexts[0] : null;
+            bitmapFrame = null;
+            stream.Close();
+            stream.Dispose();
             GC.Collect();
-            val = File.Open(A_0, FileMode.Open, FileAccess.Read);
-            BitmapFrame val4 = ImageHelpers.DecodeFirstFrame(val);
-            double num = 1.0;
-            double num3;
-            double num4;
-            if (val4.PixelWidth > A_1 || val4.PixelHeight > A_1)
+            stream = File.Open(path, FileMode.Open, FileAccess.Read);
+            BitmapFrame sourceFrame = ImageHelpers.DecodeFirstFrame(stream);
+            double scale = 1.0;
+            double targetWidth;
+            double targetHeight;
+            if (sourceFrame.PixelWidth > maxSide || sourceFrame.PixelHeight > maxSide)
             {
-                if (val4.PixelWidth > val4.PixelHeight)
+                if (sourceFrame.PixelWidth > sourceFrame.PixelHeight)
                 {
-                    num3 = (double)A_1;
-                    num4 = val4.Height * A_1 / val4.Width;
-                    num = num3 * 100.0 / val4.PixelWidth / 100.0;
+                    targetWidth = maxSide;
+                    targetHeight = sourceFrame.Height * maxSide / sourceFrame.Width;
+                    scale = targetWidth * 100.0 / sourceFrame.PixelWidth / 100.0;
                 }
                 else
                 {
-                    num4 = (double)A_1;
-                    num3 = val4.Width * A_1 / val4.Height;
-                    double num5 = val4.PixelHeight / 100f;
-                    num = num4 / num5 / 100.0;
+                    targetHeight = maxSide;
+                    targetWidth = sourceFrame.Width * maxSide / sourceFrame.Height;
+                    double onePercentHeight = sourceFrame.PixelHeight / 100f;
+                    scale = targetHeight / onePercentHeight / 100.0;
                 }
             }
             else
             {
-                num3 = val4.Width;
-                num4 = val4.Height;
-                num = 1.0;
+                targetWidth = sourceFrame.Width;
+                targetHeight = sourceFrame.Height;
+                scale = 1.0;
             }
-            ScaleTransform val5 = new ScaleTransform(num, num, 0.0, 0.0);
-            TransformedBitmap val6 = new TransformedBitmap(val4, val5);
-            BitmapFrame val7 = BitmapFrame.Create(val6);
-            if (val3 != null)
+            ScaleTransform scaleTransform = new ScaleTransform(scale, scale, 0.0, 0.0);
+            TransformedBitmap transformedBitmap = new TransformedBitmap(sourceFrame, scaleTransform);
+            BitmapFrame scaledFrame = BitmapFrame.Create(transformedBitmap);
+            if (colorContext != null)
             {
-                ColorContext val12 = new ColorContext(PixelFormats.Bgra32);
-                ColorConvertedBitmap val8 = new ColorConvertedBitmap(val7, val3, val12, PixelFormats.Pbgra32);
-                val7 = BitmapFrame.Create(val8);
+                ColorContext targetContext = new ColorContext(PixelFormats.Bgra32);
+                ColorConvertedBitmap colorConvertedBitmap = new ColorConvertedBitmap(scaledFrame, colorContext, targetContext, PixelFormats.Pbgra32);
+                scaledFrame = BitmapFrame.Create(colorConvertedBitmap);
             }
-            byte[] A_2 = ImageHelpers.EncodePng(val7);
-            D.ImageConverter val9 = new D.ImageConverter();
-            Drawing.Image val10 = (Drawing.Image)val9.ConvertFrom(A_2);
-            D.Bitmap val11 = new D.Bitmap(val10);
-            val11.SetResolution(350f, 350f);
-            val.Close();
-            val.Dispose();
-            val10.Dispose();
-            return val11;
+            byte[] pngBytes = ImageHelpers.EncodePng(scaledFrame);
+            D.ImageConverter imageConverter = new D.ImageConverter();
+            Drawing.Image image = (Drawing.Image)imageConverter.ConvertFrom(pngBytes);
+            D.Bitmap bitmap = new D.Bitmap(image);
+            bitmap.SetResolution(350f, 350f);
+            stream.Close();
+            stream.Dispose();
+            image.Dispose();
+            return bitmap;
         }
 
-        private static byte[] EncodePng(BitmapFrame A_0)
+        private static byte[] EncodePng(BitmapFrame frame)
         {
-            MemoryStream val = new MemoryStream();
-            PngBitmapEncoder val2 = new PngBitmapEncoder();
-            val2.Frames.Add(A_0);
-            val2.Save(val);
-            val2 = null;
-            val.Close();
-            val.Dispose();
-            byte[] result = val.ToArray();
-            return result;
+            MemoryStream memoryStream = new MemoryStream();
+            PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
+            pngBitmapEncoder.Frames.Add(frame);
+            pngBitmapEncoder.Save(memoryStream);
+            pngBitmapEncoder = null;
+            memoryStream.Close();
+            memoryStream.Dispose();
+            return memoryStream.ToArray();
         }
     }
 }
