@@ -22,15 +22,15 @@ namespace ImageEditor
 		/// </summary>
 		private void HandleMouseMove(object sender, MouseEventArgs e)
 		{
-			bool flag = Control.MouseButtons == MouseButtons.Left;
-			if (flag)
+			bool leftButtonDown = Control.MouseButtons == MouseButtons.Left;
+			if (leftButtonDown)
 			{
 				this.isDragging = true;
-				bool flag2 = base.Image != null;
-				if (flag2)
+				bool hasImage = base.Image != null;
+				if (hasImage)
 				{
-					bool flag3 = base.DoDragDrop(base.Image, DragDropEffects.Move) == DragDropEffects.Move;
-					if (flag3)
+					bool moved = base.DoDragDrop(base.Image, DragDropEffects.Move) == DragDropEffects.Move;
+					if (moved)
 					{
 						this.isDragging = false;
 					}

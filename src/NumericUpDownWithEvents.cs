@@ -12,8 +12,8 @@ namespace ImageEditor
 		public void OnUpButtonClicked(EventArgs eventArgs)
 		{
 			EventHandler handler = this.UpButtonClicked;
-			bool flag = handler != null;
-			if (flag)
+			bool hasHandlers = handler != null;
+			if (hasHandlers)
 			{
 				handler(this, eventArgs);
 			}
@@ -22,8 +22,8 @@ namespace ImageEditor
 		public void OnDownButtonClicked(EventArgs eventArgs)
 		{
 			EventHandler handler = this.DownButtonClicked;
-			bool flag = handler != null;
-			if (flag)
+			bool hasHandlers = handler != null;
+			if (hasHandlers)
 			{
 				handler(this, eventArgs);
 			}

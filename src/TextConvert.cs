@@ -8,26 +8,26 @@ namespace ImageEditor
 {
     internal static class TextConvert
     {
-        public static string ToColumnName(int A_0)
+        public static string ToColumnName(int number)
         {
-            string text = StringDecoder.DecodeString("");
-            Decimal num = new Decimal(A_0);
-            while (num > 0M)
+            string columnName = StringDecoder.DecodeString("");
+            Decimal remaining = new Decimal(number);
+            while (remaining > 0M)
             {
-                Decimal num2 = Decimal.Remainder(--num, 26M);
-                text = (char)(num2 + 97M) + text;
-                num = Decimal.Divide(num - num2, 26M);
+                Decimal digit = Decimal.Remainder(--remaining, 26M);
+                columnName = (char)(digit + 97M) + columnName;
+                remaining = Decimal.Divide(remaining - digit, 26M);
             }
-            return text;
+            return columnName;
         }
 
-        public static double ParseDouble(string A_0)
+        public static double ParseDouble(string text)
         {
-            A_0 = A_0.Replace(StringDecoder.DecodeString(""), StringDecoder.DecodeString(""));
+            text = text.Replace(StringDecoder.DecodeString(""), StringDecoder.DecodeString(""));
             double result = 0.0;
             try
             {
-                result = Convert.ToDouble(A_0, CultureInfo.InvariantCulture);
+                result = Convert.ToDouble(text, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -35,12 +35,12 @@ namespace ImageEditor
             return result;
         }
 
-        public static double ParseDoubleFromObject(object A_0)
+        public static double ParseDoubleFromObject(object value)
         {
             string text = StringDecoder.DecodeString("");
             try
             {
-                text = A_0.ToString();
+                text = value.ToString();
             }
             catch
             {
