@@ -134,34 +134,34 @@ namespace ImageEditor
             return true;
         }
 
-        private static short ReadLittleEndianInt16(BinaryReader reader)
+        private static short ReadBigEndianInt16(BinaryReader reader)
         {
-            byte[] array = new byte[2];
+            byte[] bytes = new byte[2];
             for (int i = 0; i < 2; i++)
             {
-                array[1 - i] = reader.ReadByte();
+                bytes[1 - i] = reader.ReadByte();
             }
-            return BitConverter.ToInt16(array, 0);
+            return BitConverter.ToInt16(bytes, 0);
         }
 
-        private static ushort ReadLittleEndianUInt16(BinaryReader reader)
+        private static ushort ReadBigEndianUInt16(BinaryReader reader)
         {
-            byte[] array = new byte[2];
+            byte[] bytes = new byte[2];
             for (int i = 0; i < 2; i++)
             {
-                array[1 - i] = reader.ReadByte();
+                bytes[1 - i] = reader.ReadByte();
             }
-            return BitConverter.ToUInt16(array, 0);
+            return BitConverter.ToUInt16(bytes, 0);
         }
 
-        private static int ReadLittleEndianInt32(BinaryReader reader)
+        private static int ReadBigEndianInt32(BinaryReader reader)
         {
-            byte[] array = new byte[4];
+            byte[] bytes = new byte[4];
             for (int i = 0; i < 4; i++)
             {
-                array[3 - i] = reader.ReadByte();
+                bytes[3 - i] = reader.ReadByte();
             }
-            return BitConverter.ToInt32(array, 0);
+            return BitConverter.ToInt32(bytes, 0);
         }
 
         private static Size DecodeBitmap(BinaryReader reader)
@@ -169,47 +169,43 @@ namespace ImageEditor
             reader.ReadBytes(16);
             int width = reader.ReadInt32();
             int height = reader.ReadInt32();
-            Size result = new Size(width, height);
-            return result;
+            return new Size(width, height);
         }
 
         private static Size DecodeGif(BinaryReader reader)
         {
             int width = reader.ReadInt16();
             int height = reader.ReadInt16();
-            Size result = new Size(width, height);
-            return result;
+            return new Size(width, height);
         }
 
         private static Size DecodePng(BinaryReader reader)
         {
             reader.ReadBytes(8);
-            int width = ReadLittleEndianInt32(reader);
-            int height = ReadLittleEndianInt32(reader);
-            Size result = new Size(width, height);
-            return result;
+            int width = ReadBigEndianInt32(reader);
+            int height = ReadBigEndianInt32(reader);
+            return new Size(width, height);
         }
 
         private static Size DecodeJfif(BinaryReader reader)
         {
             while (reader.ReadByte() == byte.MaxValue)
             {
-                byte b = reader.ReadByte();
-                short num = ReadLittleEndianInt16(reader);
-                if (b == 192)
+                byte marker = reader.ReadByte();
+                short segmentLength = ReadBigEndianInt16(reader);
+                if (marker == 192)
                 {
                     reader.ReadByte();
-                    int height = ReadLittleEndianInt16(reader);
-                    int width = ReadLittleEndianInt16(reader);
-                    Size result = new Size(width, height);
-                    return result;
+                    int height = ReadBigEndianInt16(reader);
+                    int width = ReadBigEndianInt16(reader);
+                    return new Size(width, height);
                 }
-                if (num >= 0)
+                if (segmentLength >= 0)
                 {
-                    reader.ReadBytes(num - 2);
+                    reader.ReadBytes(segmentLength - 2);
                     continue;
                 }
-                reader.ReadBytes((ushort)num - 2);
+                reader.ReadBytes((ushort)segmentLength - 2);
             }
             throw new ArgumentException(ErrorMessage);
         }
