@@ -48,8 +48,8 @@ namespace ImageEditor
 
 		private void SplashForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			bool flag = this.backgroundBitmap != null;
-			if (flag)
+			bool hasBackground = this.backgroundBitmap != null;
+			if (hasBackground)
 			{
 				this.backgroundBitmap.Dispose();
 			}
@@ -57,8 +57,8 @@ namespace ImageEditor
 
 		private void LogoPictureBox_Paint(object sender, PaintEventArgs e)
 		{
-			bool flag = this.borderPen != null;
-			if (flag)
+			bool hasPen = this.borderPen != null;
+			if (hasPen)
 			{
 				e.Graphics.DrawRectangle(this.borderPen, this.logoPictureBox.Left, this.logoPictureBox.Top, this.logoPictureBox.Width - 1, this.logoPictureBox.Height - 1);
 			}
@@ -66,8 +66,8 @@ namespace ImageEditor
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			bool disposeComponents = disposing && this.components != null;
+			if (disposeComponents)
 			{
 				this.components.Dispose();
 			}

@@ -38,13 +38,13 @@ namespace ImageEditor
             this.labelFirstNameValue.Text = StringDecoder.DecodeString("UserVorname:");
         }
 
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
-            if (A_0 && this.components != null)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
-            base.Dispose(A_0);
+            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
@@ -158,7 +158,7 @@ namespace ImageEditor
             base.ResumeLayout(false);
         }
 
-        private void UserInfoForm_Shown(object A_0, EventArgs A_1)
+        private void UserInfoForm_Shown(object sender, EventArgs e)
         {
             this.labelTitle.Focus();
             this.labelLastNameValue.Text = PassbildPro.Properties.Settings.Default.UserNachname;
@@ -166,14 +166,14 @@ namespace ImageEditor
             this.Confirmed = false;
         }
 
-        private void buttonConfirm_Click(object A_0, EventArgs A_1)
+        private void buttonConfirm_Click(object sender, EventArgs e)
         {
             this.labelTitle.Focus();
             base.Hide();
             this.Confirmed = true;
         }
 
-        private void buttonClose_Click(object A_0, EventArgs A_1)
+        private void buttonClose_Click(object sender, EventArgs e)
         {
             this.labelTitle.Focus();
         }
