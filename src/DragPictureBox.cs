@@ -4,13 +4,13 @@ namespace ImageEditor
 {
     public class DragPictureBox : PictureBox
     {
-        private bool doDrag;
+        private bool isDragging;
 
         public DragPictureBox()
         {
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
 
-            this.doDrag = false;
+            this.isDragging = false;
             this.AllowDrop = true;
             this.MouseMove += new MouseEventHandler(DragPictureBox_MouseMove);
             this.DragEnter += new DragEventHandler(DragPictureBox_DragEnter);
@@ -22,14 +22,14 @@ namespace ImageEditor
             if (Control.MouseButtons != MouseButtons.Left)
                 return;
 
-            this.doDrag = true;
+            this.isDragging = true;
 
             if (this.Image != null)
             {
                 this.DoDragDrop(new DataObject(DataFormats.Bitmap, this.Image), DragDropEffects.Move);
             }
 
-            doDrag = false;
+            isDragging = false;
         }
 
         void DragPictureBox_DragDrop(object sender, DragEventArgs e)
@@ -38,7 +38,7 @@ namespace ImageEditor
 
         void DragPictureBox_DragEnter(object sender, DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(DataFormats.Bitmap) && !doDrag)
+            if (e.Data.GetDataPresent(DataFormats.Bitmap) && !isDragging)
                 e.Effect = DragDropEffects.Move;
             else
                 e.Effect = DragDropEffects.None;

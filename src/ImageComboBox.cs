@@ -19,8 +19,7 @@ namespace ImageEditor
         {
             get
             {
-                ImageList list = imageList;
-                return list;
+                return imageList;
             }
             set
             {
@@ -31,16 +30,16 @@ namespace ImageEditor
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             base.OnDrawItem(e);
-            using (SolidBrush brushBack = new SolidBrush(Color.LightGreen))
-            using (SolidBrush brushForeSel = new SolidBrush(Color.White))
+            using (SolidBrush selectedBrush = new SolidBrush(Color.LightGreen))
+            using (SolidBrush unselectedBrush = new SolidBrush(Color.White))
             {
                 if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
                 {
-                    e.Graphics.FillRectangle(brushBack, e.Bounds);
+                    e.Graphics.FillRectangle(selectedBrush, e.Bounds);
                 }
                 else
                 {
-                    e.Graphics.FillRectangle(brushForeSel, e.Bounds);
+                    e.Graphics.FillRectangle(unselectedBrush, e.Bounds);
                 }
                 e.DrawFocusRectangle();
             }
@@ -110,8 +109,7 @@ namespace ImageEditor
         {
             get
             {
-                Color result = foreColor;
-                return result;
+                return foreColor;
             }
             set
             {
@@ -123,8 +121,7 @@ namespace ImageEditor
         {
             get
             {
-                int result = imageIndex;
-                return result;
+                return imageIndex;
             }
             set
             {
@@ -136,8 +133,7 @@ namespace ImageEditor
         {
             get
             {
-                int result = tag;
-                return result;
+                return tag;
             }
             set
             {
@@ -149,8 +145,7 @@ namespace ImageEditor
         {
             get
             {
-                string result = text;
-                return result;
+                return text;
             }
             set
             {
@@ -162,8 +157,7 @@ namespace ImageEditor
         {
             get
             {
-                Font result = font;
-                return result;
+                return font;
             }
             set
             {
@@ -173,8 +167,7 @@ namespace ImageEditor
 
         public override string ToString()
         {
-            string result = text;
-            return result;
+            return text;
         }
     }
 }

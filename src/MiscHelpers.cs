@@ -79,9 +79,7 @@ namespace ImageEditor
             // 32649 is the system hand cursor of user32, which only Windows has; elsewhere the hand is Cursors.Hand.
             if (Environment.OSVersion.Platform != PlatformID.Win32NT)
                 return Cursors.Hand;
-            System.Windows.Forms.Cursor cursor = new System.Windows.Forms.Cursor(LoadCursor(IntPtr.Zero, 32649));
-            System.Windows.Forms.Cursor result = cursor;
-            return result;
+            return new System.Windows.Forms.Cursor(LoadCursor(IntPtr.Zero, 32649));
         }
 
         private static readonly string Passphrase = "";
