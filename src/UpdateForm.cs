@@ -102,13 +102,13 @@ namespace ImageEditor
       AutoScaleMode = AutoScaleMode.Font;
       BackColor = System.Drawing.Color.White;
       ClientSize = new System.Drawing.Size(662, 172);
-      Controls.Add((Control) installButton);
-      Controls.Add((Control) closeButton);
-      Controls.Add((Control) statusLabel);
-      Controls.Add((Control) checkButton);
-      Controls.Add((Control) progressLabel);
-      Controls.Add((Control) downloadButton);
-      Controls.Add((Control) progressBar);
+      Controls.Add(installButton);
+      Controls.Add(closeButton);
+      Controls.Add(statusLabel);
+      Controls.Add(checkButton);
+      Controls.Add(progressLabel);
+      Controls.Add(downloadButton);
+      Controls.Add(progressBar);
       FormBorderStyle = FormBorderStyle.FixedSingle;
       Icon = (System.Drawing.Icon) resources.GetObject(StringDecoder.DecodeString(""));
       MaximizeBox = false;
@@ -175,8 +175,7 @@ namespace ImageEditor
         string versionText = Encoding.Default.GetString(data);
 
         versionText = versionText.Substring(0, 4);
-        int version = Convert.ToInt32(versionText);
-        return version;
+        return Convert.ToInt32(versionText);
       }
       catch (Exception)
       {
