@@ -158,7 +158,7 @@ namespace ImageEditor
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "DebugForm";
             this.TopMost = true;
-            this.Shown += new System.EventHandler(this.frmSettings_Shown);
+            this.Shown += new System.EventHandler(this.PhotoSizeForm_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.numVerschnittPassbild)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numVerschnittBewPassbild)).EndInit();
             this.groupBox00.ResumeLayout(false);
@@ -183,7 +183,7 @@ namespace ImageEditor
             InitializeComponent();
         }
 
-        private void frmSettings_Shown(object sender, EventArgs e)
+        private void PhotoSizeForm_Shown(object sender, EventArgs e)
         {
             if (PassbildPro.Properties.Settings.Default.VerschnittPassbild * 2 <= this.numVerschnittPassbild.Maximum)
                 this.numVerschnittPassbild.Value = PassbildPro.Properties.Settings.Default.VerschnittPassbild * 2;

@@ -13,9 +13,9 @@ namespace ImageEditor
             InitializeComponent();
         }
 
-        public void SetImage(Bitmap bw)
+        public void SetImage(Bitmap image)
         {
-            this.pbox.Image = bw;
+            this.pbox.Image = image;
         }
 
         private void OnShowMax(object sender, EventArgs args)

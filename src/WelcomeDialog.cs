@@ -17,10 +17,10 @@ namespace ImageEditor
 
             Size = new Size(mPanelAll.Size.Width + (Size.Width - ClientSize.Width), mPanelAll.Size.Height + (Size.Height - ClientSize.Height));
             
-            int h = Screen.PrimaryScreen.Bounds.Height;
-            if (this.Height > (h - MiscHelpers.Limit))
+            int screenHeight = Screen.PrimaryScreen.Bounds.Height;
+            if (this.Height > (screenHeight - MiscHelpers.Limit))
             {
-                this.Height = h - MiscHelpers.Limit;
+                this.Height = screenHeight - MiscHelpers.Limit;
                 this.StartPosition = FormStartPosition.CenterParent;
             }
 

@@ -15,13 +15,13 @@ namespace PassportPhoto.Designers
             {
                 SelectionRules selectionRules = SelectionRules.None;
 
-                PropertyDescriptor reactPropDesc =
+                PropertyDescriptor moveModeProperty =
                     TypeDescriptor.GetProperties(Component)["MoveMode"];
 
-                if (reactPropDesc == null)
+                if (moveModeProperty == null)
                     return base.SelectionRules;
 
-                Mode moveMode = (Mode)reactPropDesc.GetValue(Component);
+                Mode moveMode = (Mode)moveModeProperty.GetValue(Component);
 
                 if (moveMode == Mode.TopBottomMove)
                     selectionRules = SelectionRules.Moveable |
