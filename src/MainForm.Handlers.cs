@@ -535,7 +535,7 @@ namespace ImageEditor
         /// </summary>
         private void OnPresetGroupVisibleChanged(object sender, EventArgs e)
         {
-            aur();
+            UpdateToolsPanelHeight();
         }
 
         #endregion

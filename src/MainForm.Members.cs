@@ -406,7 +406,7 @@ namespace ImageEditor
             }
             return;
         }
-        private void aob()
+        private void SaveOverOpenedFile()
         {
             if (photoBox.Visible)
             {
@@ -493,7 +493,7 @@ namespace ImageEditor
             focusAnchor.Focus();
             return;
         }
-        private void aur()
+        private void UpdateToolsPanelHeight()
         {
             if ((presetGroupBox.Visible == false))
             {
@@ -541,11 +541,11 @@ namespace ImageEditor
         {
             return RenderImage(applySharpen, highQuality, false);
         }
-        private Bitmap aoe(bool addWatermark)
+        private Bitmap RenderOutputImage(bool addWatermark)
         {
             return RenderImage(true, true, addWatermark);
         }
-        private void aot(object sender, System.EventArgs e)
+        private void OnPrepareSheet(object sender, System.EventArgs e)
         {
             PrepareSheet();
         }

@@ -813,7 +813,7 @@ namespace ImageEditor
                 ExpandBottomPanel();
             }
 
-            aur();
+            UpdateToolsPanelHeight();
 
             if (PreviewSurface.Width == 19)
                 return;

@@ -481,13 +481,13 @@ namespace ImageEditor
 						DialogResult dialogResult = MessageBox.Show(text + "\n", "background only?", MessageBoxButtons.YesNoCancel);
 						if (dialogResult == DialogResult.Yes)
 						{
-							this.aob();
+							this.SaveOverOpenedFile();
 						}
 					}
 				}
 				else if (e.KeyCode == Keys.F5)
 				{
-					this.aot(null, null);
+					this.OnPrepareSheet(null, null);
 				}
 			}
 		}
@@ -497,7 +497,7 @@ namespace ImageEditor
 			{
 				try
 				{
-					Bitmap bitmap = this.aoe(true);
+					Bitmap bitmap = this.RenderOutputImage(true);
 					if (bitmap != null)
 					{
 						Clipboard.SetImage(bitmap);

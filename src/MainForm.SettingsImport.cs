@@ -9,7 +9,7 @@ namespace ImageEditor
 {
     public partial class MainForm : System.Windows.Forms.Form
     {
-        private void aiz()
+        private void ImportOldUserSettings()
         {
             try
             {

@@ -119,7 +119,7 @@ namespace ImageEditor
 				{
 					Settings.Default.Upgrade();
 					Settings.Default.UpdateRequired = false;
-					aiz();
+					ImportOldUserSettings();
 					SaveSettings();
 				}
 			}

@@ -54,7 +54,7 @@ namespace ImageEditor.Tests
                 Assert.False(((AppSession)Get(form, "License")).IsLicensed);
                 Assert.False(((ToolStripMenuItem)Get(form, "LicenseMenuItem")).Available);
                 // The photo as print and save render it carries the demo mark.
-                Bitmap photo = (Bitmap)Call(form, "aoe", true);
+                Bitmap photo = (Bitmap)Call(form, "RenderOutputImage", true);
                 Func<int, Color> pixel = i => photo.GetPixel(i % photo.Width, i / photo.Width);
                 Assert.Contains(Enumerable.Range(0, photo.Width * photo.Height).Select(pixel), c => c.B > c.G + 100);
                 // A captured slot photo takes no undo step.

@@ -129,7 +129,7 @@ namespace ImageEditor.Tests
         {
             using (MainForm form = StartWithPhoto())
             {
-                Bitmap copy = (Bitmap)Call(form, "aoe", true);
+                Bitmap copy = (Bitmap)Call(form, "RenderOutputImage", true);
                 Assert.NotNull(copy);
                 Assert.True(copy.Width > 0 && copy.Height > 0);
             }
