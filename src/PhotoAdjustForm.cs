@@ -842,7 +842,7 @@ namespace ImageEditor
     }
     private void CreateButton_Click(object sender, EventArgs e){
       this.Cursor = Cursors.WaitCursor;
-      PassbildPro.Program.bog.SaveState();
+      PassbildPro.Program.MainFormInstance.SaveState();
       
       progressBar.Value=0;
       progressBar.Maximum=100;

@@ -11,7 +11,7 @@ namespace PassbildPro
         public static string Edition = "";
         public static string StatusText = "";
         // The running main window (PhotoAdjustForm takes its undo snapshot through it).
-        public static ImageEditor.MainForm bog;
+        public static ImageEditor.MainForm MainFormInstance;
 
         [STAThread]
         public static void Main(string[] args)
@@ -19,8 +19,8 @@ namespace PassbildPro
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.ThreadException += (sender, e) => HandleException(e.Exception);
-            bog = new ImageEditor.MainForm(args);
-            Application.Run(bog);
+            MainFormInstance = new ImageEditor.MainForm(args);
+            Application.Run(MainFormInstance);
         }
 
         public static void HandleException(Exception ex)

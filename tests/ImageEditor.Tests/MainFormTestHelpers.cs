@@ -128,7 +128,7 @@ namespace ImageEditor.Tests
         internal static MainForm Start(params string[] args)
         {
             MainForm form = new MainForm(args);
-            PassbildPro.Program.bog = form;
+            PassbildPro.Program.MainFormInstance = form;
             form.Show();
             Application.DoEvents();
             return form;
@@ -143,7 +143,7 @@ namespace ImageEditor.Tests
             Settings.Default.LadePfad = dir;
             Settings.Default.bDruckvorschauausblenden = false;
             MainForm form = new MainForm(new[] { WritePhoto(dir, "photo.png", 600, 800) });
-            PassbildPro.Program.bog = form;
+            PassbildPro.Program.MainFormInstance = form;
             Timer timer = Answer(form);
             form.Show();
             Pump(() => Get(form, "sourceImage") != null && !(bool)Get(form, "isLoading") && dialogs.Count > 0);
