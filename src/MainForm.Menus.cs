@@ -975,10 +975,10 @@ namespace ImageEditor
                     Cursor = Cursors.WaitCursor;
 
                     // Rahmen vor dem Anpassen des Passbildes ausschalten.
-                    bool bUSB = FrameCheckBox.Checked;
+                    bool frameWasChecked = FrameCheckBox.Checked;
                     FrameCheckBox.Checked = false;
 
-                    PhotoAdjustForm aoIRE = new PhotoAdjustForm();
+                    PhotoAdjustForm adjustForm = new PhotoAdjustForm();
                     Bitmap bmp;
 
                     // Dialog initilisieren
@@ -989,13 +989,13 @@ namespace ImageEditor
                     if (bmp != null)
                     {
                         Cursor = Cursors.Default;
-                        aoIRE.SetSourceImages(bmp, (Bitmap)sourceImage);
+                        adjustForm.SetSourceImages(bmp, (Bitmap)sourceImage);
         
-                        aoIRE.ShowDialog(this);
+                        adjustForm.ShowDialog(this);
                         Cursor = Cursors.WaitCursor;
 
                         photoBox.SuspendLayout();
-                        aoIRE.Dispose(); aoIRE = null;
+                        adjustForm.Dispose(); adjustForm = null;
                         RenderRotated();
                         photoBox.ResumeLayout();
                         photoBox.Refresh();
@@ -1003,7 +1003,7 @@ namespace ImageEditor
                         Cursor = Cursors.Default;
 
                         // Rahmen wieder zurücksetzen.
-                        FrameCheckBox.Checked = bUSB;
+                        FrameCheckBox.Checked = frameWasChecked;
                     }
                 }
                 catch (Exception ex)
@@ -1030,39 +1030,39 @@ namespace ImageEditor
                 try
                 {
                     Cursor = Cursors.WaitCursor;
-                    ImageEditorForm frm4 = new ImageEditorForm();
+                    ImageEditorForm editor = new ImageEditorForm();
 
                     // Menu initilisieren
                     SaveState();
                     if (brightness == 0f)
-                        frm4.OriginalImage = (Bitmap)sourceImage;
+                        editor.OriginalImage = (Bitmap)sourceImage;
                     else
-                        frm4.OriginalImage = RotateBitmap((Bitmap)sourceImage, brightness);
-                    frm4.PreviewBox.Image = (Image)frm4.OriginalImage.Clone();
+                        editor.OriginalImage = RotateBitmap((Bitmap)sourceImage, brightness);
+                    editor.PreviewBox.Image = (Image)editor.OriginalImage.Clone();
 
                     //Menu anzeigen
                     Cursor = Cursors.Default;
-                    frm4.ShowDialog();
-                    if (frm4.DialogAccepted)
+                    editor.ShowDialog();
+                    if (editor.DialogAccepted)
                     { // Änderungen wurden gemacht.
                         Cursor = Cursors.WaitCursor;
 
                         photoBox.Visible = false;
                         if (brightness == 0f)
-                            sourceImage = (Bitmap)frm4.PreviewBox.Image.Clone();
+                            sourceImage = (Bitmap)editor.PreviewBox.Image.Clone();
                         else
-                            sourceImage = RotateAndApply((Bitmap)frm4.PreviewBox.Image.Clone(), brightness);
+                            sourceImage = RotateAndApply((Bitmap)editor.PreviewBox.Image.Clone(), brightness);
 
                         RenderRotated();
 
                         photoBox.Refresh();
                         photoBox.Visible = true;
 
-                        frm4.OriginalImage.Dispose();
-                        frm4.PreviewBox.Image = null;
+                        editor.OriginalImage.Dispose();
+                        editor.PreviewBox.Image = null;
                         Cursor = Cursors.Default;
                     }
-                    frm4.Dispose();
+                    editor.Dispose();
 
                 }
                 catch (Exception ex)
@@ -1333,12 +1333,12 @@ namespace ImageEditor
                 catch { }
 
                 // Druckauflösung speichern.
-                ToolStripMenuItem tmi = (ToolStripMenuItem)sender;
-                tmi.Checked = true;
+                ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
+                menuItem.Checked = true;
                 int iValue = Properties.Settings.Default.DPI;
                 try
                 {
-                    iValue = Convert.ToInt32(tmi.Tag);
+                    iValue = Convert.ToInt32(menuItem.Tag);
                     Properties.Settings.Default.DPI = iValue;
                 }
                 catch { }

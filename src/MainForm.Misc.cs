@@ -93,7 +93,7 @@ namespace ImageEditor
 
             Bitmap bmp;
 
-            double widthCm, breite;
+            double widthCm, correctionCm;
 
 
             try
@@ -120,10 +120,10 @@ namespace ImageEditor
                     bmp = (Bitmap)Bitmap.FromFile(ImportDialog.FileName);
 
                     widthCm = (bmp.Width / bmp.HorizontalResolution) * 2.54d;
-                    breite = widthCm * (PrintCorrectionFactor / 100d);
+                    correctionCm = widthCm * (PrintCorrectionFactor / 100d);
 
 
-                    bmp.SetResolution((float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)), (float)(Math.Round((float)bmp.Width / ((widthCm + breite) / 2.54), 0)));
+                    bmp.SetResolution((float)(Math.Round((float)bmp.Width / ((widthCm + correctionCm) / 2.54), 0)), (float)(Math.Round((float)bmp.Width / ((widthCm + correctionCm) / 2.54), 0)));
 
                     ShowPrintPreview(bmp);
 
@@ -333,11 +333,11 @@ namespace ImageEditor
         {
             try
             {
-                double kf = MiscHelpers.ParseDouble(((ToolStripMenuItem)sender).Tag);
+                double factor = MiscHelpers.ParseDouble(((ToolStripMenuItem)sender).Tag);
 
                 try
                 {
-                    PassbildPro.Properties.Settings.Default.dDruckKorrekturFaktor = kf;
+                    PassbildPro.Properties.Settings.Default.dDruckKorrekturFaktor = factor;
                 }
                 catch
                 {
@@ -671,12 +671,12 @@ namespace ImageEditor
         /// Behandelt das Ereignis, dass die Maustaste in einem Bildfeld gedrückt wird.
         /// </summary>
         //mouse down: ansehen dokuboxen
-        private void OnSlotMouseDown(object sender, MouseEventArgs aze)
+        private void OnSlotMouseDown(object sender, MouseEventArgs e)
         {
             try
             {
-                PictureBox azi = (PictureBox)sender;
-                dragSourceIndex = Convert.ToInt32(azi.Tag);
+                PictureBox box = (PictureBox)sender;
+                dragSourceIndex = Convert.ToInt32(box.Tag);
             }
             catch (Exception ex)
             {
@@ -826,13 +826,13 @@ namespace ImageEditor
         /// Prüft, ob ein Rechteck innerhalb des Sichtbaren liegt.
         /// </summary>
         //RechteckAufBildschirmErsichtlich
-        private bool IsVisibleOnAnyScreen(Rectangle aua)
+        private bool IsVisibleOnAnyScreen(Rectangle bounds)
         {
             foreach (Screen eineScreen in Screen.AllScreens)
             {
                 Rectangle meinRechteck = eineScreen.WorkingArea;
 
-                if (meinRechteck.IntersectsWith(aua))
+                if (meinRechteck.IntersectsWith(bounds))
                 {
                     return true;
                 }
@@ -978,8 +978,8 @@ namespace ImageEditor
 
                     if (Slots[i].Picture.Image != null)
                     {
-                        DialogResult item = MessageBox.Show("", "", MessageBoxButtons.YesNo);
-                        if (item == DialogResult.Yes)
+                        DialogResult answer = MessageBox.Show("", "", MessageBoxButtons.YesNo);
+                        if (answer == DialogResult.Yes)
                         {
                             this.Cursor = Cursors.WaitCursor;
 
@@ -1028,17 +1028,17 @@ namespace ImageEditor
             try
             {
 
-                bool fnd = false;
+                bool found = false;
                 for (int i = 1; i < Slots.Length; i++)
                 {
 
                     if (Slots[i].Picture.Image != null)
                     {
-                        fnd = true;
+                        found = true;
                     }
                 }
 
-                if (fnd == true)
+                if (found == true)
                 {
                     Graphics g = this.CreateGraphics();
 
@@ -1079,10 +1079,10 @@ namespace ImageEditor
                 PictureBox box = (PictureBox)sender;
                 dragIndex = Convert.ToInt32(box.Tag);
 
-                Image oImg = Slots[dragSourceIndex].Picture.Image;
+                Image draggedImage = Slots[dragSourceIndex].Picture.Image;
 
-                ImageState eineEinstellung = new ImageState();
-                this.CopyState(Slots[dragSourceIndex].State, ref eineEinstellung);
+                ImageState draggedState = new ImageState();
+                this.CopyState(Slots[dragSourceIndex].State, ref draggedState);
 
                 if (Slots[dragIndex].Picture.Image != null)
                 {
@@ -1095,8 +1095,8 @@ namespace ImageEditor
 
                 Slots[dragSourceIndex].State = Slots[dragIndex].State;
 
-                Slots[dragIndex].Picture.Image = oImg;
-                Slots[dragIndex].State = eineEinstellung;
+                Slots[dragIndex].Picture.Image = draggedImage;
+                Slots[dragIndex].State = draggedState;
 
             }
             catch (Exception ex)

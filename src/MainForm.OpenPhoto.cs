@@ -248,9 +248,9 @@ return true;
 }
 private void SaveThumbnail(Bitmap image,string path,int width)
 {try
-{double val=image.Width/100f;
-double num=width/val;
-int height=(int)Math.Round(image.Height/100f*num);
+{double onePercent=image.Width/100f;
+double percent=width/onePercent;
+int height=(int)Math.Round(image.Height/100f*percent);
 Bitmap bitmap=(Bitmap)image.GetThumbnailImage(width,height,null,IntPtr.Zero);
 if (bitmap!=null)
 {bitmap.Save(path);}
@@ -272,26 +272,26 @@ private Bitmap ResizeToFit(Bitmap image,int limit)
 try
 {double heightCm=image.Height/(double)image.VerticalResolution*2.54;
 if (image.Width>limit || image.Height>limit)
-{int num=0;
-int num2=0;
+{int newWidth=0;
+int newHeight=0;
 if (image.Width>image.Height)
-{num=(int)((double)image.Width/100.0*((double)limit*100.0/(double)image.Width));
-num2=(int)((double)num*((double)image.Height/(double)image.Width));
+{newWidth=(int)((double)image.Width/100.0*((double)limit*100.0/(double)image.Width));
+newHeight=(int)((double)newWidth*((double)image.Height/(double)image.Width));
 }
 else
-{num2=(int)((double)image.Height/100.0*((double)limit*100.0/(double)image.Height));
-num=(int)((double)num2*((double)image.Width/(double)image.Height));
+{newHeight=(int)((double)image.Height/100.0*((double)limit*100.0/(double)image.Height));
+newWidth=(int)((double)newHeight*((double)image.Width/(double)image.Height));
 }
-Bitmap bitmap=new Bitmap(num,num2);
+Bitmap bitmap=new Bitmap(newWidth,newHeight);
 Graphics graphics=Graphics.FromImage(bitmap);
 graphics.CompositingQuality=CompositingQuality.HighQuality;
 graphics.InterpolationMode=InterpolationMode.HighQualityBicubic;
 graphics.SmoothingMode=SmoothingMode.HighQuality;
-graphics.DrawImage(image,new Rectangle(0,0,num,num2),new Rectangle(0,0,image.Width,image.Height),GraphicsUnit.Pixel);
+graphics.DrawImage(image,new Rectangle(0,0,newWidth,newHeight),new Rectangle(0,0,image.Width,image.Height),GraphicsUnit.Pixel);
 image=bitmap;
 graphics.Dispose();
-float num3=(float)((double)image.Height*2.54/heightCm);
-image.SetResolution(num3,num3);
+float resolution=(float)((double)image.Height*2.54/heightCm);
+image.SetResolution(resolution,resolution);
 }
 }
 catch(Exception ex)
@@ -302,9 +302,9 @@ return image;
 private void DisplayPhoto(System.Drawing.Bitmap photo)
 {try
 {try
-{PropertyItem[] array=this.exifItems;
-for (int i=0;i<array.Length;i++)
-{PropertyItem propertyItem=array[i];
+{PropertyItem[] items=this.exifItems;
+for (int i=0;i<items.Length;i++)
+{PropertyItem propertyItem=items[i];
 if (propertyItem.Id==274)
 {this.exifOrientation=(int)propertyItem.Value[0];
 photo=this.ApplyExifRotation(photo);
@@ -317,17 +317,17 @@ this.SaveState();
 this.photoBox.Visible=false;
 this.photoBox.Location=new Point(0,0);
 if (photo.Width>this.sizeLimit || photo.Height>this.sizeLimit)
-{int num=0;
-int num2=0;
+{int newWidth=0;
+int newHeight=0;
 if (photo.Width>photo.Height)
-{num=(int)((double)photo.Width/100.0*((double)this.sizeLimit*100.0/(double)photo.Width));
-num2=(int)((double)num*((double)photo.Height/(double)photo.Width));
+{newWidth=(int)((double)photo.Width/100.0*((double)this.sizeLimit*100.0/(double)photo.Width));
+newHeight=(int)((double)newWidth*((double)photo.Height/(double)photo.Width));
 }
 else
-{num2=(int)((double)photo.Height/100.0*((double)this.sizeLimit*100.0/(double)photo.Height));
-num=(int)((double)num2*((double)photo.Width/(double)photo.Height));
+{newHeight=(int)((double)photo.Height/100.0*((double)this.sizeLimit*100.0/(double)photo.Height));
+newWidth=(int)((double)newHeight*((double)photo.Width/(double)photo.Height));
 }
-using (Bitmap theImage=new Bitmap(photo,num,num2))
+using (Bitmap theImage=new Bitmap(photo,newWidth,newHeight))
 {photo=(Bitmap)theImage.Clone();
 }
 }
@@ -372,12 +372,12 @@ this.zoomTrackBar.Maximum=this.zoomMaximum;
 this.zoomTrackBar.Minimum=this.zoomMinimum;
 int value;
 if (this.sourceImage.Height>this.sourceImage.Width)
-{double num3=(double)((float)this.bitmapSize-(float)this.sourceImage.Height)/(double)((float)this.sourceImage.Height/100f);
-value=(int)Math.Round((double)this.focusAnchor.Height+(double)((float)this.focusAnchor.Height/100f)*num3);
+{double extraPercent=(double)((float)this.bitmapSize-(float)this.sourceImage.Height)/(double)((float)this.sourceImage.Height/100f);
+value=(int)Math.Round((double)this.focusAnchor.Height+(double)((float)this.focusAnchor.Height/100f)*extraPercent);
 }
 else
-{double num4=(float)(this.bitmapSize-this.sourceImage.Width)/((float)this.sourceImage.Width/100f);
-value=(int)Math.Round((double)this.focusAnchor.Width+(double)((float)this.focusAnchor.Width/100f)*num4);
+{double extraPercent=(float)(this.bitmapSize-this.sourceImage.Width)/((float)this.sourceImage.Width/100f);
+value=(int)Math.Round((double)this.focusAnchor.Width+(double)((float)this.focusAnchor.Width/100f)*extraPercent);
 }
 try
 {this.zoomTrackBar.Value=this.zoomTrackBar.Maximum;
@@ -442,8 +442,8 @@ catch
 return photo;
 }
 private void ComputeCanvasLayout()
-{int num=20;
-this.bitmapSize=(int)Math.Sqrt((double)(this.sourceImage.Width*this.sourceImage.Width+this.sourceImage.Height*this.sourceImage.Height))+num;
+{int margin=20;
+this.bitmapSize=(int)Math.Sqrt((double)(this.sourceImage.Width*this.sourceImage.Width+this.sourceImage.Height*this.sourceImage.Height))+margin;
 this.canvasCenter=(int)Math.Round((double)((float)this.bitmapSize/2f));
 this.imageOffsetX=(int)Math.Round((double)((float)(this.bitmapSize-this.sourceImage.Width)/2f));
 this.imageOffsetY=(int)Math.Round((double)((float)(this.bitmapSize-this.sourceImage.Height)/2f));
@@ -463,17 +463,17 @@ private void OnThumbnailClick(object sender,EventArgs e)
 this.Cursor=Cursors.WaitCursor;
 try
 {Button button=(Button)sender;
-int num=Convert.ToInt32(button.Tag);
-if (this.Slots[num].Picture.Image!=null)
+int slotIndex=Convert.ToInt32(button.Tag);
+if (this.Slots[slotIndex].Picture.Image!=null)
 {if (this.sourceImage!=null)
 {Bitmap bitmap=this.CaptureImage();
 if (bitmap!=null)
 {if (isLicensed)
 {this.SaveState();}
 ImageState state=new ImageState();
-this.CopyState(this.Slots[num].State,ref state);
-this.Slots[num].Picture.Image=bitmap;
-this.CaptureState(this.Slots[num].State);
+this.CopyState(this.Slots[slotIndex].State,ref state);
+this.Slots[slotIndex].Picture.Image=bitmap;
+this.CaptureState(this.Slots[slotIndex].State);
 if (this.PortraitFormat!=state.PortraitFormat)
 {this.PortraitFormat=state.PortraitFormat;
 this.ArrangeLayout(false,false,false);}
@@ -497,22 +497,22 @@ state.Image.Dispose();
 }
 }
 else
-{if (this.Slots[num].State!=null)
+{if (this.Slots[slotIndex].State!=null)
 {this.photoBox.Visible=true;
 this.isReady=false;
 this.ResetPhotoView();
-ImageState state2=new ImageState();
-this.CopyState(this.Slots[num].State,ref state2);
-if (this.PortraitFormat!=state2.PortraitFormat)
-{this.PortraitFormat=state2.PortraitFormat;
+ImageState state=new ImageState();
+this.CopyState(this.Slots[slotIndex].State,ref state);
+if (this.PortraitFormat!=state.PortraitFormat)
+{this.PortraitFormat=state.PortraitFormat;
 this.ArrangeLayout(false,false,false);}
 this.photoBox.SuspendLayout();
-this.SetSourceImage(state2.Image);
+this.SetSourceImage(state.Image);
 this.imageCanvas.Visible=false;
-this.photoBox.Width=state2.Width;
-this.photoBox.Height=state2.Height;
-this.photoBox.Location=new Point(state2.X,state2.Y);
-this.brightness=state2.Brightness;
+this.photoBox.Width=state.Width;
+this.photoBox.Height=state.Height;
+this.photoBox.Location=new Point(state.X,state.Y);
+this.brightness=state.Brightness;
 try
 {this.RenderRotated();
 }
@@ -522,7 +522,7 @@ this.ArrangeLayout();
 this.imageCanvas.Visible=true;
 this.SyncScrollBar();
 this.photoBox.ResumeLayout();
-state2.Image.Dispose();
+state.Image.Dispose();
 }
 }
 }
@@ -532,8 +532,8 @@ else
 {this.SaveState();}
 Bitmap bitmap=this.CaptureImage();
 if (bitmap!=null)
-{this.Slots[num].Picture.Image=bitmap;
-this.CaptureState(this.Slots[num].State);}
+{this.Slots[slotIndex].Picture.Image=bitmap;
+this.CaptureState(this.Slots[slotIndex].State);}
 }
 }
 this.UpdateLabels();

@@ -355,7 +355,7 @@ namespace ImageEditor
 		}
 		private void OnMouseWheel(object sender, MouseEventArgs e)
 		{
-			int num = this.edgeMargin2;
+			int previousStep = this.edgeMargin2;
 			this.edgeMargin2 += 30;
 			try
 			{
@@ -410,7 +410,7 @@ namespace ImageEditor
 			{
 				this.HandleError(ex);
 			}
-			this.edgeMargin2 = num;
+			this.edgeMargin2 = previousStep;
 		}
 		protected void HandlePreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
 		{
@@ -477,8 +477,8 @@ namespace ImageEditor
 				{
 					if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift && (Control.ModifierKeys & Keys.Alt) == Keys.Alt)
 					{
-						string text = Path.GetFileName(this.FileNameSuffix) + "\n" + "\n" + "background image only?";
-						DialogResult dialogResult = MessageBox.Show(text + "\n", "background only?", MessageBoxButtons.YesNoCancel);
+						string question = Path.GetFileName(this.FileNameSuffix) + "\n" + "\n" + "background image only?";
+						DialogResult dialogResult = MessageBox.Show(question + "\n", "background only?", MessageBoxButtons.YesNoCancel);
 						if (dialogResult == DialogResult.Yes)
 						{
 							this.SaveOverOpenedFile();

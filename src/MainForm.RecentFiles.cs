@@ -63,14 +63,14 @@ namespace ImageEditor
         {
             try
             {
-                string[] array = (string[])e.Data.GetData(DataFormats.FileDrop, false);
-                if (array[0] != "")
+                string[] files = (string[])e.Data.GetData(DataFormats.FileDrop, false);
+                if (files[0] != "")
                 {
                     if (!this.isLoading)
                     {
                         ParameterizedThreadStart start = new ParameterizedThreadStart(this.LoadImageThread);
                         Thread thread = new Thread(start);
-                        thread.Start(new LoadRequest(array[0], true));
+                        thread.Start(new LoadRequest(files[0], true));
                     }
                 }
             }
@@ -149,22 +149,22 @@ namespace ImageEditor
                                 {
                                     this.imageCanvas.Image = new Bitmap(this.imageCanvas.Width, this.imageCanvas.Height);
                                 }
-                                float num = 0f;
+                                float penWidth = 0f;
                                 if (this.imageCanvas.Width <= this.imageCanvas.Height)
                                 {
-                                    num = (float)Math.Round((double)(this.frameWidthUpDown.Value / 10m) * (double)this.imageCanvas.Height / (double)this.ComputeCropScale());
+                                    penWidth = (float)Math.Round((double)(this.frameWidthUpDown.Value / 10m) * (double)this.imageCanvas.Height / (double)this.ComputeCropScale());
                                 }
                                 else
                                 {
-                                    num = (float)Math.Round((double)(this.frameWidthUpDown.Value / 10m) * (double)this.imageCanvas.Width / (double)this.ComputeCropScale());
+                                    penWidth = (float)Math.Round((double)(this.frameWidthUpDown.Value / 10m) * (double)this.imageCanvas.Width / (double)this.ComputeCropScale());
                                 }
-                                int num2 = (int)num;
-                                int num3 = num2 / 2;
+                                int lineWidth = (int)penWidth;
+                                int inset = lineWidth / 2;
                                 Graphics graphics = Graphics.FromImage(this.imageCanvas.Image);
                                 graphics.Clear(Color.Transparent);
-                                using (Pen pen = new Pen(this.FramePanel.BackColor, num))
+                                using (Pen pen = new Pen(this.FramePanel.BackColor, penWidth))
                                 {
-                                    graphics.DrawRectangle(pen, new Rectangle(num3, num3, this.imageCanvas.Width - num2 - 2, this.imageCanvas.Height - num2 - 2));
+                                    graphics.DrawRectangle(pen, new Rectangle(inset, inset, this.imageCanvas.Width - lineWidth - 2, this.imageCanvas.Height - lineWidth - 2));
                                 }
                             }
                         }
@@ -235,61 +235,61 @@ namespace ImageEditor
                 Directory.CreateDirectory(this.TempPath);
             }
             string directoryName = Path.GetDirectoryName(path);
-            string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-            string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(path) + "*ųɬͦ";
-            if (path == PassbildPro.Properties.Settings.Default.LastBild1 && File.Exists(text2))
+            string folderName = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+            string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(path) + "*ųɬͦ";
+            if (path == PassbildPro.Properties.Settings.Default.LastBild1 && File.Exists(thumbnailPath))
             {
                 return;
             }
-            if (path == PassbildPro.Properties.Settings.Default.LastBild2 && File.Exists(text2))
+            if (path == PassbildPro.Properties.Settings.Default.LastBild2 && File.Exists(thumbnailPath))
             {
                 return;
             }
-            if (path == PassbildPro.Properties.Settings.Default.LastBild3 && File.Exists(text2))
+            if (path == PassbildPro.Properties.Settings.Default.LastBild3 && File.Exists(thumbnailPath))
             {
                 return;
             }
-            if (path == PassbildPro.Properties.Settings.Default.LastBild4 && File.Exists(text2))
+            if (path == PassbildPro.Properties.Settings.Default.LastBild4 && File.Exists(thumbnailPath))
             {
                 return;
             }
-            if (path == PassbildPro.Properties.Settings.Default.LastBild5 && File.Exists(text2))
+            if (path == PassbildPro.Properties.Settings.Default.LastBild5 && File.Exists(thumbnailPath))
             {
                 return;
             }
-            if (File.Exists(text2))
+            if (File.Exists(thumbnailPath))
             {
-                File.Delete(text2);
+                File.Delete(thumbnailPath);
             }
             try
             {
-                bool flag = false;
+                bool stored = false;
                 if (PassbildPro.Properties.Settings.Default.LastBild1 == "")
                 {
                     PassbildPro.Properties.Settings.Default.LastBild1 = path;
-                    flag = true;
+                    stored = true;
                 }
-                if (PassbildPro.Properties.Settings.Default.LastBild2 == "" && !flag)
+                if (PassbildPro.Properties.Settings.Default.LastBild2 == "" && !stored)
                 {
                     PassbildPro.Properties.Settings.Default.LastBild2 = path;
-                    flag = true;
+                    stored = true;
                 }
-                if (PassbildPro.Properties.Settings.Default.LastBild3 == "" && !flag)
+                if (PassbildPro.Properties.Settings.Default.LastBild3 == "" && !stored)
                 {
                     PassbildPro.Properties.Settings.Default.LastBild3 = path;
-                    flag = true;
+                    stored = true;
                 }
-                if (PassbildPro.Properties.Settings.Default.LastBild4 == "" && !flag)
+                if (PassbildPro.Properties.Settings.Default.LastBild4 == "" && !stored)
                 {
                     PassbildPro.Properties.Settings.Default.LastBild4 = path;
-                    flag = true;
+                    stored = true;
                 }
-                if (PassbildPro.Properties.Settings.Default.LastBild5 == "" && !flag)
+                if (PassbildPro.Properties.Settings.Default.LastBild5 == "" && !stored)
                 {
                     PassbildPro.Properties.Settings.Default.LastBild5 = path;
-                    flag = true;
+                    stored = true;
                 }
-                if (!flag)
+                if (!stored)
                 {
                     PassbildPro.Properties.Settings.Default.LastBild5 = PassbildPro.Properties.Settings.Default.LastBild4;
                     PassbildPro.Properties.Settings.Default.LastBild4 = PassbildPro.Properties.Settings.Default.LastBild3;
@@ -297,7 +297,7 @@ namespace ImageEditor
                     PassbildPro.Properties.Settings.Default.LastBild2 = PassbildPro.Properties.Settings.Default.LastBild1;
                     PassbildPro.Properties.Settings.Default.LastBild1 = path;
                 }
-                SaveThumbnail((Bitmap)this.sourceImage, text2, 70);
+                SaveThumbnail((Bitmap)this.sourceImage, thumbnailPath, 70);
                 this.RefreshRecentMenu();
             }
             catch (Exception ex)
@@ -310,27 +310,27 @@ namespace ImageEditor
         {
             try
             {
-                int num = 0;
+                int menuIndex = 0;
                 if (PassbildPro.Properties.Settings.Default.LastBild1 != "")
                 {
                     try
                     {
                         if (File.Exists(PassbildPro.Properties.Settings.Default.LastBild1))
                         {
-                            this.ViewMenuItems[num].Text = PassbildPro.Properties.Settings.Default.LastBild1;
+                            this.ViewMenuItems[menuIndex].Text = PassbildPro.Properties.Settings.Default.LastBild1;
                             try
                             {
-                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-                                string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild1) + "*ųɬͦ";
-                                if (File.Exists(text2))
+                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[menuIndex].Text);
+                                string folderName = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                                string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild1) + "*ųɬͦ";
+                                if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(text2);
-                                    this.ViewMenuItems[num].Image = image;
+                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
+                                    this.ViewMenuItems[menuIndex].Image = image;
                                 }
                                 else
                                 {
-                                    this.ViewMenuItems[num].Image = null;
+                                    this.ViewMenuItems[menuIndex].Image = null;
                                 }
                             }
                             catch
@@ -340,13 +340,13 @@ namespace ImageEditor
                         else
                         {
                             PassbildPro.Properties.Settings.Default.LastBild1 = "";
-                            this.ViewMenuItems[num].Image = null;
+                            this.ViewMenuItems[menuIndex].Image = null;
                         }
                     }
                     catch
                     {
                     }
-                    num++;
+                    menuIndex++;
                 }
                 if (PassbildPro.Properties.Settings.Default.LastBild2 != "")
                 {
@@ -354,20 +354,20 @@ namespace ImageEditor
                     {
                         if (File.Exists(PassbildPro.Properties.Settings.Default.LastBild2))
                         {
-                            this.ViewMenuItems[num].Text = PassbildPro.Properties.Settings.Default.LastBild2;
+                            this.ViewMenuItems[menuIndex].Text = PassbildPro.Properties.Settings.Default.LastBild2;
                             try
                             {
-                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-                                string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild2) + "*ųɬͦ";
-                                if (File.Exists(text2))
+                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[menuIndex].Text);
+                                string folderName = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                                string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild2) + "*ųɬͦ";
+                                if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(text2);
-                                    this.ViewMenuItems[num].Image = image;
+                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
+                                    this.ViewMenuItems[menuIndex].Image = image;
                                 }
                                 else
                                 {
-                                    this.ViewMenuItems[num].Image = null;
+                                    this.ViewMenuItems[menuIndex].Image = null;
                                 }
                             }
                             catch
@@ -377,13 +377,13 @@ namespace ImageEditor
                         else
                         {
                             PassbildPro.Properties.Settings.Default.LastBild2 = "";
-                            this.ViewMenuItems[num].Image = null;
+                            this.ViewMenuItems[menuIndex].Image = null;
                         }
                     }
                     catch
                     {
                     }
-                    num++;
+                    menuIndex++;
                 }
                 if (PassbildPro.Properties.Settings.Default.LastBild3 != "")
                 {
@@ -391,20 +391,20 @@ namespace ImageEditor
                     {
                         if (File.Exists(PassbildPro.Properties.Settings.Default.LastBild3))
                         {
-                            this.ViewMenuItems[num].Text = PassbildPro.Properties.Settings.Default.LastBild3;
+                            this.ViewMenuItems[menuIndex].Text = PassbildPro.Properties.Settings.Default.LastBild3;
                             try
                             {
-                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-                                string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild3) + "*ųɬͦ";
-                                if (File.Exists(text2))
+                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[menuIndex].Text);
+                                string folderName = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                                string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild3) + "*ųɬͦ";
+                                if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(text2);
-                                    this.ViewMenuItems[num].Image = image;
+                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
+                                    this.ViewMenuItems[menuIndex].Image = image;
                                 }
                                 else
                                 {
-                                    this.ViewMenuItems[num].Image = null;
+                                    this.ViewMenuItems[menuIndex].Image = null;
                                 }
                             }
                             catch
@@ -414,13 +414,13 @@ namespace ImageEditor
                         else
                         {
                             PassbildPro.Properties.Settings.Default.LastBild3 = "";
-                            this.ViewMenuItems[num].Image = null;
+                            this.ViewMenuItems[menuIndex].Image = null;
                         }
                     }
                     catch
                     {
                     }
-                    num++;
+                    menuIndex++;
                 }
                 if (PassbildPro.Properties.Settings.Default.LastBild4 != "")
                 {
@@ -428,20 +428,20 @@ namespace ImageEditor
                     {
                         if (File.Exists(PassbildPro.Properties.Settings.Default.LastBild4))
                         {
-                            this.ViewMenuItems[num].Text = PassbildPro.Properties.Settings.Default.LastBild4;
+                            this.ViewMenuItems[menuIndex].Text = PassbildPro.Properties.Settings.Default.LastBild4;
                             try
                             {
-                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-                                string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild4) + "*ųɬͦ";
-                                if (File.Exists(text2))
+                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[menuIndex].Text);
+                                string folderName = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                                string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild4) + "*ųɬͦ";
+                                if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(text2);
-                                    this.ViewMenuItems[num].Image = image;
+                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
+                                    this.ViewMenuItems[menuIndex].Image = image;
                                 }
                                 else
                                 {
-                                    this.ViewMenuItems[num].Image = null;
+                                    this.ViewMenuItems[menuIndex].Image = null;
                                 }
                             }
                             catch
@@ -451,13 +451,13 @@ namespace ImageEditor
                         else
                         {
                             PassbildPro.Properties.Settings.Default.LastBild4 = "";
-                            this.ViewMenuItems[num].Image = null;
+                            this.ViewMenuItems[menuIndex].Image = null;
                         }
                     }
                     catch
                     {
                     }
-                    num++;
+                    menuIndex++;
                 }
                 if (PassbildPro.Properties.Settings.Default.LastBild5 != "")
                 {
@@ -465,20 +465,20 @@ namespace ImageEditor
                     {
                         if (File.Exists(PassbildPro.Properties.Settings.Default.LastBild5))
                         {
-                            this.ViewMenuItems[num].Text = PassbildPro.Properties.Settings.Default.LastBild5;
+                            this.ViewMenuItems[menuIndex].Text = PassbildPro.Properties.Settings.Default.LastBild5;
                             try
                             {
-                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[num].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-                                string text2 = this.TempPath + text + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild5) + "*ųɬͦ";
-                                if (File.Exists(text2))
+                                string directoryName = Path.GetDirectoryName(this.ViewMenuItems[menuIndex].Text);
+                                string folderName = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                                string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild5) + "*ųɬͦ";
+                                if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(text2);
-                                    this.ViewMenuItems[num].Image = image;
+                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
+                                    this.ViewMenuItems[menuIndex].Image = image;
                                 }
                                 else
                                 {
-                                    this.ViewMenuItems[num].Image = null;
+                                    this.ViewMenuItems[menuIndex].Image = null;
                                 }
                             }
                             catch
@@ -488,20 +488,20 @@ namespace ImageEditor
                         else
                         {
                             PassbildPro.Properties.Settings.Default.LastBild5 = "";
-                            this.ViewMenuItems[num].Image = null;
+                            this.ViewMenuItems[menuIndex].Image = null;
                         }
                     }
                     catch
                     {
                     }
-                    num++;
+                    menuIndex++;
                 }
                 if (Directory.Exists(this.TempPath))
                 {
                     List<string> list = this.ListImageFiles(this.TempPath, true);
                     foreach (string current in list)
                     {
-                        bool flag = false;
+                        bool listed = false;
                         string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(current);
                         string entryName = "";
                         for (int i = 0; i < 5; i++)
@@ -510,11 +510,11 @@ namespace ImageEditor
                             {
                                 entryName = Path.GetFileNameWithoutExtension(this.ViewMenuItems[i].Text);
                                 string directoryName = Path.GetDirectoryName(this.ViewMenuItems[i].Text);
-                                string text = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-                                entryName = text + "^" + entryName;
+                                string folderName = directoryName.Substring(directoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+                                entryName = folderName + "^" + entryName;
                                 if (fileNameWithoutExtension.Equals(entryName))
                                 {
-                                    flag = true;
+                                    listed = true;
                                     break;
                                 }
                             }
@@ -522,7 +522,7 @@ namespace ImageEditor
                             {
                             }
                         }
-                        if (!flag)
+                        if (!listed)
                         {
                             try
                             {
@@ -549,17 +549,17 @@ namespace ImageEditor
                 List<string> list = new List<string>();
                 string[] files = Directory.GetFiles(directory);
                 string[] directories = Directory.GetDirectories(directory);
-                int num = 0;
-                while (num < files.Length)
+                int i = 0;
+                while (i < files.Length)
                 {
-                    list.Add(files[num].ToString());
-                    num++;
+                    list.Add(files[i].ToString());
+                    i++;
                 }
                 if (recursive)
                 {
-                    for (num = 0; num < directories.Length; num++)
+                    for (i = 0; i < directories.Length; i++)
                     {
-                        list.AddRange(this.ListImageFiles(directories[num], recursive));
+                        list.AddRange(this.ListImageFiles(directories[i], recursive));
                     }
                 }
                 result = list;
@@ -575,16 +575,16 @@ namespace ImageEditor
         {
             try
             {
-                string text = ((ToolStripMenuItem)sender).Text;
-                if (text != "")
+                string path = ((ToolStripMenuItem)sender).Text;
+                if (path != "")
                 {
-                    if (File.Exists(text))
+                    if (File.Exists(path))
                     {
                         if (!this.isLoading)
                         {
                             ParameterizedThreadStart start = new ParameterizedThreadStart(this.LoadImageThread);
                             Thread thread = new Thread(start);
-                            thread.Start(new LoadRequest(text, false));
+                            thread.Start(new LoadRequest(path, false));
                         }
                     }
                 }
@@ -703,8 +703,8 @@ namespace ImageEditor
                     PropertyItem propertyItem = propertyItems[i];
                     if (propertyItem.Id == 305)
                     {
-                        string @string = Encoding.UTF8.GetString(bitmap.PropertyItems[i].Value, 0, bitmap.PropertyItems[i].Len);
-                        if (@string.Contains("SilverFast"))
+                        string software = Encoding.UTF8.GetString(bitmap.PropertyItems[i].Value, 0, bitmap.PropertyItems[i].Len);
+                        if (software.Contains("SilverFast"))
                         {
                             result = true;
                             break;

@@ -42,12 +42,12 @@ namespace ImageEditor
 
                                 for (int k = 0; k < node.ChildNodes.Count; k++)
                                 {
-                                    XmlNode node2 = node.ChildNodes.Item(k);
-                                    String outerXml = node2.OuterXml;
+                                    XmlNode setting = node.ChildNodes.Item(k);
+                                    String outerXml = setting.OuterXml;
                                     String[] parts = outerXml.Split('\"');
                                     try
                                     {
-                                        String value = node2.LastChild.InnerText;
+                                        String value = setting.LastChild.InnerText;
 
 
 
@@ -473,67 +473,67 @@ namespace ImageEditor
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс0"))
                                         {
-                                            try { Settings.Default.AnzahlBilder0 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder0 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс1"))
                                         {
-                                            try { Settings.Default.AnzahlBilder1 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder1 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс2"))
                                         {
-                                            try { Settings.Default.AnzahlBilder2 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder2 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс3"))
                                         {
-                                            try { Settings.Default.AnzahlBilder3 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder3 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс4"))
                                         {
-                                            try { Settings.Default.AnzahlBilder4 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder4 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс5"))
                                         {
-                                            try { Settings.Default.AnzahlBilder5 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder5 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс6"))
                                         {
-                                            try { Settings.Default.AnzahlBilder6 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder6 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс7"))
                                         {
-                                            try { Settings.Default.AnzahlBilder7 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder7 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХсЗё"))
                                         {
-                                            try { Settings.Default.AnzahlBilder8 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder8 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс9"))
                                         {
-                                            try { Settings.Default.AnzahlBilder9 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder9 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 
                                         if (parts[1] == StringDecoder.DecodeString("ФгрфаугддейчодгботчрзфчХс01"))
                                         {
-                                            try { Settings.Default.AnzahlBilder10 = ReadIntValues(node2.LastChild.FirstChild.ChildNodes); }
+                                            try { Settings.Default.AnzahlBilder10 = ReadIntValues(setting.LastChild.FirstChild.ChildNodes); }
                                             catch { continue; }
                                         }
 

@@ -279,11 +279,11 @@ namespace ImageEditor
 			{
 				':'
 			};
-			string[] array = Settings.Default.clRahmenFarbe.Split(separator);
+			string[] colorParts = Settings.Default.clRahmenFarbe.Split(separator);
 			Color backColor = Color.White;
 			try
 			{
-				backColor = Color.FromArgb(255, Convert.ToInt32(array[0]), Convert.ToInt32(array[1]), Convert.ToInt32(array[2]));
+				backColor = Color.FromArgb(255, Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
 			}
 			catch
 			{
@@ -299,20 +299,20 @@ namespace ImageEditor
 				SwitchToGridMode(null, null);
 			}
 			SizeButton.Text = StringDecoder.DecodeString("") + Settings.Default.dFreieBewerbungBreite + StringDecoder.DecodeString("#źȡ") + Settings.Default.dFreieBewerbungHoehe + StringDecoder.DecodeString("(");
-			double num2 = -666.0;
+			double factor = -666.0;
 			for (int k = 0; k < CorrectionMenuItems.Length; k++)
 			{
 				try
 				{
-					num2 = MiscHelpers.ParseDouble(CorrectionMenuItems[k].Tag);
+					factor = MiscHelpers.ParseDouble(CorrectionMenuItems[k].Tag);
 				}
 				catch
 				{
 				}
-				if (num2 == Settings.Default.dDruckKorrekturFaktor)
+				if (factor == Settings.Default.dDruckKorrekturFaktor)
 				{
 					CorrectionMenuItems[k].Checked = true;
-					PrintCorrectionFactor = num2;
+					PrintCorrectionFactor = factor;
 					License.PrintCorrectionFactor = PrintCorrectionFactor;
 				}
 				else
@@ -690,8 +690,8 @@ namespace ImageEditor
 				{
 					Size = new Size(WindowBounds.LeftMargin.Value, WindowBounds.TopMargin.Value);
 				}
-				Rectangle value = new Rectangle(WindowBounds.RightMargin.Value, WindowBounds.BottomMargin.Value, Size.Width, Size.Height);
-				if (IsVisibleOnAnyScreen(value))
+				Rectangle bounds = new Rectangle(WindowBounds.RightMargin.Value, WindowBounds.BottomMargin.Value, Size.Width, Size.Height);
+				if (IsVisibleOnAnyScreen(bounds))
 				{
 					Location = new Point(WindowBounds.RightMargin.Value, WindowBounds.BottomMargin.Value);
 				}
