@@ -626,7 +626,7 @@ namespace ImageEditor
                     delta *= -1;
                     // Shrinking stops once the width would fall below zoomMinimum. In that case
                     // the layout is resumed and the box keeps its size.
-                    if (photoBox.Width - delta >= (int)(zoomMinimum))
+                    if (photoBox.Width - delta >= zoomMinimum)
                     {
                         photoBox.Size = new Size(photoBox.Width - delta, zoomTrackBar.Value);
                         // Half the delta is added to the location to keep the box centred. For

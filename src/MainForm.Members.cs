@@ -450,11 +450,11 @@ namespace ImageEditor
                         }
                         else
                         {
-                            resolution = (float)ScaleForIndex(PassbildPro.Properties.Settings.Default.DPI);
+                            resolution = ScaleForIndex(PassbildPro.Properties.Settings.Default.DPI);
                         }
                         int outputWidth = (int)Math.Round((double)((photo.Width * resolution) / photo.HorizontalResolution));
                         int outputHeight = (int)Math.Round((double)((photo.Height * resolution) / photo.VerticalResolution));
-                        Bitmap output = new Bitmap((Image)photo, new Size(outputWidth, outputHeight));
+                        Bitmap output = new Bitmap(photo, new Size(outputWidth, outputHeight));
                         try
                         {
                             output = ApplyMetadata(output);

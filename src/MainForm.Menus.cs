@@ -989,7 +989,7 @@ namespace ImageEditor
                     if (bmp != null)
                     {
                         Cursor = Cursors.Default;
-                        adjustForm.SetSourceImages(bmp, (Bitmap)sourceImage);
+                        adjustForm.SetSourceImages(bmp, sourceImage);
         
                         adjustForm.ShowDialog(this);
                         Cursor = Cursors.WaitCursor;
@@ -1035,9 +1035,9 @@ namespace ImageEditor
                     // Menu initilisieren
                     SaveState();
                     if (brightness == 0f)
-                        editor.OriginalImage = (Bitmap)sourceImage;
+                        editor.OriginalImage = sourceImage;
                     else
-                        editor.OriginalImage = RotateBitmap((Bitmap)sourceImage, brightness);
+                        editor.OriginalImage = RotateBitmap(sourceImage, brightness);
                     editor.PreviewBox.Image = (Image)editor.OriginalImage.Clone();
 
                     //Menu anzeigen
@@ -1133,15 +1133,15 @@ namespace ImageEditor
                 gTemp.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 gTemp.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
                 System.Drawing.Drawing2D.Matrix mTemp = new System.Drawing.Drawing2D.Matrix();
-                mTemp.RotateAt((float)fAWinkel, new Point(canvasCenter, canvasCenter));
+                mTemp.RotateAt(fAWinkel, new Point(canvasCenter, canvasCenter));
                 gTemp.Transform = mTemp;
 
-                gTemp.DrawImageUnscaled((Bitmap)bmBild, new Point(0, 0));
+                gTemp.DrawImageUnscaled(bmBild, new Point(0, 0));
 
                 mTemp.Dispose();
                 gTemp.Dispose();
 
-                Graphics gBild = Graphics.FromImage((Bitmap)sourceImage);
+                Graphics gBild = Graphics.FromImage(sourceImage);
                 gBild.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                 gBild.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 gBild.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -1157,7 +1157,7 @@ namespace ImageEditor
                 gBild.Dispose();
                 bmBild.Dispose();
 
-                return (Bitmap)sourceImage;
+                return sourceImage;
             }
             catch (Exception ex)
             {

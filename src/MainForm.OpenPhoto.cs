@@ -261,11 +261,11 @@ catch
 }
 private int GetHighNibble(byte value)
 {
-return (int)(value>>4);
+return value>>4;
 }
 private int GetLowNibble(byte value)
 {
-return (int)(value&15);
+return value&15;
 }
 private Bitmap ResizeToFit(Bitmap image,int limit)
 {

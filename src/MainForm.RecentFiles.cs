@@ -152,11 +152,11 @@ namespace ImageEditor
                                 float penWidth = 0f;
                                 if (this.imageCanvas.Width <= this.imageCanvas.Height)
                                 {
-                                    penWidth = (float)Math.Round((double)(this.frameWidthUpDown.Value / 10m) * (double)this.imageCanvas.Height / (double)this.ComputeCropScale());
+                                    penWidth = (float)Math.Round((double)(this.frameWidthUpDown.Value / 10m) * (double)this.imageCanvas.Height / this.ComputeCropScale());
                                 }
                                 else
                                 {
-                                    penWidth = (float)Math.Round((double)(this.frameWidthUpDown.Value / 10m) * (double)this.imageCanvas.Width / (double)this.ComputeCropScale());
+                                    penWidth = (float)Math.Round((double)(this.frameWidthUpDown.Value / 10m) * (double)this.imageCanvas.Width / this.ComputeCropScale());
                                 }
                                 int lineWidth = (int)penWidth;
                                 int inset = lineWidth / 2;
@@ -297,7 +297,7 @@ namespace ImageEditor
                     PassbildPro.Properties.Settings.Default.LastBild2 = PassbildPro.Properties.Settings.Default.LastBild1;
                     PassbildPro.Properties.Settings.Default.LastBild1 = path;
                 }
-                SaveThumbnail((Bitmap)this.sourceImage, thumbnailPath, 70);
+                SaveThumbnail(this.sourceImage, thumbnailPath, 70);
                 this.RefreshRecentMenu();
             }
             catch (Exception ex)

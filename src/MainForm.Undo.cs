@@ -329,7 +329,7 @@ namespace ImageEditor
                         {
                             if (snapshot.Slots[index].Image != null)
                             {
-                                Slots[index].Picture.Image = (Image)((Drawing.Bitmap)snapshot.Slots[index].Image.Clone());
+                                Slots[index].Picture.Image = (Drawing.Bitmap)snapshot.Slots[index].Image.Clone();
                             }
                             else
                             {
@@ -509,7 +509,7 @@ namespace ImageEditor
                 {
                     if (source[index].Image != null)
                     {
-                        target[index].Picture.Image = (Image)((Drawing.Bitmap)source[index].Image.Clone());
+                        target[index].Picture.Image = (Drawing.Bitmap)source[index].Image.Clone();
                     }
                     else
                     {
