@@ -674,10 +674,7 @@ namespace ImageEditor
             bitmap = new Bitmap(panel.Width, panel.Height);
             panel.DrawToBitmap(bitmap, new Rectangle(0, 0, panel.Width, panel.Height));
 
-            Bitmap result;
-
-            result = bitmap;
-            return result;
+            return bitmap;
         }
 
         private void FocusPhotoOnClick(object sender, System.EventArgs e)

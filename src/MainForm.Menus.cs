@@ -928,8 +928,7 @@ namespace ImageEditor
         /// <returns>Bitmap-Object</returns>
         private Bitmap CaptureImage()
         {
-            Bitmap bmp = CaptureImage(true);
-            return bmp;
+            return CaptureImage(true);
         }
 
         /// <summary>

@@ -68,9 +68,7 @@ namespace ImageEditor
                 {
                     if (!this.isLoading)
                     {
-                        ParameterizedThreadStart start = new ParameterizedThreadStart(this.LoadImageThread);
-                        Thread thread = new Thread(start);
-                        thread.Start(new LoadRequest(files[0], true));
+                        new Thread(new ParameterizedThreadStart(this.LoadImageThread)).Start(new LoadRequest(files[0], true));
                     }
                 }
             }
@@ -325,8 +323,7 @@ namespace ImageEditor
                                 string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild1) + "*ųɬͦ";
                                 if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
-                                    this.ViewMenuItems[menuIndex].Image = image;
+                                    this.ViewMenuItems[menuIndex].Image = MainForm.LoadBitmapCopy(thumbnailPath);
                                 }
                                 else
                                 {
@@ -362,8 +359,7 @@ namespace ImageEditor
                                 string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild2) + "*ųɬͦ";
                                 if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
-                                    this.ViewMenuItems[menuIndex].Image = image;
+                                    this.ViewMenuItems[menuIndex].Image = MainForm.LoadBitmapCopy(thumbnailPath);
                                 }
                                 else
                                 {
@@ -399,8 +395,7 @@ namespace ImageEditor
                                 string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild3) + "*ųɬͦ";
                                 if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
-                                    this.ViewMenuItems[menuIndex].Image = image;
+                                    this.ViewMenuItems[menuIndex].Image = MainForm.LoadBitmapCopy(thumbnailPath);
                                 }
                                 else
                                 {
@@ -436,8 +431,7 @@ namespace ImageEditor
                                 string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild4) + "*ųɬͦ";
                                 if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
-                                    this.ViewMenuItems[menuIndex].Image = image;
+                                    this.ViewMenuItems[menuIndex].Image = MainForm.LoadBitmapCopy(thumbnailPath);
                                 }
                                 else
                                 {
@@ -473,8 +467,7 @@ namespace ImageEditor
                                 string thumbnailPath = this.TempPath + folderName + "^" + Path.GetFileNameWithoutExtension(PassbildPro.Properties.Settings.Default.LastBild5) + "*ųɬͦ";
                                 if (File.Exists(thumbnailPath))
                                 {
-                                    Bitmap image = MainForm.LoadBitmapCopy(thumbnailPath);
-                                    this.ViewMenuItems[menuIndex].Image = image;
+                                    this.ViewMenuItems[menuIndex].Image = MainForm.LoadBitmapCopy(thumbnailPath);
                                 }
                                 else
                                 {
@@ -582,9 +575,7 @@ namespace ImageEditor
                     {
                         if (!this.isLoading)
                         {
-                            ParameterizedThreadStart start = new ParameterizedThreadStart(this.LoadImageThread);
-                            Thread thread = new Thread(start);
-                            thread.Start(new LoadRequest(path, false));
+                            new Thread(new ParameterizedThreadStart(this.LoadImageThread)).Start(new LoadRequest(path, false));
                         }
                     }
                 }
