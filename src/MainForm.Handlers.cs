@@ -349,15 +349,15 @@ namespace ImageEditor
             {
                 SaveState();
                 this.Cursor = Cursors.WaitCursor;
-                brightness += step;
+                rotationAngle += step;
                 // Winkel modulo 360, wie bei RotateLeft/RotateRight.
-                if (brightness <= 360)
-                    brightness += 360;
-                if (brightness > 360)
+                if (rotationAngle <= 360)
+                    rotationAngle += 360;
+                if (rotationAngle > 360)
                 {
-                    quotient = brightness / 360;
+                    quotient = rotationAngle / 360;
                     fraction = quotient - Math.Truncate(quotient);
-                    brightness = (float)(fraction * 360);
+                    rotationAngle = (float)(fraction * 360);
                 }
                 RenderRotated();
                 this.Cursor = Cursors.Default;

@@ -39,7 +39,7 @@ namespace ImageEditor
 
 			public int Height;
 
-			public float Brightness;
+			public float RotationAngle;
 
 			public Bitmap Image;
 
@@ -64,7 +64,7 @@ namespace ImageEditor
 
 			public int ImageHeight;
 
-			public float Brightness;
+			public float RotationAngle;
 
 			public int ImageMode;
 

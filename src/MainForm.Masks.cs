@@ -456,24 +456,24 @@ namespace ImageEditor
             {
                 SaveState();
                 this.Cursor = Cursors.WaitCursor;
-                brightness -= angleStep;
+                rotationAngle -= angleStep;
                 // The step is added as a wrapped angle: adding 360 and taking the fractional part
                 // of the value divided by 360 gives the angle modulo 360. For example 10 - 1 = 9,
                 // then 9 + 360 = 369, 369 / 360 = 1.025, and 0.025 * 360 = 9. A value of 0 becomes
                 // 360, which wraps to 0.
-                if (brightness <= 360)
+                if (rotationAngle <= 360)
                 {
-                    brightness += 360;
+                    rotationAngle += 360;
                 }
-                if (brightness > 360)
+                if (rotationAngle > 360)
                 {
                     // The wrap is done in double arithmetic and then narrowed to float. Fractional
                     // steps such as 0.1 can therefore drift by a tiny rounding amount after many
                     // turns.
-                    quotient = brightness / 360;
+                    quotient = rotationAngle / 360;
                     fraction = quotient - Math.Truncate(quotient);
                     normalized = (float)(fraction * 360);
-                    brightness = normalized;
+                    rotationAngle = normalized;
                 }
                 RenderRotated();
                 this.Cursor = Cursors.Default;
@@ -499,19 +499,19 @@ namespace ImageEditor
             {
                 SaveState();
                 this.Cursor = Cursors.WaitCursor;
-                brightness += angleStep;
+                rotationAngle += angleStep;
                 // This is the same wrap as in RotateLeft. For example 359.5 + 1 = 360.5 is above
                 // 360 and becomes 0.5, while 0 - 1 = -1 becomes 359.
-                if (brightness <= 360)
+                if (rotationAngle <= 360)
                 {
-                    brightness += 360;
+                    rotationAngle += 360;
                 }
-                if (brightness > 360)
+                if (rotationAngle > 360)
                 {
-                    quotient = brightness / 360;
+                    quotient = rotationAngle / 360;
                     fraction = quotient - Math.Truncate(quotient);
                     normalized = (float)(fraction * 360);
-                    brightness = normalized;
+                    rotationAngle = normalized;
                 }
 
                 RenderRotated();
@@ -540,7 +540,7 @@ namespace ImageEditor
                 // value left over from earlier work is not applied to fresh content.
                 if (isModified == false)
                 {
-                    brightness = 0;
+                    rotationAngle = 0;
                     isModified = true;
                 }
 
@@ -584,7 +584,7 @@ namespace ImageEditor
                 // The rotation is applied through the transform before drawing. The source image
                 // itself is never modified; each call redraws it from the unrotated original at
                 // the current total angle.
-                matrix_new.RotateAt(brightness, new Point(canvasCenter, canvasCenter));
+                matrix_new.RotateAt(rotationAngle, new Point(canvasCenter, canvasCenter));
                 gfx_temp.Transform = matrix_new;
 
                 gfx_temp.DrawImageUnscaled(sourceImage, new Point(imageOffsetX, imageOffsetY));

@@ -1033,10 +1033,10 @@ namespace ImageEditor
 
                     // Menu initilisieren
                     SaveState();
-                    if (brightness == 0f)
+                    if (rotationAngle == 0f)
                         editor.OriginalImage = sourceImage;
                     else
-                        editor.OriginalImage = RotateBitmap(sourceImage, brightness);
+                        editor.OriginalImage = RotateBitmap(sourceImage, rotationAngle);
                     editor.PreviewBox.Image = (Image)editor.OriginalImage.Clone();
 
                     //Menu anzeigen
@@ -1047,10 +1047,10 @@ namespace ImageEditor
                         Cursor = Cursors.WaitCursor;
 
                         photoBox.Visible = false;
-                        if (brightness == 0f)
+                        if (rotationAngle == 0f)
                             sourceImage = (Bitmap)editor.PreviewBox.Image.Clone();
                         else
-                            sourceImage = RotateAndApply((Bitmap)editor.PreviewBox.Image.Clone(), brightness);
+                            sourceImage = RotateAndApply((Bitmap)editor.PreviewBox.Image.Clone(), rotationAngle);
 
                         RenderRotated();
 
@@ -1093,7 +1093,7 @@ namespace ImageEditor
                 gTemp.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.None;
 
                 System.Drawing.Drawing2D.Matrix mTemp = new System.Drawing.Drawing2D.Matrix();
-                mTemp.RotateAt(brightness, new Point(canvasCenter, canvasCenter));
+                mTemp.RotateAt(rotationAngle, new Point(canvasCenter, canvasCenter));
                 gTemp.Transform = mTemp;
 
                 // Bild je innerhalb der Maske plazieren.

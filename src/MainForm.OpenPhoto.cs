@@ -352,10 +352,10 @@ try
 catch
 {}
 this.SaveSettings();
-this.brightness=0f;
+this.rotationAngle=0f;
 this.isModified=false;
 try
-{this.brightness=0f;
+{this.rotationAngle=0f;
 this.RenderRotated(true,false);
 }
 catch(Exception)
@@ -483,7 +483,7 @@ this.imageCanvas.Visible=false;
 this.photoBox.Width=state.Width;
 this.photoBox.Height=state.Height;
 this.photoBox.Location=new Point(state.X,state.Y);
-this.brightness=state.Brightness;
+this.rotationAngle=state.RotationAngle;
 try
 {this.RenderRotated();
 }
@@ -512,7 +512,7 @@ this.imageCanvas.Visible=false;
 this.photoBox.Width=state.Width;
 this.photoBox.Height=state.Height;
 this.photoBox.Location=new Point(state.X,state.Y);
-this.brightness=state.Brightness;
+this.rotationAngle=state.RotationAngle;
 try
 {this.RenderRotated();
 }

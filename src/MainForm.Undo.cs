@@ -55,7 +55,7 @@ namespace ImageEditor
         private int dragDeltaX = 0;
         private int dragDeltaY = 0;
         private bool isModified = false;
-        private float brightness = 0;
+        private float rotationAngle = 0;
         private float angleStep = 0.5F;
         private double cropX = 0;
         private double cropY = 0;
@@ -151,7 +151,7 @@ namespace ImageEditor
                         history.Entries[history.Position].ImageY = photoBox.Location.Y;
                         history.Entries[history.Position].ImageMode = ImageMode;
                         history.Entries[history.Position].PortraitFormat = PortraitFormat;
-                        history.Entries[history.Position].Brightness = brightness;
+                        history.Entries[history.Position].RotationAngle = rotationAngle;
                         history.Entries[history.Position].Image = (Drawing.Bitmap)sourceImage.Clone();
                         history.Entries[history.Position].WindowState = this.WindowState;
                         history.Entries[history.Position].WindowWidth = this.Width;
@@ -178,7 +178,7 @@ namespace ImageEditor
                             history.Entries[index - 1].ImageY = history.Entries[index].ImageY;
                             history.Entries[index - 1].ImageMode = history.Entries[index].ImageMode;
                             history.Entries[index - 1].PortraitFormat = history.Entries[index].PortraitFormat;
-                            history.Entries[index - 1].Brightness = history.Entries[index].Brightness;
+                            history.Entries[index - 1].RotationAngle = history.Entries[index].RotationAngle;
                             history.Entries[index - 1].Image = (Drawing.Bitmap)history.Entries[index].Image.Clone();
                             history.Entries[index - 1].WindowState = history.Entries[index].WindowState;
                             history.Entries[index - 1].WindowWidth = history.Entries[index].WindowWidth;
@@ -198,7 +198,7 @@ namespace ImageEditor
                         history.Entries[history.Entries.Length - 1].ImageY = photoBox.Location.Y;
                         history.Entries[history.Entries.Length - 1].ImageMode = ImageMode;
                         history.Entries[history.Entries.Length - 1].PortraitFormat = PortraitFormat;
-                        history.Entries[history.Entries.Length - 1].Brightness = brightness;
+                        history.Entries[history.Entries.Length - 1].RotationAngle = rotationAngle;
                         history.Entries[history.Entries.Length - 1].Image = null;
                         history.Entries[history.Entries.Length - 1].Image = (Drawing.Bitmap)sourceImage.Clone();
 
@@ -242,7 +242,7 @@ namespace ImageEditor
                     CurrentState.ImageY = photoBox.Location.Y;
                     CurrentState.ImageMode = ImageMode;
                     CurrentState.PortraitFormat = PortraitFormat;
-                    CurrentState.Brightness = brightness;
+                    CurrentState.RotationAngle = rotationAngle;
                     CurrentState.Image = null;
                     CurrentState.Image = (Drawing.Bitmap)sourceImage.Clone();
                     CurrentState.WindowState = this.WindowState;
@@ -362,7 +362,7 @@ namespace ImageEditor
                 
                 ComputeCanvasLayout();
                 PortraitFormat = snapshot.PortraitFormat;
-                brightness = snapshot.Brightness;
+                rotationAngle = snapshot.RotationAngle;
                 RenderRotated();
                 ArrangeLayout();
 
@@ -426,7 +426,7 @@ namespace ImageEditor
             {
 
                 state.Image = (Drawing.Bitmap)sourceImage.Clone();
-                state.Brightness = brightness;
+                state.RotationAngle = rotationAngle;
                 state.Height = photoBox.Height;
                 state.Width = photoBox.Width;
                 state.X = photoBox.Location.X;
@@ -455,7 +455,7 @@ namespace ImageEditor
                     target.Image = null;
                 }
 
-                target.Brightness = source.Brightness;
+                target.RotationAngle = source.RotationAngle;
                 target.Height = source.Height;
                 target.Width = source.Width;
                 target.X = source.X;

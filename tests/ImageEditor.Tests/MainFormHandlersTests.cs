@@ -85,12 +85,12 @@ namespace ImageEditor.Tests
             using (MainForm form = StartWithPhoto(TempDir()))
             {
                 Click(form, "RotateRight90");
-                Assert.Equal(90f, (float)Get(form, "brightness"));
+                Assert.Equal(90f, (float)Get(form, "rotationAngle"));
                 Click(form, "RotateLeft90");
                 Click(form, "RotateLeft90");
-                Assert.Equal(270f, (float)Get(form, "brightness"));
+                Assert.Equal(270f, (float)Get(form, "rotationAngle"));
                 Click(form, "OnUndoClick");
-                Assert.Equal(0f, (float)Get(form, "brightness") % 360f);
+                Assert.Equal(0f, (float)Get(form, "rotationAngle") % 360f);
             }
         }
 

@@ -180,7 +180,7 @@ namespace ImageEditor.Tests
 
                 Get<Button>(form, "FirstSlotButton").PerformClick();
                 Assert.Equal(captured, photo.Location);
-                Assert.Equal(0f, Get<float>(form, "brightness"));
+                Assert.Equal(0f, Get<float>(form, "rotationAngle"));
                 // The photo that was in the window takes the slot.
                 Assert.NotNull(slot.Image);
                 Assert.NotSame(before, slot.Image);

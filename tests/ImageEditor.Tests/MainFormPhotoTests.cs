@@ -214,15 +214,15 @@ namespace ImageEditor.Tests
                 Assert.True(((ToolStripMenuItem)Get(form, "menuAngle1")).Checked);
                 Click(form, "RotateRight", Get(form, "rotateRightButton"));
                 Click(form, "RotateRight", Get(form, "rotateRightButton"));
-                Assert.Equal(2f, (float)Get(form, "brightness"), 3);
+                Assert.Equal(2f, (float)Get(form, "rotationAngle"), 3);
 
                 ComboBox angle = (ComboBox)Get(form, "AngleComboBox");
                 angle.SelectedIndex = angle.Items.Count - 2;
                 Click(form, "OnAngleSelected", angle);
                 Click(form, "RotateLeft", Get(form, "rotateLeftButton"));
-                Assert.Equal(317f, (float)Get(form, "brightness"), 3);
+                Assert.Equal(317f, (float)Get(form, "rotationAngle"), 3);
                 Click(form, "OnUndoClick");
-                Assert.Equal(2f, (float)Get(form, "brightness"), 3);
+                Assert.Equal(2f, (float)Get(form, "rotationAngle"), 3);
             }
         }
 

@@ -165,7 +165,7 @@ namespace ImageEditor.Tests
                 PictureBox photo = (PictureBox)Get(form, "photoBox");
                 Image before = photo.Image;
                 Call(form, "RotateRight", null, EventArgs.Empty);
-                Assert.NotEqual(0f, (float)Get(form, "brightness"));
+                Assert.NotEqual(0f, (float)Get(form, "rotationAngle"));
                 Assert.NotSame(before, photo.Image);
                 Assert.Equal((int)Get(form, "bitmapSize"), photo.Image.Width);
             }
