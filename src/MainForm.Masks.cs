@@ -693,7 +693,7 @@ namespace ImageEditor
         }
         /// <summary>
         /// Toggling Enabled drops the combo box's focus and selection highlight. Each matching
-        /// entry sets edgeMargin2, stores the entry text as the zoom setting, clears the other menu
+        /// entry sets zoomStep, stores the entry text as the zoom setting, clears the other menu
         /// checks and ticks the matching menu item.
         /// </summary>
         private void ApplyZoomSelection()
@@ -706,98 +706,98 @@ namespace ImageEditor
                 // below.
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("3Ź") + ""))
                 {
-                    edgeMargin2 = 1;
+                    zoomStep = 1;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("3Ź");
                     ClearPresetChecksC();
                     menuZoom1.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("0Ź") + ""))
                 {
-                    edgeMargin2 = 3;
+                    zoomStep = 3;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("0Ź");
                     ClearPresetChecksC();
                     menuZoom3.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("1Ź") + ""))
                 {
-                    edgeMargin2 = 5;
+                    zoomStep = 5;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("1Ź");
                     ClearPresetChecksC();
                     menuZoom5.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("6Ź") + ""))
                 {
-                    edgeMargin2 = 10;
+                    zoomStep = 10;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("6Ź");
                     ClearPresetChecksC();
                     menuZoom10.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("7Ź") + ""))
                 {
-                    edgeMargin2 = 15;
+                    zoomStep = 15;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("7Ź");
                     ClearPresetChecksC();
                     menuZoom15.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("4Ź") + ""))
                 {
-                    edgeMargin2 = 20;
+                    zoomStep = 20;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("4Ź");
                     ClearPresetChecksC();
                     menuZoom20.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("5Ź") + ""))
                 {
-                    edgeMargin2 = 25;
+                    zoomStep = 25;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("5Ź");
                     ClearPresetChecksC();
                     menuZoom25.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString(":Ź") + ""))
                 {
-                    edgeMargin2 = 30;
+                    zoomStep = 30;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString(":Ź");
                     ClearPresetChecksC();
                     menuZoom30.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString(";Ź") + ""))
                 {
-                    edgeMargin2 = 35;
+                    zoomStep = 35;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString(";Ź");
                     ClearPresetChecksC();
                     menuZoom35.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("2Ĳɹ") + ""))
                 {
-                    edgeMargin2 = 40;
+                    zoomStep = 40;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("2Ĳɹ");
                     ClearPresetChecksC();
                     menuZoom40.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("1Ĳɹ") + ""))
                 {
-                    edgeMargin2 = 60;
+                    zoomStep = 60;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("1Ĳɹ");
                     ClearPresetChecksC();
                     menuZoom60.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("0Ĳɹ") + ""))
                 {
-                    edgeMargin2 = 150;
+                    zoomStep = 150;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("0Ĳɹ");
                     ClearPresetChecksC();
                     menuZoom150.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("7Ĳɹ") + ""))
                 {
-                    edgeMargin2 = 250;
+                    zoomStep = 250;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("7Ĳɹ");
                     ClearPresetChecksC();
                     menuZoom250.Checked = true;
                 }
                 if ((string)(ZoomComboBox.SelectedItem) == (StringDecoder.DecodeString("6Ĳɹ") + ""))
                 {
-                    edgeMargin2 = 350;
+                    zoomStep = 350;
                     PassbildPro.Properties.Settings.Default.Zoom = StringDecoder.DecodeString("6Ĳɹ");
                     ClearPresetChecksC();
                     menuZoom350.Checked = true;

@@ -194,9 +194,9 @@ namespace ImageEditor
 					if (this.photoBox.Width <= this.zoomMaximum)
 					{
 						this.photoBox.SuspendLayout();
-						this.photoBox.Width += this.edgeMargin2;
-						this.photoBox.Height += this.edgeMargin2;
-						this.photoBox.Location = new Point((int)Math.Round(this.photoBox.Location.X - this.edgeMargin2 / 2f), (int)Math.Round(this.photoBox.Location.Y - this.edgeMargin2 / 2f));
+						this.photoBox.Width += this.zoomStep;
+						this.photoBox.Height += this.zoomStep;
+						this.photoBox.Location = new Point((int)Math.Round(this.photoBox.Location.X - this.zoomStep / 2f), (int)Math.Round(this.photoBox.Location.Y - this.zoomStep / 2f));
 						this.photoBox.ResumeLayout();
 						this.SyncScrollBar();
 					}
@@ -226,9 +226,9 @@ namespace ImageEditor
 					if (this.photoBox.Height > this.zoomMinimum && this.photoBox.Width > this.zoomMinimum && this.photoBox.Location.Y > (this.photoBox.Height - this.edgeMargin) * -1 && this.photoBox.Location.Y < this.focusAnchor.Height - this.edgeMargin && this.photoBox.Location.X > (this.photoBox.Width - this.edgeMargin) * -1)
 					{
 						this.photoBox.SuspendLayout();
-						this.photoBox.Width -= this.edgeMargin2;
-						this.photoBox.Height -= this.edgeMargin2;
-						this.photoBox.Location = new Point((int)Math.Round(this.photoBox.Location.X + this.edgeMargin2 / 2f), (int)Math.Round(this.photoBox.Location.Y + this.edgeMargin2 / 2f));
+						this.photoBox.Width -= this.zoomStep;
+						this.photoBox.Height -= this.zoomStep;
+						this.photoBox.Location = new Point((int)Math.Round(this.photoBox.Location.X + this.zoomStep / 2f), (int)Math.Round(this.photoBox.Location.Y + this.zoomStep / 2f));
 						this.photoBox.Refresh();
 						this.photoBox.ResumeLayout();
 					}
@@ -355,8 +355,8 @@ namespace ImageEditor
 		}
 		private void OnMouseWheel(object sender, MouseEventArgs e)
 		{
-			int previousStep = this.edgeMargin2;
-			this.edgeMargin2 += 30;
+			int previousStep = this.zoomStep;
+			this.zoomStep += 30;
 			try
 			{
 				if (this.photoBox.Visible)
@@ -366,7 +366,7 @@ namespace ImageEditor
 					{
 						try
 						{
-							this.zoomTrackBar.Value += this.edgeMargin2;
+							this.zoomTrackBar.Value += this.zoomStep;
 						}
 						catch (Exception)
 						{
@@ -381,11 +381,11 @@ namespace ImageEditor
 					{
 						try
 						{
-							if (this.zoomTrackBar.Value - this.edgeMargin2 > this.zoomTrackBar.Minimum)
+							if (this.zoomTrackBar.Value - this.zoomStep > this.zoomTrackBar.Minimum)
 							{
 								try
 								{
-									this.zoomTrackBar.Value -= this.edgeMargin2;
+									this.zoomTrackBar.Value -= this.zoomStep;
 								}
 								catch (Exception)
 								{
@@ -410,7 +410,7 @@ namespace ImageEditor
 			{
 				this.HandleError(ex);
 			}
-			this.edgeMargin2 = previousStep;
+			this.zoomStep = previousStep;
 		}
 		protected void HandlePreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
 		{

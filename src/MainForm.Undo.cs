@@ -46,7 +46,7 @@ namespace ImageEditor
         private int edgeMargin = 30;
         private int zoomMinimum = 220;
         private int zoomMaximum = 5500;
-        private int edgeMargin2 = 25;
+        private int zoomStep = 25;
         private int gridSize = 8;
         private bool isDragging2 = false;
         private bool hasDragOrigin = false;

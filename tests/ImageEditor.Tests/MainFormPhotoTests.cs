@@ -180,7 +180,7 @@ namespace ImageEditor.Tests
                 PictureBox photo = Photo(form);
                 TrackBar track = (TrackBar)Get(form, "zoomTrackBar");
                 Click(form, "SelectFormat04", Get(form, "menuZoom10"));
-                Assert.Equal(10, (int)Get(form, "edgeMargin2"));
+                Assert.Equal(10, (int)Get(form, "zoomStep"));
                 Assert.True(((ToolStripMenuItem)Get(form, "menuZoom10")).Checked);
                 int size = photo.Height;
                 Hold(form, "ZoomInHoldButtonMouseDown", "ZoomInHoldButtonMouseUp", Mouse());
@@ -201,7 +201,7 @@ namespace ImageEditor.Tests
                 ComboBox zoom = (ComboBox)Get(form, "ZoomComboBox");
                 zoom.SelectedIndex = 0;
                 Click(form, "OnZoomSelected", zoom);
-                Assert.Equal(1, (int)Get(form, "edgeMargin2"));
+                Assert.Equal(1, (int)Get(form, "zoomStep"));
             }
         }
 
