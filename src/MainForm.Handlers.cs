@@ -145,7 +145,7 @@ namespace ImageEditor
                         {
                         }
                         string lastFileName = saveDialog.FileName;
-                        saveDialog.FileName = Path.GetFileNameWithoutExtension(FileNameSuffix) + StringDecoder.DecodeString("^") + saveDialog.FileName;
+                        saveDialog.FileName = Path.GetFileNameWithoutExtension(OpenedFilePath) + StringDecoder.DecodeString("^") + saveDialog.FileName;
                         this.Cursor = Cursors.Default;
                         if (saveDialog.ShowDialog() == DialogResult.OK)
                         {

@@ -415,7 +415,7 @@ namespace ImageEditor
                     Bitmap photo = RenderImage(true, true, true);
                     if (photo != null)
                     {
-                        string filePath = FileNameSuffix;
+                        string filePath = OpenedFilePath;
                         string extension = Path.GetExtension(filePath);
                         this.Refresh();
                         this.Cursor = Cursors.WaitCursor;

@@ -180,7 +180,7 @@ if (startInvoker==null)
 {startInvoker=new MethodInvoker(this.ShowLoadingState);}
 this.Invoke(startInvoker);
 this.isReady=false;
-this.FileNameSuffix=context.FilePath;
+this.OpenedFilePath=context.FilePath;
 success=true;
 invokeContext.Image=new Bitmap(1,1);
 try

@@ -477,7 +477,7 @@ namespace ImageEditor
 				{
 					if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift && (Control.ModifierKeys & Keys.Alt) == Keys.Alt)
 					{
-						string question = Path.GetFileName(this.FileNameSuffix) + "\n" + "\n" + "background image only?";
+						string question = Path.GetFileName(this.OpenedFilePath) + "\n" + "\n" + "background image only?";
 						DialogResult dialogResult = MessageBox.Show(question + "\n", "background only?", MessageBoxButtons.YesNoCancel);
 						if (dialogResult == DialogResult.Yes)
 						{

@@ -94,7 +94,7 @@ namespace ImageEditor
         private bool hasSelectedPreset = false;
         private bool isReady = true;
         private bool isLoading = false;
-        public string FileNameSuffix = "";
+        public string OpenedFilePath = "";
         private bool autoFit = true;
         private double blendAmount = 0;
         private bool isDragging3 = false;
