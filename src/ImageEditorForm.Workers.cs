@@ -19,10 +19,9 @@ namespace ImageEditor
             public void DisposeBitmap()
             {
                 bool hasBitmap = this.Bitmap != null;
-                while (hasBitmap)
+                if (hasBitmap)
                 {
                     this.Bitmap.Dispose();
-                    break;
                 }
             }
 
