@@ -514,7 +514,10 @@ namespace ImageEditor
                 {
                 }
 
+                Image oldImage = imageBox.Image;
                 imageBox.Image = (Bitmap)sourceBitmap.Clone();
+                // After an undo or redo the shown image is a step's own bitmap, which stays.
+                if (oldImage != null && oldImage != baseStep.Image && !Array.Exists(undoHistory.Steps, step => step.Image == oldImage)) oldImage.Dispose();
                 if (sourceBitmap != null)
                     sourceBitmap.Dispose();
 
