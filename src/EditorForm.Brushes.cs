@@ -316,8 +316,7 @@ namespace ImageEditor
                 // locked, so stamps can write to it through raw pointers.
                 Image oldImage = imageBox.Image;
                 imageBox.Image = (Bitmap)WorkBitmap.Clone();
-                // After an undo or redo the shown image is a step's own bitmap, which stays.
-                if (oldImage != null && oldImage != baseStep.Image && !Array.Exists(undoHistory.Steps, step => step.Image == oldImage)) oldImage.Dispose();
+                ReleaseShownImage(oldImage);
                 if (WorkBitmap != null) WorkBitmap.Dispose();
 
                 imageBox.Refresh();

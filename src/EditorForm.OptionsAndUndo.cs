@@ -391,6 +391,14 @@ namespace ImageEditor {
         }
 
         /// <summary>
+        /// Disposes an image that a stroke took off the screen, unless the undo history holds it:
+        /// after an undo or redo the shown image is a step's own bitmap.
+        /// </summary>
+        private void ReleaseShownImage(Image image) {
+            if (image != null && image != baseStep.Image && !Array.Exists(undoHistory.Steps, step => step.Image == image)) image.Dispose();
+        }
+
+        /// <summary>
         /// The step's bitmap itself becomes the displayed image, not a copy, so later edits to
         /// imageBox.Image also change that stored step.
         /// </summary>

@@ -516,8 +516,7 @@ namespace ImageEditor
 
                 Image oldImage = imageBox.Image;
                 imageBox.Image = (Bitmap)sourceBitmap.Clone();
-                // After an undo or redo the shown image is a step's own bitmap, which stays.
-                if (oldImage != null && oldImage != baseStep.Image && !Array.Exists(undoHistory.Steps, step => step.Image == oldImage)) oldImage.Dispose();
+                ReleaseShownImage(oldImage);
                 if (sourceBitmap != null)
                     sourceBitmap.Dispose();
 
