@@ -41,5 +41,23 @@ namespace ImageEditor.Tests
             FlagSettings.LoadFromXml(TempFile("passportphoto-flags.xml"), ref loaded);
             Assert.Equal(new[] { true, false, true, false }, new[] { loaded.OptionOne.Flag, loaded.OptionTwo.Flag, loaded.OptionThree.Flag, loaded.OptionFour.Flag });
         }
+
+        [Fact]
+        public void AFileThatCannotBeReadIsReleasedForTheNextSave()
+        {
+            // A broken file (or, at start, another of the three layouts) fails the load; it must not stay open.
+            string path = TempFile("passportphoto-broken.xml");
+            File.WriteAllText(path, "kein XML");
+            TextSettings text = null;
+            TextSettings.LoadFromXml(path, ref text);
+            FlagSettings flags = null;
+            FlagSettings.LoadFromXml(path, ref flags);
+            BleedSettings bleed = null;
+            BleedSettings.LoadFromXml(path, ref bleed);
+            bleed.LeftMargin.Value = 7;
+            bleed.SaveToXml(path);
+            BleedSettings.LoadFromXml(path, ref bleed);
+            Assert.Equal(7, bleed.LeftMargin.Value);
+        }
     }
 }

@@ -44,9 +44,10 @@ namespace PassportPhoto.Data
 
         public static void LoadFromXml(string path, ref BleedSettings settings)
         {
+            XmlTextReader textReader = null;
             try
             {
-                XmlTextReader textReader = new XmlTextReader(path);
+                textReader = new XmlTextReader(path);
                 textReader.XmlResolver = null;
 
                 settings = new BleedSettings();
@@ -75,6 +76,8 @@ namespace PassportPhoto.Data
             }
             catch (Exception)
             {
+                if (textReader != null)
+                    textReader.Close();
                 settings = new BleedSettings();
             }
         }

@@ -139,9 +139,10 @@ namespace PassportPhoto.Models
 
         public static void LoadFromXml(string path, ref TextSettings settings)
         {
+            XmlTextReader textReader = null;
             try
             {
-                XmlTextReader textReader = new XmlTextReader(path);
+                textReader = new XmlTextReader(path);
                 textReader.XmlResolver = null;
 
                 settings = new TextSettings();
@@ -158,6 +159,8 @@ namespace PassportPhoto.Models
             }
             catch (Exception)
             {
+                if (textReader != null)
+                    textReader.Close();
                 settings = new TextSettings();
             }
         }
@@ -203,9 +206,10 @@ namespace PassportPhoto.Models
 
         public static void LoadFromXml(string path, ref FlagSettings settings)
         {
+            XmlTextReader textReader = null;
             try
             {
-                XmlTextReader textReader = new XmlTextReader(path);
+                textReader = new XmlTextReader(path);
                 textReader.XmlResolver = null;
 
                 settings = new FlagSettings();
@@ -228,6 +232,8 @@ namespace PassportPhoto.Models
             }
             catch (Exception)
             {
+                if (textReader != null)
+                    textReader.Close();
                 settings = new FlagSettings();
             }
         }
