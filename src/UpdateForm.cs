@@ -179,7 +179,8 @@ namespace ImageEditor
       }
       catch (Exception)
       {
-        ShowError();
+        // Runs in the background worker: the error is shown on the form's own thread.
+        Invoke((MethodInvoker) ShowError);
         return 0;
       }
     }
