@@ -743,7 +743,7 @@ namespace ImageEditor
         blueTrackBar.Value=0;
         redTrackBar.Value=0;
         greenTrackBar.Value=0;
-        workingThumbnail=ApplyPostFilter((Bitmap)originalThumbnail.Clone());
+        workingThumbnail=(Bitmap)originalThumbnail.Clone();
       }else{
         workingThumbnail=(Bitmap)originalThumbnail.Clone();
       }

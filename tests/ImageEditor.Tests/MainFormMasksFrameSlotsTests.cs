@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -226,6 +227,37 @@ namespace ImageEditor.Tests
 
                 Call(form, "OnUndoClick", null, EventArgs.Empty);
                 Assert.Equal(before.ToArgb(), Center(form).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void TheAdjustPreviewLosesTheProtectEffectWhenItIsUnchecked()
+        {
+            using (MainForm form = StartWithPhoto())
+            {
+                bool answered = false;
+                Color preview = Color.Empty;
+                WhileDialog(form, f =>
+                {
+                    if (answered)
+                        return;
+                    answered = true;
+                    BackgroundWorker worker = Get<BackgroundWorker>(f, "previewWorker");
+                    Get<CheckBox>(f, "protectOriginalCheckBox").Checked = true;
+                    // Sharpness up and back to 0: each change renders the preview in the background.
+                    foreach (int sharpness in new[] { 1, 0 })
+                    {
+                        Get<TrackBar>(f, "sharpnessTrackBar").Value = sharpness;
+                        Pump(() => !worker.IsBusy);
+                        Pump(() => false, 300);
+                    }
+                    Get<CheckBox>(f, "protectOriginalCheckBox").Checked = false;
+                    Bitmap shown = (Bitmap)Get<PictureBox>(f, "previewPictureBox").Image;
+                    preview = shown.GetPixel(shown.Width / 2, shown.Height / 2);
+                    Get<Button>(f, "cancelButton").PerformClick();
+                }, () => Get<Button>(form, "adjustButton").PerformClick());
+                // The photo's middle is bisque; the effect would have made it grey.
+                Assert.NotEqual(preview.R, preview.B);
             }
         }
 
