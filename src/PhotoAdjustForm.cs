@@ -14,6 +14,7 @@ namespace ImageEditor
     Bitmap outputImage,originalImage,previewImage;
     Image originalThumbnail,workingThumbnail;
     Bitmap renderedPreview;
+    object renderLock=new object();
     int sharpnessValue=0,greenValue=0,redValue=0,blueValue=0,contrastValue=0,brightnessValue=0;
     bool protectOriginal=false;
 
@@ -769,6 +770,9 @@ namespace ImageEditor
     }
     
     private void RenderPreview(){
+      // One render at a time; it works on its own bitmap and hands it to the field only when done.
+      lock(renderLock){
+      Bitmap renderedPreview;
       try{
         if(sharpnessValue==0){
           renderedPreview=(Bitmap)workingThumbnail.Clone();
@@ -808,7 +812,9 @@ namespace ImageEditor
       {
         renderedPreview=ApplyContrast((Bitmap)renderedPreview,contrastValue);
       }
+      this.renderedPreview=renderedPreview;
       }catch{}
+      }
     }
     
     private void ApplyAdjustments(Bitmap image){
