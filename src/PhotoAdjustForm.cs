@@ -744,10 +744,8 @@ namespace ImageEditor
         blueTrackBar.Value=0;
         redTrackBar.Value=0;
         greenTrackBar.Value=0;
-        workingThumbnail=(Bitmap)originalThumbnail.Clone();
-      }else{
-        workingThumbnail=(Bitmap)originalThumbnail.Clone();
       }
+      workingThumbnail=(Bitmap)originalThumbnail.Clone();
       UpdatePreview();
     }
     private void UpdatePreview(){
